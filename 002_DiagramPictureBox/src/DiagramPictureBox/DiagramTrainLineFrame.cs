@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using MultiLanguage;
 using DiagramInfo;
-using FunctionLibrary;
+using FunctionLib;
 using System.Globalization;
 using DiagramLineType = DiagramInfo.DiagramEnums.LineType;
 using StationType = DiagramInfo.DiagramEnums.StationType;
@@ -271,7 +271,7 @@ namespace DiagramPictureBox
                 points[1 + (i - nFirstStnID) * 4] = new PointF((float)(FixedValues.PICTURELEFTSIZEX * dgSetting.Zoom / 100 + fXZoom), GetStationLineYFromDistance(fOffsetY, stnsDic[stnNames[i]].Distance + stnsDic[stnNames[i]].StnLineOffset, stnsDic[stnNames[nFirstStnID]].Distance, dgSetting.Zoom, dgSetting.StationsZoom));
                 fXZoom = (FixedValues.PICTURESTATIONSIZEX + FixedValues.PICTUREBETWEENKILOSIZEX + FixedValues.PICTUREFROMBEGINNINGKILOSIZEX) * ilinedraw * dgSetting.Zoom / 100;
                 points[2 + (i - nFirstStnID) * 4] = new PointF((float)(FixedValues.PICTURELEFTSIZEX * dgSetting.Zoom / 100 + fXZoom), GetStationLineYFromDistance(fOffsetY, stnsDic[stnNames[i]].Distance, stnsDic[stnNames[nFirstStnID]].Distance, dgSetting.Zoom, dgSetting.StationsZoom));
-                if (stnsDic[stnNames[i]].LnType == DiagramLineType.STATION)
+                if (stnsDic[stnNames[i]].LnType == DiagramLineType.NoLine)
                 {
                     points[3 + (i - nFirstStnID) * 4] = points[2 + (i - nFirstStnID) * 4];
                 }
@@ -305,13 +305,13 @@ namespace DiagramPictureBox
             }
             else
             {
-                if (lntyp == DiagramLineType.DECLINE || lntyp==DiagramLineType.DECLININGBEGINEND)
+                if (lntyp == DiagramLineType.ThickSolid || lntyp==DiagramLineType.ThickDot)
                 {
                     pen.Width = 2;
                 }
                 if (!bstationnamesheader)
                 {
-                    if (lntyp == DiagramLineType.NONSTOP || lntyp == DiagramLineType.DECLININGBEGINEND)
+                    if (lntyp == DiagramLineType.NarrowDot || lntyp == DiagramLineType.ThickDot)
                     {
                         pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
                     }
@@ -629,26 +629,26 @@ namespace DiagramPictureBox
 
             switch (stntyp)
             {
-                case StationType.NORMAL:
+                case StationType.NormalStationType:
                     break;
 
-                case StationType.MAIN:
+                case StationType.NoStaffStationType:
                     rect.Inflate(-rect.Width * 0.2f, -rect.Height * 0.2f);
                     g.FillPie(branddist, rect.X, rect.Y, rect.Width, rect.Height, 0, 360);
                     break;
-                case StationType.JUNCTION:
+                case StationType.TrustStationType:
                     rect.Inflate(-rect.Width * 0.2f, -rect.Height * 0.2f);
                     DrawTrustStationTypeSignInThisRectangle(g, rect);
                     break;
-                case StationType.CROSSING:
+                case StationType.SignalStationType:
                     rect.Inflate(-rect.Width * 0.2f, -rect.Height * 0.2f);
                     DrawSignalStationTypeSignInThisRectangle(g, rect);
                     break;
 
-                case StationType.CTCSTATION:
+                case StationType.FreightStationType:
                     g.DrawString("K", GetStationFont(rect.Height, defaultsize, fZoom), branddist, rect, sf);
                     break;
-                case StationType.CBTCSTATION:
+                case StationType.SwitchBackStationType:
                     g.DrawString("S", GetStationFont(rect.Height, defaultsize, fZoom), branddist, rect, sf);
                     break;
 

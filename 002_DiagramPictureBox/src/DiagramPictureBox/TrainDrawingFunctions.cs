@@ -52,7 +52,7 @@ namespace DiagramPictureBox
                 LogFont.lfHeight = (int)(GetTrainIDFontSize(setting) * 1.5);
                 LogFont.lfOrientation = 0;
                 LogFont.lfEscapement = (int)(-angle * 10);
-                IntPtr fHandle = FunctionLib.GDI.CreateFontIndirect(&LogFont);
+                IntPtr fHandle = GDI.CreateFontIndirect(&LogFont);
                 IntPtr dc = g.GetHdc();
                 GDI.SelectObject(dc, fHandle);
                 GDI.SetBkMode(dc, 0);
@@ -731,7 +731,7 @@ namespace DiagramPictureBox
             }
 
             float ratio = 0.75f;
-            if (item.TrptType == DiagramEnums.TransportationType.Charter || item.OpDateType != DiagramEnums.OperationDateType.Everyday)
+            if (item.TrptType == DiagramEnums.TransportationType.DeadheadType || item.OpDateType != DiagramEnums.OperationDateType.EverydayOperation)
             {
                 if (stops[1] - stops[0] <= 2)
                 {

@@ -5,7 +5,7 @@ using System.Xml;
 using System.Windows.Forms;
 using MultiLanguage;
 using FunctionLib;
-using DiagramEnums;
+using static DiagramInfo.DiagramEnums;
 using System.Xml.Serialization;
 using System.Text;
 using System.Globalization;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Xml;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using DiagramEnums;
+using static DiagramInfo.DiagramEnums;
 using System.Windows.Forms;
 using System.Globalization;
 using MultiLanguage;

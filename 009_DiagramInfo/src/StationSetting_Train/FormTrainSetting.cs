@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Globalization;
 using MultiLanguage;
-using DiagramEnums;
+using static DiagramInfo.DiagramEnums;
 using FunctionLib;
 
 namespace DiagramInfo

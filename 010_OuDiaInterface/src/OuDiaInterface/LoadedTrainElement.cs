@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DiagramInfo;
-using DiagramInfo.GraphicObject;
 using System.Windows.Forms;
 
 namespace OuDiaInterface

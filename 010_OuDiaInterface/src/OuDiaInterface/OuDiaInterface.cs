@@ -974,13 +974,13 @@ namespace OuDiaInterface
             string strLineStyle = "";
             switch (lnType)
             {
-                case DiagramEnums.LineType.None:
-                case DiagramEnums.LineType.Solid:
-                case DiagramEnums.LineType.SolidBold:
+                case DiagramEnums.LineType.NoLine:
+                case DiagramEnums.LineType.NarrowSolid:
+                case DiagramEnums.LineType.ThickSolid:
                     strLineStyle = cstrLineStyle_Solid;
                     break;
-                case DiagramEnums.LineType.Dot:
-                case DiagramEnums.LineType.DotBold:
+                case DiagramEnums.LineType.NarrowDot:
+                case DiagramEnums.LineType.ThickDot:
                     strLineStyle = cstrLineStyle_Dot;
                     break;
                 default:
@@ -1000,12 +1000,12 @@ namespace OuDiaInterface
             string strLineIsBold = "";
             switch (lnType)
             {
-                case DiagramEnums.LineType.SolidBold:
-                case DiagramEnums.LineType.DotBold:
+                case DiagramEnums.LineType.ThickSolid:
+                case DiagramEnums.LineType.ThickDot:
                     strLineIsBold = "1";
                     break;
-                case DiagramEnums.LineType.Solid:
-                case DiagramEnums.LineType.Dot:
+                case DiagramEnums.LineType.NarrowSolid:
+                case DiagramEnums.LineType.NarrowDot:
                 default:
                     break;
             }
@@ -1610,15 +1610,15 @@ namespace OuDiaInterface
         {
             try
             {
-                DiagramEnums.LineType lnType = DiagramEnums.LineType.Solid;
+                DiagramEnums.LineType lnType = DiagramEnums.LineType.NarrowSolid;
                 if (m_bCurIsDotTrainTypeLine == false && m_bCurIsBoldTrainTypeLine == true)
-                    lnType = DiagramEnums.LineType.SolidBold;
+                    lnType = DiagramEnums.LineType.ThickSolid;
                 else if (m_bCurIsDotTrainTypeLine == true && m_bCurIsBoldTrainTypeLine == false)
-                    lnType = DiagramEnums.LineType.Dot;
+                    lnType = DiagramEnums.LineType.NarrowDot;
                 else if (m_bCurIsDotTrainTypeLine == true && m_bCurIsBoldTrainTypeLine == true)
-                    lnType = DiagramEnums.LineType.DotBold;
+                    lnType = DiagramEnums.LineType.ThickDot;
 
-                TrainTypeSetting trainType = new TrainTypeSetting(m_strCurLoadedTrainTypeName, m_CurLoadedTrainTypeColor, lnType, DiagramEnums.StopPassType.Stop);
+                TrainTypeSetting trainType = new TrainTypeSetting(m_strCurLoadedTrainTypeName, m_CurLoadedTrainTypeColor, lnType, DiagramEnums.StopPassType.ArrowStopPass);
                 dgInfoIntfc.dgSetting.AddNewTrainTypeSetting(trainType);
             }
             catch (Exception ex)
@@ -2174,7 +2174,7 @@ namespace OuDiaInterface
                 // picup stations in the main line.
                 for (int i = 0; i < staionNameListInMainLine.Count; i++)
                 {
-                    StationItem stationItem = new StationItem(staionNameListInMainLine[i], i, true, true, DiagramEnums.LineType.Solid, DiagramEnums.StationType.Solid, 0f, "");
+                    StationItem stationItem = new StationItem(staionNameListInMainLine[i], i, true, true, DiagramEnums.LineType.NarrowSolid, DiagramEnums.StationType.NormalStationType, 0f, "");
                     stationInfo.AddStation(stationItem);
                 }
             }
@@ -2230,7 +2230,7 @@ namespace OuDiaInterface
                     else
                         fDistance = i;
 
-                    StationItem stationItem = new StationItem(subLineInfo.GetThisStationName(i), fDistance, true, true, DiagramEnums.LineType.Solid, DiagramEnums.StationType.Solid, 0f, "");
+                    StationItem stationItem = new StationItem(subLineInfo.GetThisStationName(i), fDistance, true, true, DiagramEnums.LineType.NarrowSolid, DiagramEnums.StationType.NormalStationType, 0f, "");
                     stationInfo.AddStation(stationItem);
                 }
 
@@ -2295,7 +2295,7 @@ namespace OuDiaInterface
                 if (element == null)
                     return;
 
-                TrainItem trnItem = new TrainItem(element.TrainID, element.TrainName, element.TrainNameNum, DiagramEnums.PowerType.Electronic, DiagramEnums.TransportationType.Passenger, element.TrainTypeIndex, DiagramEnums.OperationDateType.Weekday, false, false, false, false, false, bIsDown);
+                TrainItem trnItem = new TrainItem(element.TrainID, element.TrainName, element.TrainNameNum, DiagramEnums.PowerType.ElectricPower, DiagramEnums.TransportationType.PassengerType, element.TrainTypeIndex, DiagramEnums.OperationDateType.EverydayOperation, false, false, false, false, false, bIsDown);
                 for (int i = 0; i < dgInfoIntfc.GetLineCount(); i++)
                 {
                     LineInfo lineInfo = dgInfoIntfc.GetLineInfo(i);
@@ -2338,7 +2338,7 @@ namespace OuDiaInterface
 
                 DateTime departureTime = new DateTime();
                 TimeSpan stopTime = new TimeSpan();
-                DiagramEnums.StopType stpTyp = DiagramEnums.StopType.Stop;
+                DiagramEnums.StopType stpTyp = DiagramEnums.StopType.NormalStopType;
                 bool bIsFoundTimeItem = false;
                 for (int i = 0; i < m_LoadedStationNameList.Count; i++)
                 {
@@ -2353,7 +2353,7 @@ namespace OuDiaInterface
                     {
                         departureTime = loadedTimeItem.DepartureTime;
                         stopTime = loadedTimeItem.StopTime;
-                        stpTyp = DiagramEnums.StopType.Stop;
+                        stpTyp = DiagramEnums.StopType.NormalStopType;
                         bIsFoundTimeItem = true;
                         break;
                     }
@@ -2361,7 +2361,7 @@ namespace OuDiaInterface
                     {
                         departureTime = loadedTimeItem.DepartureTime;
                         stopTime = loadedTimeItem.StopTime;
-                        stpTyp = DiagramEnums.StopType.Passage;
+                        stpTyp = DiagramEnums.StopType.PassageType;
                         bIsFoundTimeItem = true;
                         break;
                     }

@@ -173,7 +173,7 @@ namespace Sujitaro
             cTS.InitializeContextMenu_StationDelete(contextMenuItem_StationDelete, cInfo);
 
             cTS.InitializeContextMenu_Train(contextMenuItem_Train, cInfo);
-            cTS.InitializeContextMenu_Train(contextMenuItem_TrainView, cInfo);
+            cTS.InitializeContextMenu_TrainView(contextMenuItem_TrainView, cInfo);
             cTS.InitializeContextMenu_TrainViewBoth(contextMenuItem_TrainViewBoth, cInfo);
             cTS.InitializeContextMenu_TrainViewDown(contextMenuItem_TrainViewDown, cInfo);
             cTS.InitializeContextMenu_TrainViewUp(contextMenuItem_TrainViewUp, cInfo);
@@ -645,11 +645,11 @@ namespace Sujitaro
         {
             if (this.tabControl1.SelectedIndex == (int)TabPageName.Time_Down)
             {
-                m_DgGrid_MyGridView.OnModifyStopType(true, DiagramInfo.DiagramEnums.StopType.NormalStop, dgInfoIntfc);
+                m_DgGrid_MyGridView.OnModifyStopType(true, DiagramInfo.DiagramEnums.StopType.NormalStopType, dgInfoIntfc);
             }
             else if (this.tabControl1.SelectedIndex == (int)TabPageName.Time_Up)
             {
-                m_DgGrid_MyGridView.OnModifyStopType(false, DiagramInfo.DiagramEnums.StopType.NormalStop, dgInfoIntfc);
+                m_DgGrid_MyGridView.OnModifyStopType(false, DiagramInfo.DiagramEnums.StopType.NormalStopType, dgInfoIntfc);
             }
         }
 
@@ -660,11 +660,11 @@ namespace Sujitaro
         {
             if (this.tabControl1.SelectedIndex == (int)TabPageName.Time_Down)
             {
-                m_DgGrid_MyGridView.OnModifyStopType(true, DiagramInfo.DiagramEnums.StopType.OperationalStop, dgInfoIntfc);
+                m_DgGrid_MyGridView.OnModifyStopType(true, DiagramInfo.DiagramEnums.StopType.OperationalStopType, dgInfoIntfc);
             }
             else if (this.tabControl1.SelectedIndex == (int)TabPageName.Time_Up)
             {
-                m_DgGrid_MyGridView.OnModifyStopType(false, DiagramInfo.DiagramEnums.StopType.OperationalStop, dgInfoIntfc);
+                m_DgGrid_MyGridView.OnModifyStopType(false, DiagramInfo.DiagramEnums.StopType.OperationalStopType, dgInfoIntfc);
             }
         }
 
@@ -675,11 +675,11 @@ namespace Sujitaro
         {
             if (this.tabControl1.SelectedIndex == (int)TabPageName.Time_Down)
             {
-                m_DgGrid_MyGridView.OnModifyStopType(true, DiagramInfo.DiagramEnums.StopType.Passage, dgInfoIntfc);
+                m_DgGrid_MyGridView.OnModifyStopType(true, DiagramInfo.DiagramEnums.StopType.PassageType, dgInfoIntfc);
             }
             else if (this.tabControl1.SelectedIndex == (int)TabPageName.Time_Up)
             {
-                m_DgGrid_MyGridView.OnModifyStopType(false, DiagramInfo.DiagramEnums.StopType.Passage, dgInfoIntfc);
+                m_DgGrid_MyGridView.OnModifyStopType(false, DiagramInfo.DiagramEnums.StopType.PassageType, dgInfoIntfc);
             }
         }
 

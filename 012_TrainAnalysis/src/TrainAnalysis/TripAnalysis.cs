@@ -224,7 +224,7 @@ namespace TrainAnalysis
 				if (item.IsDown && strStartStnName != info.EndStnName ||
 					!item.IsDown && strStartStnName != info.StartStnName)
 				{
-					if (item.TrptType == DiagramEnums.TransportationType.Container_Train && 
+					if (item.TrptType == DiagramEnums.TransportationType.FreightType && 
 						item.FindThisTimeTableItem(strStartStnName) && 
 						item.IsNormalStop(strStartStnName))
 					{

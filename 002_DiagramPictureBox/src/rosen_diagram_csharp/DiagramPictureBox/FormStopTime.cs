@@ -137,10 +137,10 @@ namespace DiagramPictureBox
 
 			// initialization of ComboBox
 			switch ( stptype ) {
-				case DiagramEnums.StopType.NormalStop :
+				case DiagramEnums.StopType.NormalStopType :
 					StopTypeComboBox.SelectedIndex = 0;
 					break;
-				case DiagramEnums.StopType.OperationalStop :
+				case DiagramEnums.StopType.OperationalStopType :
 					StopTypeComboBox.SelectedIndex = 1;
 					break;
 				default :
@@ -154,23 +154,23 @@ namespace DiagramPictureBox
 		private void OKButton_Click( object sender, EventArgs e )
 		{
 			deptime = new DateTime (
-				FixedValues.DEFAULT_YEAR, FixedValues.DEFAULT_MONTH, FixedValues.DEFAULT_DAY,
+				FunctionLib.FixedValues.DEFAULT_YEAR, FunctionLib.FixedValues.DEFAULT_MONTH, FunctionLib.FixedValues.DEFAULT_DAY,
 				(int)DepHourNumericUpDown.Value, (int)DepMinuteNumericUpDown.Value, (int)DepSecondNumericUpDown.Value
 				);
 			stoptime = deptime - new DateTime (
-				FixedValues.DEFAULT_YEAR, FixedValues.DEFAULT_MONTH, FixedValues.DEFAULT_DAY, 
+				FunctionLib.FixedValues.DEFAULT_YEAR, FunctionLib.FixedValues.DEFAULT_MONTH, FunctionLib.FixedValues.DEFAULT_DAY, 
 				(int)ArrHourNumericUpDown.Value, (int)ArrMinuteNumericUpDown.Value, (int)ArrSecondNumericUpDown.Value
 				);
 
 			switch ( StopTypeComboBox.SelectedIndex ) {
 				case 0 :
-					stptype = DiagramEnums.StopType.NormalStop;
+					stptype = DiagramEnums.StopType.NormalStopType;
 					break;
 				case 1 :
-					stptype = DiagramEnums.StopType.OperationalStop;
+					stptype = DiagramEnums.StopType.OperationalStopType;
 					break;
 				default :
-					stptype = DiagramEnums.StopType.NormalStop;
+					stptype = DiagramEnums.StopType.NormalStopType;
 					break;
 			}
 		}

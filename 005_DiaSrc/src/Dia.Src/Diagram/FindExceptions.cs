@@ -41,14 +41,14 @@ namespace TempDiagramInfo
             List<TrainItem> trnItems = dgInfoIntfc.GetTrainInfo().GetTrains(true);
             for (int i = 0; i < trnItems.Count; i++)
             {
-                if (trnItems[i].TrptType != DiagramEnums.TransportationType.Normal) continue;
+                if (trnItems[i].TrptType != DiagramEnums.TransportationType.PassengerType) continue;
                 InitializeTrainTimeInfoForThisTrain(trnItems[i], stnNames);
             }
             //上り列車も同様に管理クラスに追加する
             trnItems = dgInfoIntfc.GetTrainInfo().GetTrains(false);
             for (int i = 0; i < trnItems.Count; i++)
             {
-                if (trnItems[i].TrptType != DiagramEnums.TransportationType.Normal) continue;
+                if (trnItems[i].TrptType != DiagramEnums.TransportationType.PassengerType) continue;
                 InitializeTrainTimeInfoForThisTrain(trnItems[i], stnNames);
             }
         }

@@ -82,5 +82,14 @@ namespace DiagramInfo
             SpDateNoOperation           // 特定日運休
         };
 
+        /// <summary>
+        /// 秒を描画する時間軸の目盛（DiagramSetting.Scaleの値、単位は分）
+        /// </summary>
+        public enum Scale
+        {
+            TIME_SCALE_5S = 1,          // 1分目盛（10秒単位で描画）
+            TIME_SCALE_10S = 2          // 2分目盛（15秒単位で描画）
+        };
+
     }
 }

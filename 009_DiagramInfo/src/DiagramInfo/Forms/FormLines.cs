@@ -221,10 +221,10 @@ namespace DiagramInfo
 
         private void AddButton_Click(object sender, EventArgs e)
         {
-            FormName dlg = new FormName();
+            FormNewName dlg = new FormNewName();
             if (dlg.ShowDialog() == DialogResult.OK)
             {
-                string strName = dlg.strText;
+                string strName = dlg.NewName;
                 if (this.IsLineNameValid(strName))
                 {
                     this.AddNewLine(strName);
@@ -256,11 +256,11 @@ namespace DiagramInfo
         }
         private void ChangeNameButton_Click(object sender, EventArgs e)
         {
-            FormName dlg = new FormName();
-            dlg.strText = this.LineComboBox.Items[this.LineComboBox.SelectedIndex].ToString();
+            FormNewName dlg = new FormNewName();
+            dlg.NewName = this.LineComboBox.Items[this.LineComboBox.SelectedIndex].ToString();
             if (dlg.ShowDialog() == DialogResult.OK)
             {
-                string strName = dlg.strText;
+                string strName = dlg.NewName;
                 if (this.IsLineNameValid(strName))
                 {
                     this.ModifyLineName(this.LineComboBox.SelectedIndex, strName);

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
-using DiagramEnums;
+using static DiagramInfo.DiagramEnums;
 using MultiLanguage;
 
 namespace DiagramInfo

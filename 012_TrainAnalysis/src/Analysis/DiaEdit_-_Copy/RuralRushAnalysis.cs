@@ -7,6 +7,14 @@ using FunctionLib;
 namespace TrainAnalysis
 {
 	/// <summary>
+	/// 列車種別の番号（DiagramSettingの種別一覧の並び、先頭は普通）
+	/// </summary>
+	public static class TrainType
+	{
+		public const int Normal = 0;								// 普通
+	}
+
+	/// <summary>
 	/// 地方路線の通学時間分析の駅ごとの結果
 	/// </summary>
 	public class RuralRushAnalysisInfo
@@ -298,7 +306,7 @@ namespace TrainAnalysis
 				int nEStnID = train.GetEndStnID(stnnames);
 
 				// 旅客線の普通列車以外の場合は考慮しない
-				if (train.TrptType != DiagramInfo.DiagramEnums.TransportationType.General) continue;
+				if (train.TrptType != DiagramInfo.DiagramEnums.TransportationType.PassengerType) continue;
 				if (train.Type != TrainType.Normal) continue;
 
 				// 当該駅の時刻がない、もしくは停車しない列車は考慮しない
@@ -334,7 +342,7 @@ namespace TrainAnalysis
 				int nEStnID = train.GetEndStnID(stnnames);
 
 				// 旅客線の普通列車以外の場合は考慮しない
-				if (train.TrptType != DiagramInfo.DiagramEnums.TransportationType.General) continue;
+				if (train.TrptType != DiagramInfo.DiagramEnums.TransportationType.PassengerType) continue;
 				if (train.Type != TrainType.Normal) continue;
 
 				// 当該駅の時刻がない、もしくは停車しない列車は考慮しない

@@ -9,7 +9,7 @@ using FunctionLib;
 
 using DiagramInfo;
 
-using DiagramInfo.DiagramEnums;
+using static DiagramInfo.DiagramEnums;
 
 
 
@@ -774,7 +774,7 @@ namespace TrainAnalysis
 
                 {
 
-                    if (item.TrptType != TransportationType.DOWN_UP)
+                    if (item.TrptType != TransportationType.PassengerType)
 
                         continue;
 
@@ -790,7 +790,7 @@ namespace TrainAnalysis
 
                 {
 
-                    if (item.TrptType != TransportationType.DOWN_UP)
+                    if (item.TrptType != TransportationType.PassengerType)
 
                         continue;
 

@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
-using FunctionLibrary;
+using FunctionLib;
 using DiagramInfo;
 using MultiLanguage;
 

@@ -426,27 +426,27 @@ namespace DiagramPictureBox
                     if (diExternalFuncLib.IsOnThisLine(lnInfo, currTrain, nStnID1, nStnID2, stnNames) == true)
 		            {
                         DrawTrainIDBetweenTheseStations(lnInfo.IsMainLine, fOffsetY, bstationnamesheader, currTrain, nStnID1, nStnID2, g, bPrinting, stnsDic[stnNames[nFirstStnID]].Distance, nMiddleFirstStnID, nMiddleLastStnID, dgSetting, nStartHourForDrawing, nEndHourForDrawing, stnNames, stnsDic);
-                        if (currTrain.PwType == DiagramEnums.PowerType.DIESEL)
+                        if (currTrain.PwType == DiagramEnums.PowerType.DieselPower)
                         {
                             DrawDieselArrowGraphicBetweenTheseStations(fOffsetY, bstationnamesheader, currTrain, nStnID1, nStnID2, g, stnsDic[stnNames[nFirstStnID]].Distance, nMiddleFirstStnID, nMiddleLastStnID, dgSetting, nStartHourForDrawing, nEndHourForDrawing, stnNames, stnsDic);
                         }
-                        if (currTrain.TrptType == DiagramEnums.TransportationType.DEADHEAD)
+                        if (currTrain.TrptType == DiagramEnums.TransportationType.DeadheadType)
                         {
                             DrawDeadheadGraphicBetweenTheseStations(fOffsetY, bstationnamesheader, currTrain, nStnID1, nStnID2, g, stnsDic[stnNames[nFirstStnID]].Distance, nMiddleFirstStnID, nMiddleLastStnID, dgSetting, nStartHourForDrawing, nEndHourForDrawing, stnNames, stnsDic);
                         }
-                        if (currTrain.TrptType == DiagramEnums.TransportationType.LOCOMOTIVE)
+                        if (currTrain.TrptType == DiagramEnums.TransportationType.LocomotiveType)
                         {
                             DrawLocomotiveGraphicBetweenTheseStations(fOffsetY, bstationnamesheader, currTrain, nStnID1, nStnID2, g, stnsDic[stnNames[nFirstStnID]].Distance, nMiddleFirstStnID, nMiddleLastStnID, dgSetting, nStartHourForDrawing, nEndHourForDrawing, stnNames, stnsDic);
                         }
-                        if (currTrain.OpDateType == DiagramEnums.OperationDateType.OD_SEASONAL)
+                        if (currTrain.OpDateType == DiagramEnums.OperationDateType.SeasonOperation)
                         {
                             DrawSeasonOperationGraphicBetweenTheseStations(fOffsetY, bstationnamesheader, currTrain, nStnID1, nStnID2, g, stnsDic[stnNames[nFirstStnID]].Distance, nMiddleFirstStnID, nMiddleLastStnID, dgSetting, nStartHourForDrawing, nEndHourForDrawing, stnNames, stnsDic);
                         }
-                        if (currTrain.OpDateType == DiagramEnums.OperationDateType.OD_SPECIAL_OP_DATE)
+                        if (currTrain.OpDateType == DiagramEnums.OperationDateType.SpDateOperation)
                         {
                             DrawSpDateOperationGraphicBetweenTheseStations(fOffsetY, bstationnamesheader, currTrain, nStnID1, nStnID2, g, stnsDic[stnNames[nFirstStnID]].Distance, nMiddleFirstStnID, nMiddleLastStnID, dgSetting, nStartHourForDrawing, nEndHourForDrawing, stnNames, stnsDic);
                         }
-                        if (currTrain.OpDateType == DiagramEnums.OperationDateType.OD_SPECIAL_NON_OP_DATE)
+                        if (currTrain.OpDateType == DiagramEnums.OperationDateType.SpDateNoOperation)
                         {
                             DrawSpDateNoOperationGraphicBetweenTheseStations(fOffsetY, bstationnamesheader, currTrain, nStnID1, nStnID2, g, stnsDic[stnNames[nFirstStnID]].Distance, nMiddleFirstStnID, nMiddleLastStnID, dgSetting, nStartHourForDrawing, nEndHourForDrawing, stnNames, stnsDic);
                         }

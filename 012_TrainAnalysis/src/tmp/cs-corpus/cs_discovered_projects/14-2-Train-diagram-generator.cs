@@ -406,14 +406,14 @@ namespace TrainAnalysis {
             //列車ごとに見るほう
             foreach (DiagramInfo.TrainItem titem in this.dgInfoIntfc.GetTrainInfo().GetTrains(true))
             {
-                if (titem.TrptType == DiagramInfo.DiagramEnums.TransportationType.Train)
+                if (titem.TrptType == DiagramInfo.DiagramEnums.TransportationType.PassengerType)
                 {
                     this.TrainIDListBox.Items.Add(titem.ID);
                 }
             }
             foreach (DiagramInfo.TrainItem titem in this.dgInfoIntfc.GetTrainInfo().GetTrains(false))
             {
-                if (titem.TrptType == DiagramInfo.DiagramEnums.TransportationType.Train)
+                if (titem.TrptType == DiagramInfo.DiagramEnums.TransportationType.PassengerType)
                 {
                     this.TrainIDListBox.Items.Add(titem.ID);
                 }

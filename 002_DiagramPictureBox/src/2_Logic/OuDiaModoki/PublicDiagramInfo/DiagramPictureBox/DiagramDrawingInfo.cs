@@ -907,8 +907,8 @@ namespace DiagramPictureBox
 
             if ( ttid == -1 ) return null;
 
-            DiagramInfo.TrainItem item = new DiagramInfo.TrainItem( trnInfo.GetNewTrainName() , "" , 0 , DiagramInfo.DiagramEnums.PowerType.ELECTRIC , DiagramInfo.DiagramEnums.TransportationType.PASSENGER ,
-                                            ttid , DiagramInfo.DiagramEnums.OperationDateType.ALWAYS , false , false , false , false , false , isdown );
+            DiagramInfo.TrainItem item = new DiagramInfo.TrainItem( trnInfo.GetNewTrainName() , "" , 0 , DiagramInfo.DiagramEnums.PowerType.ElectricPower , DiagramInfo.DiagramEnums.TransportationType.PassengerType ,
+                                            ttid , DiagramInfo.DiagramEnums.OperationDateType.EverydayOperation , false , false , false , false , false , isdown );
 
             trnInfo.AddTrain( isdown , item );
 
@@ -1939,7 +1939,7 @@ namespace DiagramPictureBox
 
         public DiagramInfo.DiagramEnums.StopType GetSelectedStationStopType()
         {
-            DiagramInfo.DiagramEnums.StopType stoptype = DiagramInfo.DiagramEnums.StopType.NORMAL;
+            DiagramInfo.DiagramEnums.StopType stoptype = DiagramInfo.DiagramEnums.StopType.NormalStopType;
 
             List<string> ids = new List<string>();
 
@@ -1967,7 +1967,7 @@ namespace DiagramPictureBox
                 if ( GetSelectedTrain( 0 ).FindThisTimeTableItem( stnnames[nStnID] ) == true
                     && GetSelectedTrain( 0 ).IsOperationalStop(stnnames[nStnID]) == true )
                 {
-                    stoptype = DiagramInfo.DiagramEnums.StopType.OPERATIONALSTOP;
+                    stoptype = DiagramInfo.DiagramEnums.StopType.OperationalStopType;
                 }
             }
 
@@ -2105,13 +2105,13 @@ namespace DiagramPictureBox
 
                     switch ( stptype )
                     {
-                        case DiagramInfo.DiagramEnums.StopType.NORMAL:
+                        case DiagramInfo.DiagramEnums.StopType.NormalStopType:
                             GetSelectedTrain( 0 ).SetNormalStop( stnnames[nStnID] );
                             break;
-                        case DiagramInfo.DiagramEnums.StopType.OPERATIONALSTOP:
+                        case DiagramInfo.DiagramEnums.StopType.OperationalStopType:
                             GetSelectedTrain( 0 ).SetOperationalStop( stnnames[nStnID] );
                             break;
-                        case DiagramInfo.DiagramEnums.StopType.TEMPORARYSTOP:
+                        case DiagramInfo.DiagramEnums.StopType.PassageType:
                             GetSelectedTrain( 0 ).SetPassage( stnnames[nStnID] );
                             break;
                         default:
@@ -2205,8 +2205,8 @@ namespace DiagramPictureBox
 
             if ( bautotrainactivated == false )
             {
-                item = new DiagramInfo.TrainItem( trnInfo.GetNewTrainName() , "" , 0 , DiagramInfo.DiagramEnums.PowerType.ELECTRIC , DiagramInfo.DiagramEnums.TransportationType.PASSENGER ,
-                        traintypeid , DiagramInfo.DiagramEnums.OperationDateType.ALWAYS , false , false , false , false , false , isdown );
+                item = new DiagramInfo.TrainItem( trnInfo.GetNewTrainName() , "" , 0 , DiagramInfo.DiagramEnums.PowerType.ElectricPower , DiagramInfo.DiagramEnums.TransportationType.PassengerType ,
+                        traintypeid , DiagramInfo.DiagramEnums.OperationDateType.EverydayOperation , false , false , false , false , false , isdown );
 
                 trnInfo.AddTrain( isdown , item );
 

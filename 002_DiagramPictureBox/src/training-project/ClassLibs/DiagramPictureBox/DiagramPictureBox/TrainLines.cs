@@ -50,15 +50,15 @@ namespace DiagramPictureBox
                     DrawStopLineForNoLineStn(fOffsetY, bstationnamesheader, g, trnItem, stationIDs, nFirstStnID, nLastStnID, dgSetting, nStartHourForDrawing, nEndHourForDrawing, stnNames, stnDic);
                     DrawToOtherLineGraphic(fOffsetY, bstationnamesheader, lnInfo, g, trnItem, nFirstStnID, dgSetting, nStartHourForDrawing, nEndHourForDrawing, stnNames, stnDic);
 
-                    if (trnItem.TrptType == DiagramInfo.DiagramEnums.TransportationType.TRAIN)
+                    if (trnItem.TrptType == DiagramInfo.DiagramEnums.TransportationType.PassengerType)
                     {
                         switch (dgSetting.GetTrainStopPassType(trnItem.Type))
                         {
-                            case DiagramInfo.DiagramEnums.StopPassType.ARROW:
+                            case DiagramInfo.DiagramEnums.StopPassType.ArrowStopPass:
                                 DrawArrowStopPassGraphic(nLineID, fOffsetY, trnItem, bstationnamesheader, 
                                     lnInfo, g, stationIDs, nFirstStnID, nLastStnID, dgSetting, nStartHourForDrawing, nEndHourForDrawing, stnNames, stnDic);
                                 break;
-                            case DiagramInfo.DiagramEnums.StopPassType.CIRCLE:
+                            case DiagramInfo.DiagramEnums.StopPassType.CircleStopPass:
                                 DrawCircleStopPassGraphic(fOffsetY, trnItem, bstationnamesheader,
                                     g, stationIDs, nFirstStnID, dgSetting, nStartHourForDrawing, nEndHourForDrawing, stnNames, stnDic);
                                 break;
@@ -172,7 +172,7 @@ namespace DiagramPictureBox
         {
             for (int i = 0; i < stationids.Count; i++)
             {
-                if (stnsDic[stnNames[stationids[i]]].LnType == DiagramInfo.DiagramEnums.LineType.UNKNOWN)
+                if (stnsDic[stnNames[stationids[i]]].LnType == DiagramInfo.DiagramEnums.LineType.NoLine)
                 {
                     DrawStopLineForNoLineStnAtThisStation(fOffsetY, bstationnamesheader, g, trnItem, stationids[i], nFirstStnID, nLastStnID, dgSetting, nStartHourForDrawing, nEndHourForDrawing, stnNames, stnsDic);
                 }
@@ -501,7 +501,7 @@ namespace DiagramPictureBox
                 {
                     for (int k = nStnID1 + 1; k < nStnID2; k++)
                     {
-                        if (stnsDic[stnNames[k]].LnType != DiagramInfo.DiagramEnums.LineType.UNKNOWN)
+                        if (stnsDic[stnNames[k]].LnType != DiagramInfo.DiagramEnums.LineType.NoLine)
                         {
                             DrawArrowGraphicAtThisStation(fOffsetY, trnItem, bstationnamesheader, g, nStnID1, nStnID2, k, false
                                 , nFirstStnID, nLastStnID, dgSetting, nStartHourForDrawing, nEndHourForDrawing, stnNames, stnsDic);
@@ -509,7 +509,7 @@ namespace DiagramPictureBox
                     }
                 }
 
-                if (nPASStnIDs.Contains(nStnID1) && (stnsDic[stnNames[nStnID1]].LnType != DiagramInfo.DiagramEnums.LineType.UNKNOWN))
+                if (nPASStnIDs.Contains(nStnID1) && (stnsDic[stnNames[nStnID1]].LnType != DiagramInfo.DiagramEnums.LineType.NoLine))
                 {
                     DrawArrowGraphicAtThisStation(fOffsetY, trnItem, bstationnamesheader, g, nStnID1, nStnID2, nStnID1, false
                         , nFirstStnID, nLastStnID, dgSetting, nStartHourForDrawing, nEndHourForDrawing, stnNames, stnsDic);
