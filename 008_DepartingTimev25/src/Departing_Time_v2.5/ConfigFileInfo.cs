@@ -115,11 +115,11 @@ namespace DepartingTime
             string[] datas = null;
             result = false;
 
-            if (System.IO.File.Exists(strPath + @"\" + "cfg.txt") == true)
+            if (System.IO.File.Exists(System.IO.Path.Combine(strPath, "cfg.txt")) == true)
             {
 
                 //ファイルがコンフィグファイルと一緒の場所にある
-                datas = System.IO.File.ReadAllLines(strPath + @"\" + "cfg.txt", Encoding.GetEncoding("shift-jis"));
+                datas = System.IO.File.ReadAllLines(System.IO.Path.Combine(strPath, "cfg.txt"), Encoding.GetEncoding("shift-jis"));
                 if (datas.Length != 8)
                 {
                     result = true;
@@ -180,11 +180,11 @@ namespace DepartingTime
 
             string[] datas = null;
 
-            if (System.IO.File.Exists(strPath + @"\" + "cfg.txt") == true)
+            if (System.IO.File.Exists(System.IO.Path.Combine(strPath, "cfg.txt")) == true)
             {
 
                 //ファイルがダイアグラムファイルと一緒の場所にある
-                datas = System.IO.File.ReadAllLines(strPath + @"\" + "cfg.txt", Encoding.GetEncoding("shift-jis"));
+                datas = System.IO.File.ReadAllLines(System.IO.Path.Combine(strPath, "cfg.txt"), Encoding.GetEncoding("shift-jis"));
 
                 //datasはすでに存在チェック済
                 strStartStnName = datas[3];

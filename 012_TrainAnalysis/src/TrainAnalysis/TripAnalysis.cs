@@ -224,7 +224,7 @@ namespace TrainAnalysis
 				if (item.IsDown && strStartStnName != info.EndStnName ||
 					!item.IsDown && strStartStnName != info.StartStnName)
 				{
-					if (item.TrptType == DiagramEnums.TransportationType.FreightType && 
+					if (item.TrptType == DiagramEnums.TransportationType.PassengerType && 
 						item.FindThisTimeTableItem(strStartStnName) && 
 						item.IsNormalStop(strStartStnName))
 					{

@@ -1,0 +1,86 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace Sujitaro.Tests
+{
+    /// <summary>
+    /// テスト中に開いたメッセージボックスやダイアログを記録し、応答して閉じる（モーダルのまま待たせない）
+    /// </summary>
+    public class DialogWatcher : IDisposable
+    {
+        private readonly Timer timer;
+        private readonly HashSet<Form> known;
+        private readonly Func<Form, bool> answer;
+
+        /// <summary>開いたダイアログのタイトルと文字（閉じた順）</summary>
+        public List<string> Texts { get; } = new List<string>();
+
+        /// <param name="answer">ダイアログを受け取り、操作して閉じたらtrueを返す。nullなら最初のボタンを押す</param>
+        public DialogWatcher(Func<Form, bool> answer = null)
+        {
+            this.answer = answer;
+            known = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            timer = new Timer { Interval = 50 };
+            timer.Tick += OnTick;
+            timer.Start();
+        }
+
+        private void OnTick(object sender, EventArgs e)
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            {
+                if (known.Contains(form) || !form.Visible || !form.Modal)
+                {
+                    continue;
+                }
+                known.Add(form);
+                Texts.Add(form.Text + ": " + GetMessage(form));
+                if (answer == null || !answer(form))
+                {
+                    Button button = AllControls(form).OfType<Button>().FirstOrDefault();
+                    if (button != null)
+                    {
+                        button.PerformClick();
+                    }
+                    else
+                    {
+                        form.Close();
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// メッセージボックスの本文（Monoは本文を描画するのでフィールドから読む）、それ以外は部品の文字
+        /// </summary>
+        private static string GetMessage(Form form)
+        {
+            var field = form.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            if (field != null)
+            {
+                return (string)field.GetValue(form);
+            }
+            return string.Join(" ", AllControls(form).Select(c => c.Text));
+        }
+
+        public static IEnumerable<Control> AllControls(Control parent)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                yield return control;
+                foreach (Control child in AllControls(control))
+                {
+                    yield return child;
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            timer.Stop();
+            timer.Dispose();
+        }
+    }
+}

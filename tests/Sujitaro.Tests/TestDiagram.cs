@@ -1,0 +1,75 @@
+using System;
+using System.IO;
+using DiagramInfo;
+
+namespace Sujitaro.Tests
+{
+    /// <summary>
+    /// テスト用の小さなダイヤグラム：本線に駅を並べ、下り・上りの列車を置く
+    /// </summary>
+    public static class TestDiagram
+    {
+        public static readonly string[] Stations = { "東町", "中央", "西浜", "港" };
+        public static readonly float[] Distances = { 0f, 3.2f, 7.5f, 12.0f };
+
+        /// <summary>
+        /// 駅だけのダイヤグラム
+        /// </summary>
+        public static DiagramInfoInterface CreateStationsOnly()
+        {
+            DiagramInfoInterface dgInfo = new DiagramInfoInterface();
+            StationInfo stations = dgInfo.GetLineInfoList()[0].GetStationInfo();
+            for (int i = 0; i < Stations.Length; i++)
+            {
+                stations.AddStation(new StationItem(Stations[i], Distances[i], i == 2, true,
+                    DiagramEnums.LineType.NarrowSolid, DiagramEnums.StationType.NormalStationType, 0f, ""));
+            }
+            dgInfo.TmpStnInfoMgmt.UpdateAllValues(dgInfo.GetLineInfoList());
+            return dgInfo;
+        }
+
+        /// <summary>
+        /// 列車を加える（時刻は駅の並び順に「時,分」、nullの駅は時刻なし）
+        /// </summary>
+        public static TrainItem AddTrain(DiagramInfoInterface dgInfo, bool bIsDown, string sID, int nType, params int[] hourMinutes)
+        {
+            TrainItem train = new TrainItem(sID, "", 0, DiagramEnums.PowerType.ElectricPower,
+                DiagramEnums.TransportationType.PassengerType, nType, DiagramEnums.OperationDateType.EverydayOperation,
+                false, false, false, false, false, bIsDown);
+            for (int i = 0; i < hourMinutes.Length / 2; i++)
+            {
+                int nStn = bIsDown ? i : Stations.Length - 1 - i;
+                if (hourMinutes[i * 2] >= 0)
+                {
+                    train.AddThisTimeTableItem(Stations[nStn], hourMinutes[i * 2], hourMinutes[i * 2 + 1], 0);
+                }
+            }
+            dgInfo.GetTrainInfo().AddTrain(bIsDown, train);
+            train.SetupStartStopStationsInfo(dgInfo.GetLineInfoList());
+            return train;
+        }
+
+        /// <summary>
+        /// 下り2本・上り2本のダイヤグラム
+        /// </summary>
+        public static DiagramInfoInterface CreateSmall()
+        {
+            DiagramInfoInterface dgInfo = CreateStationsOnly();
+            AddTrain(dgInfo, true, "101", 0, 6, 0, 6, 6, 6, 12, 6, 18);
+            AddTrain(dgInfo, true, "103", 1, 7, 0, 7, 5, 7, 10, 7, 15);
+            AddTrain(dgInfo, false, "102", 0, 6, 30, 6, 37, 6, 44, 6, 51);
+            AddTrain(dgInfo, false, "104", 0, 8, 0, 8, 7, 8, 14, 8, 21);
+            return dgInfo;
+        }
+
+        /// <summary>
+        /// 一時フォルダ
+        /// </summary>
+        public static string CreateTempFolder()
+        {
+            string sPath = Path.Combine(Path.GetTempPath(), "sujitaro-tests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(sPath);
+            return sPath;
+        }
+    }
+}
