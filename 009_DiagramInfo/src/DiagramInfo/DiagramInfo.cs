@@ -384,6 +384,7 @@ namespace DiagramInfo
             dgSetting.ClearAllInfo();
             TSetting.ClearAllInfo();
             autotraininfo.Clear();
+            carMgmtLib = new CarManagementLib(externalFuncLib);
             LineInfo mainLine = new LineInfo();
             mainLine.Name = strMainLineName;
             mainLine.IsMainLine = true;

@@ -342,6 +342,10 @@ namespace Sujitaro
             {
                 MainMenuItem_FileSaveAs_Click(sender, e);
             }
+            else if (System.IO.Path.GetExtension(this.fileName) == ".oud")
+            {
+                this.ouDiaIntfc.OnSave(this.fileName, this.fileName);
+            }
             else
             {
                 this.dgInfoIntfc.OnSave(this.fileName);

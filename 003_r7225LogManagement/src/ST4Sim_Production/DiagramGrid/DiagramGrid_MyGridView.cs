@@ -163,6 +163,10 @@ namespace DiagramGrid
                     float fDistance = dgGrdCntnts.GetThisDistanceInfo(i);
                     myGridView.SetCellValue(0, i + cnRowHeaderSize, fDistance.ToString("F1"));
                 }
+                else
+                {
+                    myGridView.SetCellValue(0, i + cnRowHeaderSize, "");
+                }
                 myGridView.SetCellValue(1, i + cnRowHeaderSize, strStnName);
 
                 string strArrOrDep = dgGrdCntnts.GetThisArrOrDepInfo(i);

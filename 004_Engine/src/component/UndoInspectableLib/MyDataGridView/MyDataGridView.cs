@@ -845,6 +845,8 @@ namespace MyDataGridView
             UpdateGridAreaSize();
             UpdateHorizontalScrollBarLocationAndSize();
             UpdateVerticalScrollBarLocationAndSize();
+
+            m_GridAreaControl.Invalidate();
         }
 
         public void AdjustColWidthsAutomatically()
