@@ -65,6 +65,22 @@ namespace Sujitaro.Tests
             return string.Join(" ", AllControls(form).Select(c => c.Text));
         }
 
+        /// <summary>
+        /// 名前で部品を探す
+        /// </summary>
+        public static T Find<T>(Control parent, string sName) where T : Control
+        {
+            return AllControls(parent).OfType<T>().First(control => control.Name == sName);
+        }
+
+        /// <summary>
+        /// ダイアログが表示されたあとで、ボタンを押す（入れ子のダイアログを開くボタンにも使える）
+        /// </summary>
+        public static void ClickLater(Form form, string sButtonName)
+        {
+            form.BeginInvoke((Action)(() => Find<Button>(form, sButtonName).PerformClick()));
+        }
+
         public static IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control control in parent.Controls)

@@ -202,7 +202,7 @@ namespace DiagramInfo
         {
             string time = "";
             // 調査すべき駅が存在していたら
-            if (nStationRowNum >= myDtGrdVw.FixedRowCount + 1)
+            if (nStationRowNum >= myDtGrdVw.FixedRowCount)
             {
                 // 調査すべき駅の上部からさかのぼって調べて行く
                 int nClmNum = nTrainID + myDtGrdVw.FixedColCount;
