@@ -1247,6 +1247,7 @@ namespace DiagramInfo
                 }
             }
 
+            Modified = true;
             return true;
         }
 
@@ -1277,6 +1278,7 @@ namespace DiagramInfo
                 }
             }
 
+            Modified = true;
             return true;
         }
 

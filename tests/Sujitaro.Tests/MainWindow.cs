@@ -1,0 +1,80 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using DiagramInfo;
+
+namespace Sujitaro.Tests
+{
+    /// <summary>
+    /// Form1（メインウィンドウ）を開き、その部品にテストから触る
+    /// </summary>
+    public class MainWindow : IDisposable
+    {
+        public Sujitaro.Form1 Form { get; }
+        public DiagramInfoInterface DgInfo { get; }
+        public DiagramGrid.DiagramGrid_MyGridView Grid { get; }
+        public TempDiagramInfo.TempDiagramInfoInterface TempDgInfo { get; }
+
+        /// <summary>
+        /// ダイヤグラムを保存してからFile > Openと同じ手順で開いたメインウィンドウ
+        /// </summary>
+        public MainWindow(DiagramInfoInterface source)
+        {
+            Form = new Sujitaro.Form1();
+            Form.Show();
+            DgInfo = Get<DiagramInfoInterface>("dgInfoIntfc");
+            Grid = Get<DiagramGrid.DiagramGrid_MyGridView>("m_DgGrid_MyGridView");
+            TempDgInfo = Get<TempDiagramInfo.TempDiagramInfoInterface>("tempDgInfoIntfc");
+            if (source != null)
+            {
+                string sFile = Path.Combine(TestDiagram.CreateTempFolder(), "diagram.xml");
+                source.OnSave(sFile);
+                DgInfo.OnOpenFile(sFile);
+                TempDgInfo.InitializeTempDiagramInfo();
+                Grid.ClearAllInfo();
+                Grid.OnUpdateGridViews(DgInfo);
+            }
+        }
+
+        public T Get<T>(string sName)
+        {
+            return (T)typeof(Sujitaro.Form1).GetField(sName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
+        }
+
+        public MyDataGridView.MyDataGridView GridView(bool bIsDown)
+        {
+            return Get<MyDataGridView.MyDataGridView>(bIsDown ? "MyDiagramGridViewDown" : "MyDiagramGridViewUp");
+        }
+
+        /// <summary>
+        /// 時刻表グリッドのセルを選ぶ（列車番号と、見出しを除いた行番号で指定）
+        /// </summary>
+        public void Select(bool bIsDown, params (int nTrainID, int nDataRow)[] cells)
+        {
+            MyDataGridView.MyDataGridView view = GridView(bIsDown);
+            view.DeselectAllCells();
+            foreach (var cell in cells)
+            {
+                view.SelectThisCell(cell.nTrainID + 3, cell.nDataRow + 1);
+            }
+        }
+
+        public void ClickMenu(string sName)
+        {
+            Get<ToolStripMenuItem>(sName).PerformClick();
+        }
+
+        public TrainItem Train(bool bIsDown, int nID)
+        {
+            return DgInfo.GetTrainInfo().GetTrain(bIsDown, nID);
+        }
+
+        public void Dispose()
+        {
+            DgInfo.Modified = false;
+            Form.Close();
+            Form.Dispose();
+        }
+    }
+}

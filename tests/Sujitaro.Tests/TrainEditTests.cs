@@ -1,0 +1,256 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using DiagramInfo;
+using Xunit;
+
+namespace Sujitaro.Tests
+{
+    /// <summary>
+    /// 編集 > 列車：追加・変更・削除、合成、他線直通、並べ替え、一括編集、本数カウント
+    /// </summary>
+    public class TrainEditTests
+    {
+        private static DialogWatcher Answer(Action<Form> action)
+        {
+            return new DialogWatcher(dialog =>
+            {
+                dialog.BeginInvoke((Action)(() => action(dialog)));
+                return true;
+            });
+        }
+
+        private static void Click(Form dialog, string sButton)
+        {
+            DialogWatcher.Find<Button>(dialog, sButton).PerformClick();
+        }
+
+        [Fact]
+        public void TrainsAreAddedModifiedAndDeleted()
+        {
+            using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
+            {
+                main.Select(true, (0, 0));
+                main.ClickMenu("MainMenuItem_EditTrainAdd");
+                Assert.Equal(3, main.DgInfo.GetTrainInfo().GetTrainCount(true));
+                Assert.Equal("", main.Train(true, 1).GetStartStopStationsInfo().StartStnName);
+
+                main.Select(true, (0, 0));
+                using (Answer(dialog =>
+                {
+                    DialogWatcher.Find<TextBox>(dialog, "IDTextBox").Text = "201";
+                    DialogWatcher.Find<ComboBox>(dialog, "TrainTypeComboBox").SelectedIndex = 2;
+                    Click(dialog, "OKButton");
+                }))
+                {
+                    main.ClickMenu("MainMenuItem_EditTrainModify");
+                }
+                Assert.Equal("201", main.Train(true, 0).ID);
+                Assert.Equal(2, main.Train(true, 0).Type);
+                Assert.Equal("201", main.GridView(true).GetCellValue(3, 0));
+
+                main.Select(true, (0, 0), (2, 0));
+                using (Answer(dialog => ((Form)dialog).DialogResult = DialogResult.Yes))
+                {
+                    main.ClickMenu("MainMenuItem_EditTrainDeleteSelectedItem");
+                }
+                Assert.Equal(new[] { "Train[1]" }, main.DgInfo.GetTrainInfo().GetTrains(true).Select(t => t.ID).ToArray());
+
+                main.Get<TabControl>("tabControl1").SelectedIndex = 1;
+                using (Answer(dialog => ((Form)dialog).DialogResult = DialogResult.Yes))
+                {
+                    main.ClickMenu("MainMenuItem_EditTrainDeleteAllUpTrains");
+                }
+                Assert.Equal(0, main.DgInfo.GetTrainInfo().GetTrainCount(false));
+                Assert.Equal(1, main.DgInfo.GetTrainInfo().GetTrainCount(true));
+            }
+        }
+
+        [Fact]
+        public void MergeKeepsTheChosenTrainWithBothTimetables()
+        {
+            DiagramInfoInterface source = TestDiagram.CreateStationsOnly();
+            TestDiagram.AddTrain(source, true, "201", 0, 6, 0, 6, 6);
+            TestDiagram.AddTrain(source, true, "202", 0, -1, 0, 6, 10, 6, 15, 6, 20);
+            using (MainWindow main = new MainWindow(source))
+            {
+                main.Select(true, (0, 0), (1, 1));
+                using (Answer(dialog =>
+                {
+                    DialogWatcher.AllControls(dialog).OfType<ComboBox>().Single().SelectedIndex = 0;
+                    Click(dialog, "OKButton");
+                }))
+                {
+                    main.ClickMenu("MainMenuItem_EditTrainMerge");
+                }
+
+                Assert.Equal(1, main.DgInfo.GetTrainInfo().GetTrainCount(true));
+                Assert.Contains("D 201 type0 東町0600/0600 中央0606/0610 西浜0615/0615 港0620/0620", FileTests.Describe(main.DgInfo));
+            }
+        }
+
+        [Fact]
+        public void ToOtherLineAndSortChangeTheSelectedTrains()
+        {
+            using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
+            {
+                main.Select(true, (1, 0));
+                using (Answer(dialog =>
+                {
+                    DialogWatcher.Find<CheckBox>(dialog, "EndCheckBox").Checked = true;
+                    Click(dialog, "OKButton");
+                }))
+                {
+                    main.ClickMenu("MainMenuItem_EditTrainToOther");
+                }
+                Assert.True(main.Train(true, 1).ToOther_End);
+
+                main.Select(true, (1, 0));
+                main.ClickMenu("MainMenuItem_EditTrainSortForward");
+                Assert.Equal(new[] { "103", "101" }, main.DgInfo.GetTrainInfo().GetTrains(true).Select(t => t.ID).ToArray());
+                Assert.Equal("103", main.GridView(true).GetCellValue(3, 0));
+
+                using (Answer(dialog => Click(dialog, "OKButton")))
+                {
+                    main.ClickMenu("MainMenuItem_EditTrainSortModifyAllOnEachTrain");
+                    main.ClickMenu("MainMenuItem_EditTrainSortModifyAllOnEachStation");
+                }
+                Assert.Equal(2, main.DgInfo.GetTrainInfo().GetTrainCount(true));
+            }
+        }
+
+        [Fact]
+        public void TrainNumbersAreGivenToTheSelectedTrains()
+        {
+            using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
+            {
+                main.Select(true, (0, 0), (1, 0));
+                using (Answer(dialog =>
+                {
+                    DialogWatcher.Find<TextBox>(dialog, "NumberTextBox").Text = "501";
+                    DialogWatcher.Find<TextBox>(dialog, "AlphabetTextBox").Text = "M";
+                    Click(dialog, "OKButton");
+                }))
+                {
+                    main.ClickMenu("MainMenuItem_EditTrainModifyAllTrainNumber");
+                }
+
+                Assert.Equal(new[] { "501M", "503M" }, main.DgInfo.GetTrainInfo().GetTrains(true).Select(t => t.ID).ToArray());
+            }
+        }
+
+        [Fact]
+        public void PatternDiagramRepeatsTheSelectedTrainsAtThePatternSpan()
+        {
+            using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
+            {
+                main.Select(true, (0, 0));
+                using (Answer(dialog =>
+                {
+                    DialogWatcher.Find<NumericUpDown>(dialog, "RepetitionNumericUpDown").Value = 2;
+                    DialogWatcher.Find<NumericUpDown>(dialog, "MinuteNumericUpDown").Value = 90;
+                    DialogWatcher.Find<NumericUpDown>(dialog, "SecondNumericUpDown").Value = 30;
+                    Click(dialog, "OKButton");
+                }))
+                {
+                    main.ClickMenu("MainMenuItem_EditTrainModifyAllPatternDiagram");
+                }
+
+                Assert.Equal(4, main.DgInfo.GetTrainInfo().GetTrainCount(true));
+                TrainItem[] added = main.DgInfo.GetTrainInfo().GetTrains(true).Skip(2).ToArray();
+                Assert.Equal(new DateTime(2009, 1, 1, 7, 30, 30), added[0].GetTime(true, "東町"));
+                Assert.Equal(new DateTime(2009, 1, 1, 9, 1, 0), added[1].GetTime(true, "東町"));
+                Assert.Equal(new DateTime(2009, 1, 1, 9, 19, 0), added[1].GetTime(false, "港"));
+            }
+        }
+
+        /// <summary>
+        /// CSVインポートのダイアログを開き、読み込み結果の文字を返す（okならOKを押す）
+        /// </summary>
+        private static string ImportCSV(DiagramInfoInterface dgInfo, bool bIsDown, string sCSV, bool bOK)
+        {
+            string sFile = Path.Combine(TestDiagram.CreateTempFolder(), "trains.csv");
+            File.WriteAllText(sFile, sCSV, Encoding.GetEncoding("shift-jis"));
+            string sResult = null;
+            using (new DialogWatcher(dialog =>
+            {
+                dialog.BeginInvoke((Action)(() =>
+                {
+                    sResult = DialogWatcher.AllControls(dialog).OfType<TextBox>().Single().Text;
+                    Click(dialog, bOK ? "OKButton" : "CancelButton");
+                }));
+                return true;
+            }))
+            using (FormCSVTrainImport form = new FormCSVTrainImport(dgInfo, sFile, bIsDown))
+            {
+                if (form.ShowDialog() == DialogResult.OK)
+                {
+                    dgInfo.Modified = true;
+                }
+            }
+            return sResult;
+        }
+
+        [Fact]
+        public void CSVImportAddsTheTrainsOfTheFile()
+        {
+            DiagramInfoInterface dgInfo = TestDiagram.CreateStationsOnly();
+
+            string sResult = ImportCSV(dgInfo, false,
+                "列車番号,302,304\r\n列車種別,Exp.,\r\n港,8:00,0900\r\n西浜,0806,レ\r\n西浜,0807-30,\r\n中央,,0912\r\n東町,0818,0920\r\n", true);
+
+            Assert.Equal(2, dgInfo.GetTrainInfo().GetTrainCount(false));
+            string sDescription = FileTests.Describe(dgInfo);
+            Assert.Contains("U 302 type1 東町0818/0818 西浜0806/0807 港0800/0800", sDescription);
+            Assert.Contains("U 304 type0 東町0920/0920 中央0912/0912 西浜0000/0000 港0900/0900", sDescription);
+            Assert.True(dgInfo.GetTrainInfo().GetTrains(false)[1].IsPassage("西浜"));
+            Assert.Contains("304", sResult);
+        }
+
+        [Fact]
+        public void CSVRowsThatDoNotParseAreReportedAndLeftOut()
+        {
+            DiagramInfoInterface dgInfo = TestDiagram.CreateStationsOnly();
+            dgInfo.GetTrainInfo().AddTrain(true, new TrainItem("401", "", 0, DiagramEnums.PowerType.ElectricPower,
+                DiagramEnums.TransportationType.PassengerType, 0, DiagramEnums.OperationDateType.EverydayOperation, false, false, false, false, false, true));
+
+            string sDuplicated = ImportCSV(dgInfo, true, "列車番号,402,402\r\n列車種別,,\r\n東町,600,700\r\n", false);
+            Assert.Contains("402 is duplicated in CSV file", sDuplicated);
+
+            string sResult = ImportCSV(dgInfo, true,
+                "列車番号,403,404\r\n列車種別,Rapid,\r\n東町,6:00,7:00-30\r\n北町,610,710\r\n中央,2561,abc\r\n", true);
+
+            Assert.Contains("Train type description is wrong", sResult);
+            Assert.Contains("北町 is not station name", sResult);
+            Assert.Contains("2561 is not time", sResult);
+            Assert.Contains("abc is not time", sResult);
+            Assert.Contains("7:00-30 includes both : and -", sResult);
+            Assert.Contains("404 : No time info found", sResult);
+            Assert.Equal(new[] { "401", "403" }, dgInfo.GetTrainInfo().GetTrains(true).Select(t => t.ID).ToArray());
+            Assert.Equal(1, dgInfo.GetTrainInfo().GetTrains(true)[1].GetTimetableCount());
+        }
+
+        [Fact]
+        public void TrainCountListsTheTrainsAtTheStation()
+        {
+            using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
+            {
+                int nRows = -1;
+                using (Answer(dialog =>
+                {
+                    DialogWatcher.Find<ComboBox>(dialog, "LineNameComboBox").SelectedIndex = 0;
+                    DialogWatcher.Find<ComboBox>(dialog, "StationNameComboBox").SelectedIndex = 0;
+                    Click(dialog, "ExecuteButton");
+                    nRows = DialogWatcher.Find<DataGridView>(dialog, "dataGridView1").Rows.Count;
+                    Click(dialog, "CloseButton");
+                }))
+                {
+                    main.ClickMenu("MainMenuItem_EditTrainCount");
+                }
+                Assert.Equal(4, nRows);
+            }
+        }
+    }
+}
