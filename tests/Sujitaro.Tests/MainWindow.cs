@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DiagramInfo;
@@ -30,10 +31,27 @@ namespace Sujitaro.Tests
             {
                 string sFile = Path.Combine(TestDiagram.CreateTempFolder(), "diagram.xml");
                 source.OnSave(sFile);
-                DgInfo.OnOpenFile(sFile);
-                TempDgInfo.InitializeTempDiagramInfo();
-                Grid.ClearAllInfo();
-                Grid.OnUpdateGridViews(DgInfo);
+                Open(sFile);
+            }
+        }
+
+        /// <summary>
+        /// File > Open：ファイルダイアログにファイル名を入れて開く
+        /// </summary>
+        public void Open(string sFile)
+        {
+            using (new DialogWatcher(dialog =>
+            {
+                dialog.BeginInvoke((Action)(() =>
+                {
+                    // Monoのファイルダイアログ：上のコンボボックスがファイル名、[Open]ボタンで開く
+                    DialogWatcher.AllControls(dialog).Where(c => c.GetType() == typeof(ComboBox)).OrderBy(c => c.Top).First().Text = sFile;
+                    DialogWatcher.AllControls(dialog).OfType<Button>().First(b => b.Text == "Open").PerformClick();
+                }));
+                return true;
+            }))
+            {
+                ClickMenu("MainMenuItem_FileOpen");
             }
         }
 

@@ -1,0 +1,196 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DiagramInfo;
+using DiagramPictureBox;
+using Xunit;
+using PictureFixedValues = DiagramPictureBox.FixedValues;
+
+namespace Sujitaro.Tests
+{
+    /// <summary>
+    /// ダイヤグラムタブ：描画、マウスでの選択とドラッグ、キー操作、コンテキストメニュー
+    /// </summary>
+    public class DiagramTests
+    {
+        /// <summary>
+        /// 普通列車を赤で描く小さなダイヤグラム
+        /// </summary>
+        private static DiagramInfoInterface CreateRedDiagram()
+        {
+            DiagramInfoInterface dgInfo = TestDiagram.CreateSmall();
+            List<TrainTypeSetting> types = dgInfo.dgSetting.GetTrainTypeSettings();
+            types[0] = new TrainTypeSetting(types[0].Type, Color.Red, DiagramEnums.LineType.NarrowSolid, DiagramEnums.StopPassType.ArrowStopPass);
+            dgInfo.dgSetting.UpdateTrainTypeSetting(types);
+            return dgInfo;
+        }
+
+        /// <summary>ダイヤグラム上の時刻のX座標（ダイヤ設定の倍率100%）</summary>
+        private static int X(int nHour, int nMinute)
+        {
+            return (int)((nHour + nMinute / 60f) * PictureFixedValues.PICTUREHOURSIZEX + PictureFixedValues.PICTURELEFTSIZEX
+                + PictureFixedValues.PICTUREBETWEENKILOSIZEX + PictureFixedValues.PICTUREFROMBEGINNINGKILOSIZEX + PictureFixedValues.PICTURESTATIONSIZEX);
+        }
+
+        /// <summary>ダイヤグラム上の駅のY座標</summary>
+        private static int Y(int nStation)
+        {
+            return (int)(TestDiagram.Distances[nStation] * PictureFixedValues.PICTUREDISTANCEZOOM + PictureFixedValues.PICTURETOPSIZEY);
+        }
+
+        private static void Invoke(MainWindow main, string sHandler, EventArgs e)
+        {
+            typeof(Sujitaro.Form1).GetMethod(sHandler, BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(main.Form, new object[] { main.Get<PictureBox>("DiagramPictureBox"), e });
+        }
+
+        private static void Mouse(MainWindow main, string sHandler, MouseButtons button, int x, int y)
+        {
+            Invoke(main, sHandler, new MouseEventArgs(button, 1, x, y, 0));
+        }
+
+        private static Bitmap Paint(MainWindow main)
+        {
+            PictureBox box = main.Get<PictureBox>("DiagramPictureBox");
+            Bitmap bitmap = new Bitmap(box.Width, box.Height);
+            using (Graphics g = Graphics.FromImage(bitmap))
+            {
+                g.Clear(Color.White);
+                Invoke(main, "DiagramPictureBox_Paint", new PaintEventArgs(g, new Rectangle(0, 0, box.Width, box.Height)));
+            }
+            return bitmap;
+        }
+
+        private static int CountRed(Bitmap bitmap, int x1, int y1, int x2, int y2)
+        {
+            int nCount = 0;
+            for (int x = Math.Max(0, x1); x < Math.Min(bitmap.Width, x2); x++)
+            {
+                for (int y = Math.Max(0, y1); y < Math.Min(bitmap.Height, y2); y++)
+                {
+                    Color c = bitmap.GetPixel(x, y);
+                    if (c.R > 200 && c.G < 80 && c.B < 80)
+                    {
+                        nCount++;
+                    }
+                }
+            }
+            return nCount;
+        }
+
+        [Fact]
+        public void PaintDrawsTheTrainInItsColourWhereItsLineRuns()
+        {
+            using (MainWindow main = new MainWindow(CreateRedDiagram()))
+            {
+                using (Bitmap bitmap = Paint(main))
+                {
+                    // 101（普通、赤）は東町6:00→中央6:06、103（急行、黒）は7:00から
+                    Assert.True(CountRed(bitmap, X(6, 0), Y(0), X(6, 6) + 1, Y(1) + 1) > 10);
+                    Assert.Equal(0, CountRed(bitmap, X(7, 0) + 2, Y(0) + 2, X(7, 5) - 2, Y(1) - 2));
+                    Assert.True(CountRed(bitmap, 0, 0, bitmap.Width, bitmap.Height) < bitmap.Width * bitmap.Height / 100);
+                }
+
+                // 表示を上りのみにすると下りの101は描かない
+                main.Get<ToolStripMenuItem>("contextMenuItem_TrainViewUp").PerformClick();
+                using (Bitmap bitmap = Paint(main))
+                {
+                    Assert.Equal(0, CountRed(bitmap, X(6, 0), Y(0), X(6, 6) + 1, Y(1) + 1));
+                    Assert.True(CountRed(bitmap, X(6, 30), Y(0), X(6, 51) + 1, Y(3) + 1) > 10);
+                }
+            }
+        }
+
+        [Fact]
+        public void ClickSelectsTheTrainAndDragMovesItsTime()
+        {
+            using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
+            {
+                DiagramPictureBoxInterface dgPct = main.Get<DiagramPictureBoxInterface>("dgPctIntfc");
+
+                Mouse(main, "DiagramPictureBox_MouseDown", MouseButtons.Left, X(6, 6), Y(1));
+                Mouse(main, "DiagramPictureBox_MouseUp", MouseButtons.Left, X(6, 6), Y(1));
+                Assert.Equal(new[] { "101" }, dgPct.DDrawingInfo.GetSelectedTrainsList().Select(t => t.ID).ToArray());
+                Assert.Equal(1, dgPct.DDrawingInfo.GetSelectedStationCount());
+                Assert.True(main.GridView(true).IsThisCellSelected(3, 1));
+
+                // 選んだ駅の時刻を3分右へドラッグ（確認に[はい]）
+                Mouse(main, "DiagramPictureBox_MouseDown", MouseButtons.Left, X(6, 6), Y(1));
+                Mouse(main, "DiagramPictureBox_MouseMove", MouseButtons.Left, X(6, 9), Y(1));
+                using (new DialogWatcher(dialog => { dialog.DialogResult = DialogResult.Yes; return true; }))
+                {
+                    Mouse(main, "DiagramPictureBox_MouseUp", MouseButtons.Left, X(6, 9), Y(1));
+                }
+                Assert.Equal(new DateTime(2009, 1, 1, 6, 9, 0), main.Train(true, 0).GetTime(true, "中央"));
+                Assert.Equal("609", main.GridView(true).GetCellValue(3, 2));
+                Assert.True(main.DgInfo.Modified);
+
+                // 上キーで選んだ駅の時刻を動かす
+                main.Get<TabControl>("tabControl1").SelectedIndex = 2;
+                Invoke(main, "tabControl1_KeyDown", new KeyEventArgs(Keys.Up));
+                Assert.NotEqual(new DateTime(2009, 1, 1, 6, 9, 0), main.Train(true, 0).GetTime(true, "中央"));
+            }
+        }
+
+        [Fact]
+        public void ContextMenuShowsItemsByWhatIsSelected()
+        {
+            using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
+            {
+                var opening = new System.ComponentModel.CancelEventArgs();
+                Invoke(main, "contextMenuStrip1_Opening", opening);
+                Assert.False(main.Get<ToolStripMenuItem>("contextMenuItem_TrainDelete").Available);
+
+                Mouse(main, "DiagramPictureBox_MouseDown", MouseButtons.Left, X(6, 6), Y(1));
+                Mouse(main, "DiagramPictureBox_MouseUp", MouseButtons.Left, X(6, 6), Y(1));
+                Invoke(main, "contextMenuStrip1_Opening", opening);
+                Assert.True(main.Get<ToolStripMenuItem>("contextMenuItem_TrainDelete").Available);
+                Assert.True(main.Get<ToolStripMenuItem>("contextMenuItem_StationTimeSetting").Available);
+                Assert.False(main.Get<ToolStripMenuItem>("contextMenuItem_TrainMerge").Available);
+            }
+        }
+
+        [Fact]
+        public void ContextMenuSetsTheStopTimeAndDeletesStopsAndTrains()
+        {
+            using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
+            {
+                DiagramPictureBoxInterface dgPct = main.Get<DiagramPictureBoxInterface>("dgPctIntfc");
+                Mouse(main, "DiagramPictureBox_MouseDown", MouseButtons.Left, X(6, 6), Y(1));
+                Mouse(main, "DiagramPictureBox_MouseUp", MouseButtons.Left, X(6, 6), Y(1));
+
+                // 時刻設定：発6:08、停車1分
+                using (new DialogWatcher(dialog =>
+                {
+                    DialogWatcher.Find<NumericUpDown>(dialog, "DepMinuteNumericUpDown").Value = 8;
+                    DialogWatcher.Find<NumericUpDown>(dialog, "ArrMinuteNumericUpDown").Value = 7;
+                    DialogWatcher.Find<Button>(dialog, "OKButton").PerformClick();
+                    return true;
+                }))
+                {
+                    main.Get<ToolStripMenuItem>("contextMenuItem_StationTimeSetting").PerformClick();
+                }
+                Assert.Equal(new DateTime(2009, 1, 1, 6, 8, 0), main.Train(true, 0).GetTime(true, "中央"));
+                Assert.Equal(new DateTime(2009, 1, 1, 6, 7, 0), main.Train(true, 0).GetTime(false, "中央"));
+
+                // 停車駅の削除
+                using (new DialogWatcher(dialog => { dialog.DialogResult = DialogResult.Yes; return true; }))
+                {
+                    main.Get<ToolStripMenuItem>("contextMenuItem_StationDelete").PerformClick();
+                }
+                Assert.False(main.Train(true, 0).FindThisTimeTableItem("中央"));
+
+                // 列車の削除
+                using (new DialogWatcher(dialog => { dialog.DialogResult = DialogResult.Yes; return true; }))
+                {
+                    main.Get<ToolStripMenuItem>("contextMenuItem_TrainDelete").PerformClick();
+                }
+                Assert.Equal(new[] { "103" }, main.DgInfo.GetTrainInfo().GetTrains(true).Select(t => t.ID).ToArray());
+                Assert.Equal(0, dgPct.DDrawingInfo.GetSelectedTrainCount());
+            }
+        }
+    }
+}
