@@ -1,0 +1,258 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DiagramInfo;
+using TrainAnalysis;
+using Xunit;
+
+namespace Sujitaro.Tests
+{
+    /// <summary>
+    /// 分析：列車交差、混雑時間（都会・地方）、優等列車、乗車区間、乗車機会速度、停車時間、総合評価
+    /// </summary>
+    public class AnalysisTests
+    {
+        /// <summary>
+        /// ダイアログが開くたびに、種類ごとの操作をする（操作がなければ記録して閉じる）
+        /// </summary>
+        private static DialogWatcher Answer(Dictionary<Type, Action<Form>> actions, List<Form> seen = null)
+        {
+            return new DialogWatcher(dialog =>
+            {
+                seen?.Add(dialog);
+                Action<Form> action;
+                if (actions.TryGetValue(dialog.GetType(), out action))
+                {
+                    dialog.BeginInvoke((Action)(() => action(dialog)));
+                }
+                else
+                {
+                    dialog.BeginInvoke((Action)(() => dialog.Close()));
+                }
+                return true;
+            });
+        }
+
+        private static void Click(Form dialog, string sButton)
+        {
+            DialogWatcher.Find<Button>(dialog, sButton).PerformClick();
+        }
+
+        private static Action<Form> LineType(bool bIsUrban)
+        {
+            return dialog =>
+            {
+                DialogWatcher.Find<RadioButton>(dialog, bIsUrban ? "UrbanRadioButton" : "RuralRadioButton").Checked = true;
+                Click(dialog, "OKButton");
+            };
+        }
+
+        /// <summary>
+        /// 103が東町6:02発で101（6:00発）を中央の手前で追い抜くダイヤグラム
+        /// </summary>
+        private static DiagramInfoInterface CreateOvertaking()
+        {
+            DiagramInfoInterface dgInfo = TestDiagram.CreateStationsOnly();
+            TestDiagram.AddTrain(dgInfo, true, "101", 0, 6, 0, 6, 10, 6, 20, 6, 30);
+            TestDiagram.AddTrain(dgInfo, true, "103", 1, 6, 2, 6, 8, 6, 14, 6, 20);
+            return dgInfo;
+        }
+
+        [Fact]
+        public void CrossingAnalysisFindsTheOvertakingBetweenStations()
+        {
+            using (MainWindow main = new MainWindow(CreateOvertaking()))
+            {
+                using (Answer(new Dictionary<Type, Action<Form>> { { typeof(FormLineTypeSelection), LineType(true) } }))
+                {
+                    main.ClickMenu("MainMenuItem_AnalyzeIndivisuallyTrainCrossing");
+                }
+
+                FormTrainCrossingAnalysis result = Application.OpenForms.OfType<FormTrainCrossingAnalysis>().Single();
+                TrainCrossingAnalysis analysis = (TrainCrossingAnalysis)typeof(FormTrainCrossingAnalysis)
+                    .GetField("traincrossinganalysis", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(result);
+                result.Close();
+                Assert.True(analysis.GetIncorrectSidingResultCount() >= 1);
+                Assert.Equal(0f, analysis.GetFinalScore());
+            }
+        }
+
+        [Fact]
+        public void TripAnalysisGivesTheTripsAndTheirDuration()
+        {
+            DiagramInfoInterface dgInfo = TestDiagram.CreateSmall();
+            TripAnalysis trip = new TripAnalysis(dgInfo, new TempDiagramInfo.TempDiagramInfoInterface(dgInfo));
+
+            Assert.True(trip.StartAnalysis(true, "東町", "港", 0, 0, 24, 0));
+
+            Assert.Equal(2, trip.GetTripCount());
+            Assert.Equal(new[] { "101", "103" }, new[] { trip.GetTrainID(0, 0), trip.GetTrainID(1, 0) });
+            Assert.Equal(new TimeSpan(0, 16, 30), trip.GetMeanRequiredTime());
+            Assert.Equal(new TimeSpan(0, 15, 0), trip.GetMinimumRequiredTime());
+
+            // 時間帯の外の列車は数えない
+            Assert.True(trip.StartAnalysis(true, "東町", "港", 6, 30, 24, 0));
+            Assert.Equal(1, trip.GetTripCount());
+        }
+
+        [Fact]
+        public void TripAnalysisWithoutTrainsFindsNothing()
+        {
+            DiagramInfoInterface dgInfo = TestDiagram.CreateStationsOnly();
+            TripAnalysis trip = new TripAnalysis(dgInfo, new TempDiagramInfo.TempDiagramInfoInterface(dgInfo));
+
+            Assert.True(trip.StartAnalysis(true, "東町", "港", 0, 0, 24, 0));
+            Assert.Equal(0, trip.GetTripCount());
+            Assert.Equal(-1f, trip.GetMeanTripChanceSpeed());
+        }
+
+        [Fact]
+        public void TripAnalysisFromTheMenuShowsItsResult()
+        {
+            using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
+            {
+                List<Form> seen = new List<Form>();
+                using (Answer(new Dictionary<Type, Action<Form>>
+                {
+                    { typeof(FormTripAnalysis), dialog => { Click(dialog, "AnalyseButton"); dialog.Close(); } },
+                }, seen))
+                {
+                    main.ClickMenu("MainMenuItem_AnalyzeIndivisuallyTrip");
+                }
+                Assert.Contains(seen, form => form is FormTripAnalysisResult);
+            }
+        }
+
+        [Fact]
+        public void TripChanceSpeedListsEachStationFromTheChosenOne()
+        {
+            using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
+            {
+                string[][] rows = null;
+                using (Answer(new Dictionary<Type, Action<Form>>
+                {
+                    { typeof(FormTripChanceSpeedAnalysis), dialog =>
+                        {
+                            Click(dialog, "AnalyseButton");
+                            rows = DialogWatcher.Find<DataGridView>(dialog, "ResultGridView").Rows.Cast<DataGridViewRow>()
+                                .Select(row => row.Cells.Cast<DataGridViewCell>().Select(c => c.Value.ToString()).ToArray()).ToArray();
+                            dialog.Close();
+                        } },
+                }))
+                {
+                    main.ClickMenu("MainMenuItem_AnalyzeIndivisuallyTripChanceSpeed");
+                }
+                Assert.Equal(new[] { "中央", "西浜", "港" }, rows.Select(r => r[0]).ToArray());
+                Assert.Equal("2", rows[2][1]);
+                // 港まで12kmを101は18分、103は15分：表定速度の平均は(40+48)/2
+                Assert.Equal("44.0", rows[2][5]);
+            }
+        }
+
+        [Fact]
+        public void RuralRushFindsTheLocalTrainsArrivingBeforeTheTargetTime()
+        {
+            using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
+            {
+                string[][] rows = null;
+                using (Answer(new Dictionary<Type, Action<Form>>
+                {
+                    { typeof(FormLineTypeSelection), LineType(false) },
+                    { typeof(FormRuralRushAnalysis), dialog =>
+                        {
+                            DataGridView settings = DialogWatcher.Find<DataGridView>(dialog, "dataGridView1");
+                            settings.Rows[3].Cells[0].Value = true;
+                            settings.Rows[3].Cells[2].Value = "6:30";
+                            Click(dialog, "AnalyzeButton");
+                            dialog.Close();
+                        } },
+                    { typeof(Form), dialog =>
+                        {
+                            rows = DialogWatcher.AllControls(dialog).OfType<DataGridView>().Single().Rows.Cast<DataGridViewRow>()
+                                .Select(row => row.Cells.Cast<DataGridViewCell>().Select(c => c.Value.ToString()).ToArray()).ToArray();
+                            dialog.Close();
+                        } },
+                }))
+                {
+                    main.ClickMenu("MainMenuItem_AnalyzeIndivisuallyCrowdedTime");
+                }
+
+                // 港に6:30までの30分間に着く普通列車は101（6:18着）だけ、103は急行
+                Assert.Equal(new[] { "港", "Down", "6:30 : 1Trns 101(6:18)" }, rows[0].Take(3).ToArray());
+                Assert.Equal("6:30 : 0Trns", rows[1][2]);
+            }
+        }
+
+        [Fact]
+        public void UrbanRushAndStopTimeAnalysesShowTheirResults()
+        {
+            using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
+            {
+                List<Form> seen = new List<Form>();
+                using (Answer(new Dictionary<Type, Action<Form>>
+                {
+                    { typeof(FormLineTypeSelection), LineType(true) },
+                    { typeof(FormUrbanRushAnalysis), dialog => { Click(dialog, "AnalyzeButton"); dialog.Close(); } },
+                }, seen))
+                {
+                    main.ClickMenu("MainMenuItem_AnalyzeIndivisuallyCrowdedTime");
+                    main.ClickMenu("MainMenuItem_AnalyzeIndivisuallyStopTime");
+                }
+                Assert.Contains(seen, form => form is FormUrbanRushAnalysisResult);
+                Assert.Contains(seen, form => form is FormStopTimeAnalysisResult);
+            }
+        }
+
+        [Fact]
+        public void SpecialTrainAnalysisGivesTheSpeedOfTheExpress()
+        {
+            DiagramInfoInterface dgInfo = TestDiagram.CreateSmall();
+            SpecialTrainAnalysis analysis = new SpecialTrainAnalysis(dgInfo, dgInfo.ExFuncLib);
+
+            analysis.StartAnalysis();
+
+            Assert.Equal(1, analysis.GetTotalResultCount());
+            Assert.Equal(48f, analysis.GetTrainSpeed(1, "103"), 1);
+        }
+
+        [Fact]
+        public void SpecialTrainAnalysisWithoutExpressesSaysSo()
+        {
+            DiagramInfoInterface source = TestDiagram.CreateStationsOnly();
+            TestDiagram.AddTrain(source, true, "101", 0, 6, 0, 6, 6, 6, 12, 6, 18);
+            using (MainWindow main = new MainWindow(source))
+            using (DialogWatcher watcher = new DialogWatcher())
+            {
+                main.ClickMenu("MainMenuItem_AnalyzeIndivisuallySpecialTrain");
+                Assert.Contains(watcher.Texts, text => text.Contains("No special train"));
+            }
+        }
+
+        [Fact]
+        public void TotalAnalysisShowsTheStatusThenTheResult()
+        {
+            using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
+            {
+                List<Form> seen = new List<Form>();
+                using (Answer(new Dictionary<Type, Action<Form>>
+                {
+                    { typeof(FormLineTypeSelection), LineType(false) },
+                    { typeof(FormRuralRushAnalysis), dialog =>
+                        {
+                            DataGridView settings = DialogWatcher.Find<DataGridView>(dialog, "dataGridView1");
+                            settings.Rows[3].Cells[0].Value = true;
+                            Click(dialog, "AnalyzeButton");
+                            dialog.Close();
+                        } },
+                }, seen))
+                {
+                    main.ClickMenu("MainMenuItem_AnalyzeTotalTotal");
+                }
+                Assert.Contains(seen, form => form is FormTotalAnalysisResult);
+                Assert.Empty(Application.OpenForms.OfType<FormStatusOutput>());
+            }
+        }
+    }
+}
