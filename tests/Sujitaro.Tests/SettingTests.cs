@@ -1,0 +1,186 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DiagramInfo;
+using Xunit;
+
+namespace Sujitaro.Tests
+{
+    /// <summary>
+    /// 設定（時刻表・列車種別・ダイヤグラム・自動列車）、運行状況表示、バージョン情報
+    /// </summary>
+    public class SettingTests
+    {
+        private static DialogWatcher Answer(Func<Form, bool> handle)
+        {
+            return new DialogWatcher(dialog =>
+            {
+                dialog.BeginInvoke((Action)(() => { if (!handle(dialog)) { dialog.Close(); } }));
+                return true;
+            });
+        }
+
+        private static void Click(Form dialog, string sButton)
+        {
+            DialogWatcher.Find<Button>(dialog, sButton).PerformClick();
+        }
+
+        private static DiagramInfoInterface SaveAndOpen(DiagramInfoInterface dgInfo)
+        {
+            string sFile = Path.Combine(TestDiagram.CreateTempFolder(), "setting.xml");
+            dgInfo.OnSave(sFile);
+            DiagramInfoInterface opened = new DiagramInfoInterface();
+            Assert.True(opened.OnOpenFile(sFile));
+            return opened;
+        }
+
+        [Fact]
+        public void SettingsChangeTheViewsAndSurviveSaveAndOpen()
+        {
+            using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
+            {
+                // 時刻表：秒を表示する
+                using (Answer(dialog =>
+                {
+                    DialogWatcher.Find<RadioButton>(dialog, "SecondRadioButton").Checked = true;
+                    Click(dialog, "OKButton");
+                    return true;
+                }))
+                {
+                    main.ClickMenu("MainMenuItem_SettingTimeTable");
+                }
+                Assert.Equal("600-00", main.GridView(true).GetCellValue(3, 1));
+
+                // 列車種別：普通の通過/停車表示を丸印にする
+                using (Answer(dialog =>
+                {
+                    if (dialog is FormTrainSetting)
+                    {
+                        Click(dialog, "StopPassButton");
+                        Click(dialog, "OKButton");
+                    }
+                    else
+                    {
+                        DialogWatcher.Find<RadioButton>(dialog, "CircleRadioButton").Checked = true;
+                        Click(dialog, "OKButton");
+                    }
+                    return true;
+                }))
+                {
+                    main.ClickMenu("MainMenuItem_SettingTrainType");
+                }
+                Assert.Equal(DiagramEnums.StopPassType.CircleStopPass, main.DgInfo.dgSetting.GetTrainStopPassType(0));
+
+                // ダイヤグラム：目盛を10分、6時から
+                using (Answer(dialog =>
+                {
+                    DialogWatcher.Find<ComboBox>(dialog, "ScaleComboBox").SelectedIndex = 2;
+                    DialogWatcher.Find<NumericUpDown>(dialog, "StartHourNumericUpDown").Value = 6;
+                    Click(dialog, "OkButton");
+                    return true;
+                }))
+                {
+                    main.ClickMenu("MainMenuItem_SettingDiagram");
+                }
+                Assert.Equal(10, main.DgInfo.dgSetting.Scale);
+                Assert.Equal(6, main.DgInfo.dgSetting.StartHour);
+
+                // 自動列車：路線と列車の設定はOKで閉じる
+                List<string> titles = new List<string>();
+                using (Answer(dialog => { titles.Add(dialog.Name); Click(dialog, "OKButton"); return true; }))
+                {
+                    main.ClickMenu("MainMenuItem_AutoTrainLine");
+                    main.ClickMenu("MainMenuItem_AutoTrainTrain");
+                }
+                Assert.Equal(new[] { "FormAutomaticTrainLineSetting", "FormAutomaticTrainTrainSetting" }, titles.ToArray());
+
+                DiagramInfoInterface opened = SaveAndOpen(main.DgInfo);
+                Assert.True(opened.TSetting.SecondDisplayType);
+                Assert.Equal(DiagramEnums.StopPassType.CircleStopPass, opened.dgSetting.GetTrainStopPassType(0));
+                Assert.Equal(10, opened.dgSetting.Scale);
+                Assert.Equal(6, opened.dgSetting.StartHour);
+            }
+        }
+
+        private static DateTime At(int nHour, int nMinute, int nSecond = 0)
+        {
+            return new DateTime(2009, 1, 1, nHour, nMinute, nSecond);
+        }
+
+        [Fact]
+        public void TrainLocationFollowsTheTimetable()
+        {
+            DiagramInfoInterface dgInfo = TestDiagram.CreateSmall();
+            TrainItem train101 = dgInfo.GetTrainInfo().GetTrain(true, 0);
+            train101.SetStopTime("西浜", new TimeSpan(0, 2, 0));
+            TrainLocationCalculation calculation = new TrainLocationCalculation(dgInfo);
+
+            // 東町6:00発→中央6:06着の間の6:03は、駅0と駅1の中間
+            calculation.StartAnalysis(0, At(6, 3));
+            Assert.Equal(new[] { "101" }, calculation.GetTrainIDs().ToArray());
+            Assert.Equal(0.5f, calculation.GetTrainLocation("101", At(6, 3)), 3);
+            Assert.True(calculation.GetTrainIsDown("101"));
+
+            // 西浜に6:10着・6:12発で停車中
+            calculation.StartAnalysis(0, At(6, 11));
+            Assert.Equal(2f, calculation.GetTrainLocation("101", At(6, 11)), 3);
+            Assert.False(calculation.GetIsSiding("101"));
+
+            // 上り102（港6:30発→西浜6:37着）は港から1/7だけ進んだところ
+            calculation.StartAnalysis(0, At(6, 31));
+            Assert.Equal(3f - 1f / 7f, calculation.GetTrainLocation("102", At(6, 31)), 3);
+            Assert.False(calculation.GetTrainIsDown("102"));
+
+            // 始発前はどの列車もいない
+            calculation.StartAnalysis(0, At(5, 0));
+            Assert.Empty(calculation.GetTrainIDs());
+        }
+
+        [Fact]
+        public void TrainOperationViewShowsTheTrainsAtTheChosenTime()
+        {
+            using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
+            {
+                List<string> ids = null;
+                using (Answer(dialog =>
+                {
+                    DialogWatcher.Find<NumericUpDown>(dialog, "HourNumericUpDown").Value = 6;
+                    DialogWatcher.Find<NumericUpDown>(dialog, "MinuteNumericUpDown").Value = 40;
+                    DialogWatcher.Find<NumericUpDown>(dialog, "SecondNumericUpDown").Value = 0;
+                    TrainLocationCalculation calculation = (TrainLocationCalculation)dialog.GetType()
+                        .GetField("trainLocationCalc", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                    ids = calculation.GetTrainIDs();
+                    DialogWatcher.Find<PictureBox>(dialog, "pictureBox1").Refresh();
+                    Click(dialog, "CloseButton");
+                    return true;
+                }))
+                {
+                    main.ClickMenu("MainMenuItem_ViewTrainOperation");
+                }
+                Assert.Equal(new[] { "102" }, ids.ToArray());
+            }
+        }
+
+        [Fact]
+        public void AboutShowsTheNameAndVersion()
+        {
+            using (MainWindow main = new MainWindow(null))
+            {
+                string sText = null;
+                using (Answer(dialog =>
+                {
+                    sText = dialog.Text + " / " + DialogWatcher.Find<Label>(dialog, "VersionLabel").Text;
+                    Click(dialog, "OKButton");
+                    return true;
+                }))
+                {
+                    main.ClickMenu("MainMenuItem_HelpAbout");
+                }
+                Assert.Equal("About Sujitaro / Sujitaro  Version 4.0.0", sText);
+            }
+        }
+    }
+}
