@@ -192,5 +192,61 @@ namespace Sujitaro.Tests
                 Assert.Equal(0, dgPct.DDrawingInfo.GetSelectedTrainCount());
             }
         }
+        [Fact]
+        public void ContextMenuConfirmsTimesSetsToOthersAndMergesTrains()
+        {
+            DiagramInfoInterface source = TestDiagram.CreateStationsOnly();
+            TestDiagram.AddTrain(source, true, "201", 0, 6, 0, 6, 6);
+            TestDiagram.AddTrain(source, true, "202", 0, -1, 0, 6, 10, 6, 15, 6, 20);
+            using (MainWindow main = new MainWindow(source))
+            {
+                DiagramPictureBoxInterface dgPct = main.Get<DiagramPictureBoxInterface>("dgPctIntfc");
+                Mouse(main, "DiagramPictureBox_MouseDown", MouseButtons.Left, X(6, 3), (Y(0) + Y(1)) / 2);
+                Mouse(main, "DiagramPictureBox_MouseUp", MouseButtons.Left, X(6, 3), (Y(0) + Y(1)) / 2);
+                Assert.Equal("201", dgPct.DDrawingInfo.GetSelectedTrain(0).ID);
+
+                // 時刻確認：201の時刻が一覧に出る
+                int nRows = 0;
+                using (new DialogWatcher(dialog =>
+                {
+                    nRows = DialogWatcher.Find<DataGridView>(dialog, "dataGridView1").Rows.Count;
+                    DialogWatcher.Find<Button>(dialog, "OKButton").PerformClick();
+                    return true;
+                }))
+                {
+                    main.Get<ToolStripMenuItem>("contextMenuItem_TrainConfirmTime").PerformClick();
+                }
+                Assert.True(nRows >= 2);
+
+                // 他線へ直通
+                using (new DialogWatcher(dialog =>
+                {
+                    DialogWatcher.Find<CheckBox>(dialog, "BeginCheckBox").Checked = true;
+                    DialogWatcher.Find<Button>(dialog, "OKButton").PerformClick();
+                    return true;
+                }))
+                {
+                    main.Get<ToolStripMenuItem>("contextMenuItem_TrainToOthers").PerformClick();
+                }
+                Assert.True(main.Train(true, 0).ToOther_Begin);
+
+                // 202も選んで合成し、201を残す
+                dgPct.DDrawingInfo.IsControlKeyPushing = true;
+                Mouse(main, "DiagramPictureBox_MouseDown", MouseButtons.Left, X(6, 17), (Y(2) + Y(3)) / 2);
+                Mouse(main, "DiagramPictureBox_MouseUp", MouseButtons.Left, X(6, 17), (Y(2) + Y(3)) / 2);
+                dgPct.DDrawingInfo.IsControlKeyPushing = false;
+                Assert.Equal(2, dgPct.DDrawingInfo.GetSelectedTrainCount());
+                using (new DialogWatcher(dialog =>
+                {
+                    DialogWatcher.AllControls(dialog).OfType<ComboBox>().Single().SelectedItem = "201";
+                    DialogWatcher.Find<Button>(dialog, "OKButton").PerformClick();
+                    return true;
+                }))
+                {
+                    main.Get<ToolStripMenuItem>("contextMenuItem_TrainMerge").PerformClick();
+                }
+                Assert.Contains("D 201 type0 東町0600/0600 中央0606/0610 西浜0615/0615 港0620/0620", FileTests.Describe(main.DgInfo));
+            }
+        }
     }
 }
