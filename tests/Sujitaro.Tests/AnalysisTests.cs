@@ -35,17 +35,12 @@ namespace Sujitaro.Tests
             });
         }
 
-        private static void Click(Form dialog, string sButton)
-        {
-            DialogWatcher.Find<Button>(dialog, sButton).PerformClick();
-        }
-
         private static Action<Form> LineType(bool bIsUrban)
         {
             return dialog =>
             {
                 DialogWatcher.Find<RadioButton>(dialog, bIsUrban ? "UrbanRadioButton" : "RuralRadioButton").Checked = true;
-                Click(dialog, "OKButton");
+                DialogWatcher.Click(dialog, "OKButton");
             };
         }
 
@@ -116,7 +111,7 @@ namespace Sujitaro.Tests
                 List<Form> seen = new List<Form>();
                 using (Answer(new Dictionary<Type, Action<Form>>
                 {
-                    { typeof(FormTripAnalysis), dialog => { Click(dialog, "AnalyseButton"); dialog.Close(); } },
+                    { typeof(FormTripAnalysis), dialog => { DialogWatcher.Click(dialog, "AnalyseButton"); dialog.Close(); } },
                 }, seen))
                 {
                     main.ClickMenu("MainMenuItem_AnalyzeIndivisuallyTrip");
@@ -135,7 +130,7 @@ namespace Sujitaro.Tests
                 {
                     { typeof(FormTripChanceSpeedAnalysis), dialog =>
                         {
-                            Click(dialog, "AnalyseButton");
+                            DialogWatcher.Click(dialog, "AnalyseButton");
                             rows = DialogWatcher.Find<DataGridView>(dialog, "ResultGridView").Rows.Cast<DataGridViewRow>()
                                 .Select(row => row.Cells.Cast<DataGridViewCell>().Select(c => c.Value.ToString()).ToArray()).ToArray();
                             dialog.Close();
@@ -165,7 +160,7 @@ namespace Sujitaro.Tests
                             DataGridView settings = DialogWatcher.Find<DataGridView>(dialog, "dataGridView1");
                             settings.Rows[3].Cells[0].Value = true;
                             settings.Rows[3].Cells[2].Value = "6:30";
-                            Click(dialog, "AnalyzeButton");
+                            DialogWatcher.Click(dialog, "AnalyzeButton");
                             dialog.Close();
                         } },
                     { typeof(Form), dialog =>
@@ -194,7 +189,7 @@ namespace Sujitaro.Tests
                 using (Answer(new Dictionary<Type, Action<Form>>
                 {
                     { typeof(FormLineTypeSelection), LineType(true) },
-                    { typeof(FormUrbanRushAnalysis), dialog => { Click(dialog, "AnalyzeButton"); dialog.Close(); } },
+                    { typeof(FormUrbanRushAnalysis), dialog => { DialogWatcher.Click(dialog, "AnalyzeButton"); dialog.Close(); } },
                 }, seen))
                 {
                     main.ClickMenu("MainMenuItem_AnalyzeIndivisuallyCrowdedTime");
@@ -243,7 +238,7 @@ namespace Sujitaro.Tests
                         {
                             DataGridView settings = DialogWatcher.Find<DataGridView>(dialog, "dataGridView1");
                             settings.Rows[3].Cells[0].Value = true;
-                            Click(dialog, "AnalyzeButton");
+                            DialogWatcher.Click(dialog, "AnalyzeButton");
                             dialog.Close();
                         } },
                 }, seen))

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using DiagramInfo;
 using DiagramPictureBox;
 using Xunit;
-using PictureFixedValues = DiagramPictureBox.FixedValues;
 
 namespace Sujitaro.Tests
 {
@@ -16,38 +15,6 @@ namespace Sujitaro.Tests
     /// </summary>
     public class CarManagementTests
     {
-        private static int X(int nHour, int nMinute)
-        {
-            return (int)((nHour + nMinute / 60f) * PictureFixedValues.PICTUREHOURSIZEX + PictureFixedValues.PICTURELEFTSIZEX
-                + PictureFixedValues.PICTUREBETWEENKILOSIZEX + PictureFixedValues.PICTUREFROMBEGINNINGKILOSIZEX + PictureFixedValues.PICTURESTATIONSIZEX);
-        }
-
-        private static int Y(int nStation)
-        {
-            return (int)(TestDiagram.Distances[nStation] * PictureFixedValues.PICTUREDISTANCEZOOM + PictureFixedValues.PICTURETOPSIZEY);
-        }
-
-        /// <summary>
-        /// ダイヤグラム上で列車をクリックして選ぶ
-        /// </summary>
-        private static void ClickTrain(MainWindow main, int x, int y)
-        {
-            foreach (string sHandler in new[] { "DiagramPictureBox_MouseDown", "DiagramPictureBox_MouseUp" })
-            {
-                typeof(Sujitaro.Form1).GetMethod(sHandler, BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(main.Form, new object[] { main.Get<PictureBox>("DiagramPictureBox"), new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
-            }
-        }
-
-        private static DiagramInfoInterface SaveAndOpen(DiagramInfoInterface dgInfo)
-        {
-            string sFile = Path.Combine(TestDiagram.CreateTempFolder(), "saved.xml");
-            dgInfo.OnSave(sFile);
-            DiagramInfoInterface opened = new DiagramInfoInterface();
-            Assert.True(opened.OnOpenFile(sFile));
-            return opened;
-        }
-
         [Fact]
         public void SplitMergeFromTheTimetableIsStoredShownAndSaved()
         {
@@ -91,7 +58,7 @@ namespace Sujitaro.Tests
                 }
                 Assert.Equal(new[] { "101", "Down", "1", "中央", "港" }, row);
 
-                TrainSplitMergeInfo saved = SaveAndOpen(main.DgInfo).CarMgmtLib.TrnSplitMergeInfo;
+                TrainSplitMergeInfo saved = TestDiagram.SaveAndOpen(main.DgInfo).CarMgmtLib.TrnSplitMergeInfo;
                 Assert.Equal("中央", saved.GetStartStnName("101", 0));
             }
         }
@@ -104,9 +71,9 @@ namespace Sujitaro.Tests
             using (MainWindow main = new MainWindow(source))
             {
                 DiagramPictureBoxInterface dgPct = main.Get<DiagramPictureBoxInterface>("dgPctIntfc");
-                ClickTrain(main, X(6, 6), Y(1));
+                main.ClickDiagram(TestDiagram.X(6, 6), TestDiagram.Y(1));
                 dgPct.DDrawingInfo.IsControlKeyPushing = true;
-                ClickTrain(main, X(6, 44), Y(1));
+                main.ClickDiagram(TestDiagram.X(6, 44), TestDiagram.Y(1));
                 dgPct.DDrawingInfo.IsControlKeyPushing = false;
                 Assert.Equal(2, dgPct.DDrawingInfo.GetSelectedTrainCount());
 
@@ -160,7 +127,7 @@ namespace Sujitaro.Tests
                         .Invoke(main.Form, new object[] { null, new PaintEventArgs(g, new Rectangle(0, 0, 2000, 300)) });
                 }
 
-                CarManagementItem saved = SaveAndOpen(main.DgInfo).CarMgmtLib.CarMgmtInfo.FindCarManagementItem("102");
+                CarManagementItem saved = TestDiagram.SaveAndOpen(main.DgInfo).CarMgmtLib.CarMgmtInfo.FindCarManagementItem("102");
                 Assert.Equal("A1", saved.CarMgmtNumber);
                 Assert.Equal(new[] { "101S1", "102" }, saved.GetTrainIDs().ToArray());
             }

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using DiagramInfo;
 using DiagramPictureBox;
 using Xunit;
-using PictureFixedValues = DiagramPictureBox.FixedValues;
 
 namespace Sujitaro.Tests
 {
@@ -28,30 +27,6 @@ namespace Sujitaro.Tests
             return dgInfo;
         }
 
-        /// <summary>ダイヤグラム上の時刻のX座標（ダイヤ設定の倍率100%）</summary>
-        private static int X(int nHour, int nMinute)
-        {
-            return (int)((nHour + nMinute / 60f) * PictureFixedValues.PICTUREHOURSIZEX + PictureFixedValues.PICTURELEFTSIZEX
-                + PictureFixedValues.PICTUREBETWEENKILOSIZEX + PictureFixedValues.PICTUREFROMBEGINNINGKILOSIZEX + PictureFixedValues.PICTURESTATIONSIZEX);
-        }
-
-        /// <summary>ダイヤグラム上の駅のY座標</summary>
-        private static int Y(int nStation)
-        {
-            return (int)(TestDiagram.Distances[nStation] * PictureFixedValues.PICTUREDISTANCEZOOM + PictureFixedValues.PICTURETOPSIZEY);
-        }
-
-        private static void Invoke(MainWindow main, string sHandler, EventArgs e)
-        {
-            typeof(Sujitaro.Form1).GetMethod(sHandler, BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(main.Form, new object[] { main.Get<PictureBox>("DiagramPictureBox"), e });
-        }
-
-        private static void Mouse(MainWindow main, string sHandler, MouseButtons button, int x, int y)
-        {
-            Invoke(main, sHandler, new MouseEventArgs(button, 1, x, y, 0));
-        }
-
         private static Bitmap Paint(MainWindow main)
         {
             PictureBox box = main.Get<PictureBox>("DiagramPictureBox");
@@ -59,7 +34,7 @@ namespace Sujitaro.Tests
             using (Graphics g = Graphics.FromImage(bitmap))
             {
                 g.Clear(Color.White);
-                Invoke(main, "DiagramPictureBox_Paint", new PaintEventArgs(g, new Rectangle(0, 0, box.Width, box.Height)));
+                main.InvokeDiagram("DiagramPictureBox_Paint", new PaintEventArgs(g, new Rectangle(0, 0, box.Width, box.Height)));
             }
             return bitmap;
         }
@@ -89,8 +64,8 @@ namespace Sujitaro.Tests
                 using (Bitmap bitmap = Paint(main))
                 {
                     // 101（普通、赤）は東町6:00→中央6:06、103（急行、黒）は7:00から
-                    Assert.True(CountRed(bitmap, X(6, 0), Y(0), X(6, 6) + 1, Y(1) + 1) > 10);
-                    Assert.Equal(0, CountRed(bitmap, X(7, 0) + 2, Y(0) + 2, X(7, 5) - 2, Y(1) - 2));
+                    Assert.True(CountRed(bitmap, TestDiagram.X(6, 0), TestDiagram.Y(0), TestDiagram.X(6, 6) + 1, TestDiagram.Y(1) + 1) > 10);
+                    Assert.Equal(0, CountRed(bitmap, TestDiagram.X(7, 0) + 2, TestDiagram.Y(0) + 2, TestDiagram.X(7, 5) - 2, TestDiagram.Y(1) - 2));
                     Assert.True(CountRed(bitmap, 0, 0, bitmap.Width, bitmap.Height) < bitmap.Width * bitmap.Height / 100);
                 }
 
@@ -98,8 +73,8 @@ namespace Sujitaro.Tests
                 main.Get<ToolStripMenuItem>("contextMenuItem_TrainViewUp").PerformClick();
                 using (Bitmap bitmap = Paint(main))
                 {
-                    Assert.Equal(0, CountRed(bitmap, X(6, 0), Y(0), X(6, 6) + 1, Y(1) + 1));
-                    Assert.True(CountRed(bitmap, X(6, 30), Y(0), X(6, 51) + 1, Y(3) + 1) > 10);
+                    Assert.Equal(0, CountRed(bitmap, TestDiagram.X(6, 0), TestDiagram.Y(0), TestDiagram.X(6, 6) + 1, TestDiagram.Y(1) + 1));
+                    Assert.True(CountRed(bitmap, TestDiagram.X(6, 30), TestDiagram.Y(0), TestDiagram.X(6, 51) + 1, TestDiagram.Y(3) + 1) > 10);
                 }
             }
         }
@@ -111,18 +86,18 @@ namespace Sujitaro.Tests
             {
                 DiagramPictureBoxInterface dgPct = main.Get<DiagramPictureBoxInterface>("dgPctIntfc");
 
-                Mouse(main, "DiagramPictureBox_MouseDown", MouseButtons.Left, X(6, 6), Y(1));
-                Mouse(main, "DiagramPictureBox_MouseUp", MouseButtons.Left, X(6, 6), Y(1));
+                main.Mouse("DiagramPictureBox_MouseDown", MouseButtons.Left, TestDiagram.X(6, 6), TestDiagram.Y(1));
+                main.Mouse("DiagramPictureBox_MouseUp", MouseButtons.Left, TestDiagram.X(6, 6), TestDiagram.Y(1));
                 Assert.Equal(new[] { "101" }, dgPct.DDrawingInfo.GetSelectedTrainsList().Select(t => t.ID).ToArray());
                 Assert.Equal(1, dgPct.DDrawingInfo.GetSelectedStationCount());
                 Assert.True(main.GridView(true).IsThisCellSelected(3, 1));
 
                 // 選んだ駅の時刻を3分右へドラッグ（確認に[はい]）
-                Mouse(main, "DiagramPictureBox_MouseDown", MouseButtons.Left, X(6, 6), Y(1));
-                Mouse(main, "DiagramPictureBox_MouseMove", MouseButtons.Left, X(6, 9), Y(1));
+                main.Mouse("DiagramPictureBox_MouseDown", MouseButtons.Left, TestDiagram.X(6, 6), TestDiagram.Y(1));
+                main.Mouse("DiagramPictureBox_MouseMove", MouseButtons.Left, TestDiagram.X(6, 9), TestDiagram.Y(1));
                 using (new DialogWatcher(dialog => { dialog.DialogResult = DialogResult.Yes; return true; }))
                 {
-                    Mouse(main, "DiagramPictureBox_MouseUp", MouseButtons.Left, X(6, 9), Y(1));
+                    main.Mouse("DiagramPictureBox_MouseUp", MouseButtons.Left, TestDiagram.X(6, 9), TestDiagram.Y(1));
                 }
                 Assert.Equal(new DateTime(2009, 1, 1, 6, 9, 0), main.Train(true, 0).GetTime(true, "中央"));
                 Assert.Equal("609", main.GridView(true).GetCellValue(3, 2));
@@ -130,7 +105,7 @@ namespace Sujitaro.Tests
 
                 // 上キーで選んだ駅の時刻を動かす
                 main.Get<TabControl>("tabControl1").SelectedIndex = 2;
-                Invoke(main, "tabControl1_KeyDown", new KeyEventArgs(Keys.Up));
+                main.InvokeDiagram("tabControl1_KeyDown", new KeyEventArgs(Keys.Up));
                 Assert.NotEqual(new DateTime(2009, 1, 1, 6, 9, 0), main.Train(true, 0).GetTime(true, "中央"));
             }
         }
@@ -141,12 +116,12 @@ namespace Sujitaro.Tests
             using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
             {
                 var opening = new System.ComponentModel.CancelEventArgs();
-                Invoke(main, "contextMenuStrip1_Opening", opening);
+                main.InvokeDiagram("contextMenuStrip1_Opening", opening);
                 Assert.False(main.Get<ToolStripMenuItem>("contextMenuItem_TrainDelete").Available);
 
-                Mouse(main, "DiagramPictureBox_MouseDown", MouseButtons.Left, X(6, 6), Y(1));
-                Mouse(main, "DiagramPictureBox_MouseUp", MouseButtons.Left, X(6, 6), Y(1));
-                Invoke(main, "contextMenuStrip1_Opening", opening);
+                main.Mouse("DiagramPictureBox_MouseDown", MouseButtons.Left, TestDiagram.X(6, 6), TestDiagram.Y(1));
+                main.Mouse("DiagramPictureBox_MouseUp", MouseButtons.Left, TestDiagram.X(6, 6), TestDiagram.Y(1));
+                main.InvokeDiagram("contextMenuStrip1_Opening", opening);
                 Assert.True(main.Get<ToolStripMenuItem>("contextMenuItem_TrainDelete").Available);
                 Assert.True(main.Get<ToolStripMenuItem>("contextMenuItem_StationTimeSetting").Available);
                 Assert.False(main.Get<ToolStripMenuItem>("contextMenuItem_TrainMerge").Available);
@@ -159,8 +134,8 @@ namespace Sujitaro.Tests
             using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
             {
                 DiagramPictureBoxInterface dgPct = main.Get<DiagramPictureBoxInterface>("dgPctIntfc");
-                Mouse(main, "DiagramPictureBox_MouseDown", MouseButtons.Left, X(6, 6), Y(1));
-                Mouse(main, "DiagramPictureBox_MouseUp", MouseButtons.Left, X(6, 6), Y(1));
+                main.Mouse("DiagramPictureBox_MouseDown", MouseButtons.Left, TestDiagram.X(6, 6), TestDiagram.Y(1));
+                main.Mouse("DiagramPictureBox_MouseUp", MouseButtons.Left, TestDiagram.X(6, 6), TestDiagram.Y(1));
 
                 // 時刻設定：発6:08、停車1分
                 using (new DialogWatcher(dialog =>
@@ -201,8 +176,8 @@ namespace Sujitaro.Tests
             using (MainWindow main = new MainWindow(source))
             {
                 DiagramPictureBoxInterface dgPct = main.Get<DiagramPictureBoxInterface>("dgPctIntfc");
-                Mouse(main, "DiagramPictureBox_MouseDown", MouseButtons.Left, X(6, 3), (Y(0) + Y(1)) / 2);
-                Mouse(main, "DiagramPictureBox_MouseUp", MouseButtons.Left, X(6, 3), (Y(0) + Y(1)) / 2);
+                main.Mouse("DiagramPictureBox_MouseDown", MouseButtons.Left, TestDiagram.X(6, 3), (TestDiagram.Y(0) + TestDiagram.Y(1)) / 2);
+                main.Mouse("DiagramPictureBox_MouseUp", MouseButtons.Left, TestDiagram.X(6, 3), (TestDiagram.Y(0) + TestDiagram.Y(1)) / 2);
                 Assert.Equal("201", dgPct.DDrawingInfo.GetSelectedTrain(0).ID);
 
                 // 時刻確認：201の時刻が一覧に出る
@@ -232,8 +207,8 @@ namespace Sujitaro.Tests
 
                 // 202も選んで合成し、201を残す
                 dgPct.DDrawingInfo.IsControlKeyPushing = true;
-                Mouse(main, "DiagramPictureBox_MouseDown", MouseButtons.Left, X(6, 17), (Y(2) + Y(3)) / 2);
-                Mouse(main, "DiagramPictureBox_MouseUp", MouseButtons.Left, X(6, 17), (Y(2) + Y(3)) / 2);
+                main.Mouse("DiagramPictureBox_MouseDown", MouseButtons.Left, TestDiagram.X(6, 17), (TestDiagram.Y(2) + TestDiagram.Y(3)) / 2);
+                main.Mouse("DiagramPictureBox_MouseUp", MouseButtons.Left, TestDiagram.X(6, 17), (TestDiagram.Y(2) + TestDiagram.Y(3)) / 2);
                 dgPct.DDrawingInfo.IsControlKeyPushing = false;
                 Assert.Equal(2, dgPct.DDrawingInfo.GetSelectedTrainCount());
                 using (new DialogWatcher(dialog =>

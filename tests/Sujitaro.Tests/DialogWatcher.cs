@@ -74,6 +74,14 @@ namespace Sujitaro.Tests
         }
 
         /// <summary>
+        /// 名前でボタンを探して押す
+        /// </summary>
+        public static void Click(Form dialog, string sButtonName)
+        {
+            Find<Button>(dialog, sButtonName).PerformClick();
+        }
+
+        /// <summary>
         /// ダイアログが表示されたあとで、ボタンを押す（入れ子のダイアログを開くボタンにも使える）
         /// </summary>
         public static void ClickLater(Form form, string sButtonName)

@@ -78,6 +78,29 @@ namespace Sujitaro.Tests
             }
         }
 
+        /// <summary>
+        /// Form1のダイヤグラムピクチャーボックスのイベント処理を呼ぶ
+        /// </summary>
+        public void InvokeDiagram(string sHandler, EventArgs e)
+        {
+            typeof(Sujitaro.Form1).GetMethod(sHandler, BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(Form, new object[] { Get<PictureBox>("DiagramPictureBox"), e });
+        }
+
+        public void Mouse(string sHandler, MouseButtons button, int x, int y)
+        {
+            InvokeDiagram(sHandler, new MouseEventArgs(button, 1, x, y, 0));
+        }
+
+        /// <summary>
+        /// ダイヤグラム上をクリックする
+        /// </summary>
+        public void ClickDiagram(int x, int y)
+        {
+            Mouse("DiagramPictureBox_MouseDown", MouseButtons.Left, x, y);
+            Mouse("DiagramPictureBox_MouseUp", MouseButtons.Left, x, y);
+        }
+
         public void ClickMenu(string sName)
         {
             Get<ToolStripMenuItem>(sName).PerformClick();

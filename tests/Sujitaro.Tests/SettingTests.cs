@@ -23,20 +23,6 @@ namespace Sujitaro.Tests
             });
         }
 
-        private static void Click(Form dialog, string sButton)
-        {
-            DialogWatcher.Find<Button>(dialog, sButton).PerformClick();
-        }
-
-        private static DiagramInfoInterface SaveAndOpen(DiagramInfoInterface dgInfo)
-        {
-            string sFile = Path.Combine(TestDiagram.CreateTempFolder(), "setting.xml");
-            dgInfo.OnSave(sFile);
-            DiagramInfoInterface opened = new DiagramInfoInterface();
-            Assert.True(opened.OnOpenFile(sFile));
-            return opened;
-        }
-
         [Fact]
         public void SettingsChangeTheViewsAndSurviveSaveAndOpen()
         {
@@ -46,7 +32,7 @@ namespace Sujitaro.Tests
                 using (Answer(dialog =>
                 {
                     DialogWatcher.Find<RadioButton>(dialog, "SecondRadioButton").Checked = true;
-                    Click(dialog, "OKButton");
+                    DialogWatcher.Click(dialog, "OKButton");
                     return true;
                 }))
                 {
@@ -59,13 +45,13 @@ namespace Sujitaro.Tests
                 {
                     if (dialog is FormTrainSetting)
                     {
-                        Click(dialog, "StopPassButton");
-                        Click(dialog, "OKButton");
+                        DialogWatcher.Click(dialog, "StopPassButton");
+                        DialogWatcher.Click(dialog, "OKButton");
                     }
                     else
                     {
                         DialogWatcher.Find<RadioButton>(dialog, "CircleRadioButton").Checked = true;
-                        Click(dialog, "OKButton");
+                        DialogWatcher.Click(dialog, "OKButton");
                     }
                     return true;
                 }))
@@ -79,7 +65,7 @@ namespace Sujitaro.Tests
                 {
                     DialogWatcher.Find<ComboBox>(dialog, "ScaleComboBox").SelectedIndex = 2;
                     DialogWatcher.Find<NumericUpDown>(dialog, "StartHourNumericUpDown").Value = 6;
-                    Click(dialog, "OkButton");
+                    DialogWatcher.Click(dialog, "OkButton");
                     return true;
                 }))
                 {
@@ -90,14 +76,14 @@ namespace Sujitaro.Tests
 
                 // 自動列車：路線と列車の設定はOKで閉じる
                 List<string> titles = new List<string>();
-                using (Answer(dialog => { titles.Add(dialog.Name); Click(dialog, "OKButton"); return true; }))
+                using (Answer(dialog => { titles.Add(dialog.Name); DialogWatcher.Click(dialog, "OKButton"); return true; }))
                 {
                     main.ClickMenu("MainMenuItem_AutoTrainLine");
                     main.ClickMenu("MainMenuItem_AutoTrainTrain");
                 }
                 Assert.Equal(new[] { "FormAutomaticTrainLineSetting", "FormAutomaticTrainTrainSetting" }, titles.ToArray());
 
-                DiagramInfoInterface opened = SaveAndOpen(main.DgInfo);
+                DiagramInfoInterface opened = TestDiagram.SaveAndOpen(main.DgInfo);
                 Assert.True(opened.TSetting.SecondDisplayType);
                 Assert.Equal(DiagramEnums.StopPassType.CircleStopPass, opened.dgSetting.GetTrainStopPassType(0));
                 Assert.Equal(10, opened.dgSetting.Scale);
@@ -154,7 +140,7 @@ namespace Sujitaro.Tests
                         .GetField("trainLocationCalc", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
                     ids = calculation.GetTrainIDs();
                     DialogWatcher.Find<PictureBox>(dialog, "pictureBox1").Refresh();
-                    Click(dialog, "CloseButton");
+                    DialogWatcher.Click(dialog, "CloseButton");
                     return true;
                 }))
                 {
@@ -173,7 +159,7 @@ namespace Sujitaro.Tests
                 using (Answer(dialog =>
                 {
                     sText = dialog.Text + " / " + DialogWatcher.Find<Label>(dialog, "VersionLabel").Text;
-                    Click(dialog, "OKButton");
+                    DialogWatcher.Click(dialog, "OKButton");
                     return true;
                 }))
                 {

@@ -63,6 +63,36 @@ namespace Sujitaro.Tests
         }
 
         /// <summary>
+        /// ダイヤグラム上の時刻のX座標（ダイヤ設定の倍率100%）
+        /// </summary>
+        public static int X(int nHour, int nMinute)
+        {
+            return (int)((nHour + nMinute / 60f) * DiagramPictureBox.FixedValues.PICTUREHOURSIZEX + DiagramPictureBox.FixedValues.PICTURELEFTSIZEX
+                + DiagramPictureBox.FixedValues.PICTUREBETWEENKILOSIZEX + DiagramPictureBox.FixedValues.PICTUREFROMBEGINNINGKILOSIZEX
+                + DiagramPictureBox.FixedValues.PICTURESTATIONSIZEX);
+        }
+
+        /// <summary>
+        /// ダイヤグラム上の駅のY座標
+        /// </summary>
+        public static int Y(int nStation)
+        {
+            return (int)(Distances[nStation] * DiagramPictureBox.FixedValues.PICTUREDISTANCEZOOM + DiagramPictureBox.FixedValues.PICTURETOPSIZEY);
+        }
+
+        /// <summary>
+        /// 保存して、新しいDiagramInfoInterfaceで開き直す
+        /// </summary>
+        public static DiagramInfoInterface SaveAndOpen(DiagramInfoInterface dgInfo)
+        {
+            string sFile = Path.Combine(CreateTempFolder(), "saved.xml");
+            dgInfo.OnSave(sFile);
+            DiagramInfoInterface opened = new DiagramInfoInterface();
+            Xunit.Assert.True(opened.OnOpenFile(sFile));
+            return opened;
+        }
+
+        /// <summary>
         /// 一時フォルダ
         /// </summary>
         public static string CreateTempFolder()

@@ -22,11 +22,6 @@ namespace Sujitaro.Tests
             });
         }
 
-        private static void Click(Form dialog, string sButton)
-        {
-            DialogWatcher.Find<Button>(dialog, sButton).PerformClick();
-        }
-
         [Fact]
         public void TrainsAreAddedModifiedAndDeleted()
         {
@@ -42,7 +37,7 @@ namespace Sujitaro.Tests
                 {
                     DialogWatcher.Find<TextBox>(dialog, "IDTextBox").Text = "201";
                     DialogWatcher.Find<ComboBox>(dialog, "TrainTypeComboBox").SelectedIndex = 2;
-                    Click(dialog, "OKButton");
+                    DialogWatcher.Click(dialog, "OKButton");
                 }))
                 {
                     main.ClickMenu("MainMenuItem_EditTrainModify");
@@ -80,7 +75,7 @@ namespace Sujitaro.Tests
                 using (Answer(dialog =>
                 {
                     DialogWatcher.AllControls(dialog).OfType<ComboBox>().Single().SelectedIndex = 0;
-                    Click(dialog, "OKButton");
+                    DialogWatcher.Click(dialog, "OKButton");
                 }))
                 {
                     main.ClickMenu("MainMenuItem_EditTrainMerge");
@@ -100,7 +95,7 @@ namespace Sujitaro.Tests
                 using (Answer(dialog =>
                 {
                     DialogWatcher.Find<CheckBox>(dialog, "EndCheckBox").Checked = true;
-                    Click(dialog, "OKButton");
+                    DialogWatcher.Click(dialog, "OKButton");
                 }))
                 {
                     main.ClickMenu("MainMenuItem_EditTrainToOther");
@@ -112,7 +107,7 @@ namespace Sujitaro.Tests
                 Assert.Equal(new[] { "103", "101" }, main.DgInfo.GetTrainInfo().GetTrains(true).Select(t => t.ID).ToArray());
                 Assert.Equal("103", main.GridView(true).GetCellValue(3, 0));
 
-                using (Answer(dialog => Click(dialog, "OKButton")))
+                using (Answer(dialog => DialogWatcher.Click(dialog, "OKButton")))
                 {
                     main.ClickMenu("MainMenuItem_EditTrainSortModifyAllOnEachTrain");
                     main.ClickMenu("MainMenuItem_EditTrainSortModifyAllOnEachStation");
@@ -131,7 +126,7 @@ namespace Sujitaro.Tests
                 {
                     DialogWatcher.Find<TextBox>(dialog, "NumberTextBox").Text = "501";
                     DialogWatcher.Find<TextBox>(dialog, "AlphabetTextBox").Text = "M";
-                    Click(dialog, "OKButton");
+                    DialogWatcher.Click(dialog, "OKButton");
                 }))
                 {
                     main.ClickMenu("MainMenuItem_EditTrainModifyAllTrainNumber");
@@ -152,7 +147,7 @@ namespace Sujitaro.Tests
                     DialogWatcher.Find<NumericUpDown>(dialog, "RepetitionNumericUpDown").Value = 2;
                     DialogWatcher.Find<NumericUpDown>(dialog, "MinuteNumericUpDown").Value = 90;
                     DialogWatcher.Find<NumericUpDown>(dialog, "SecondNumericUpDown").Value = 30;
-                    Click(dialog, "OKButton");
+                    DialogWatcher.Click(dialog, "OKButton");
                 }))
                 {
                     main.ClickMenu("MainMenuItem_EditTrainModifyAllPatternDiagram");
@@ -179,7 +174,7 @@ namespace Sujitaro.Tests
                 dialog.BeginInvoke((Action)(() =>
                 {
                     sResult = DialogWatcher.AllControls(dialog).OfType<TextBox>().Single().Text;
-                    Click(dialog, bOK ? "OKButton" : "CancelButton");
+                    DialogWatcher.Click(dialog, bOK ? "OKButton" : "CancelButton");
                 }));
                 return true;
             }))
@@ -242,9 +237,9 @@ namespace Sujitaro.Tests
                 {
                     DialogWatcher.Find<ComboBox>(dialog, "LineNameComboBox").SelectedIndex = 0;
                     DialogWatcher.Find<ComboBox>(dialog, "StationNameComboBox").SelectedIndex = 0;
-                    Click(dialog, "ExecuteButton");
+                    DialogWatcher.Click(dialog, "ExecuteButton");
                     nRows = DialogWatcher.Find<DataGridView>(dialog, "dataGridView1").Rows.Count;
-                    Click(dialog, "CloseButton");
+                    DialogWatcher.Click(dialog, "CloseButton");
                 }))
                 {
                     main.ClickMenu("MainMenuItem_EditTrainCount");
