@@ -96,49 +96,34 @@ namespace DiagramInfo
         private string ParseTime(string strValue, out int nH, out int nM, out int nS)
         {
             nH = nM = nS = -1;
-            string strH, strM, strS = "0";
             if (strValue.Contains(":") && strValue.Contains("-"))
             {
                 return strValue + mlIntfc.Get_ColonAndMinusIncluded(m_Culture);
             }
+
+            bool bParsed;
             if (strValue.Contains(":"))
             {
                 string[] parts = strValue.Split(':');
-                if (parts.Length < 2 || parts.Length > 3)
-                {
-                    return strValue + mlIntfc.Get_IsNotTimeMessage(m_Culture);
-                }
-                strH = parts[0];
-                strM = parts[1];
-                if (parts.Length == 3)
-                {
-                    strS = parts[2];
-                }
+                nS = 0;
+                bParsed = (parts.Length == 2 || parts.Length == 3) && Int32.TryParse(parts[0], out nH) && Int32.TryParse(parts[1], out nM)
+                    && (parts.Length == 2 || Int32.TryParse(parts[2], out nS));
             }
             else
             {
-                // 時刻表グリッドの秒表示（HHMM-SS）は秒の区切りを除いて読む
-                string strDigits = strValue.Replace("-", "");
-                if (strDigits.Length <= 2)
+                // 時刻表グリッドの秒表示（HHMM-SS）は秒の区切りを除き、HHMM・HHMMSSとして読む
+                int nValue;
+                bParsed = Int32.TryParse(strValue.Replace("-", ""), out nValue) && nValue >= 0;
+                if (bParsed)
                 {
-                    strH = "0";
-                    strM = strDigits;
-                }
-                else if (strDigits.Length <= 4)
-                {
-                    strH = strDigits.Substring(0, strDigits.Length - 2);
-                    strM = strDigits.Substring(strDigits.Length - 2, 2);
-                }
-                else
-                {
-                    strH = strDigits.Substring(0, strDigits.Length - 4);
-                    strM = strDigits.Substring(strDigits.Length - 4, 2);
-                    strS = strDigits.Substring(strDigits.Length - 2, 2);
+                    int[] hms = new FunctionLibInterface().SplitTimeValue(nValue);
+                    nH = hms[0];
+                    nM = hms[1];
+                    nS = hms[2];
                 }
             }
 
-            if (!Int32.TryParse(strH, out nH) || !Int32.TryParse(strM, out nM) || !Int32.TryParse(strS, out nS)
-                || nH < 0 || nH > 23 || nM < 0 || nM > 59 || nS < 0 || nS > 59)
+            if (!bParsed || nH < 0 || nH > 23 || nM < 0 || nM > 59 || nS < 0 || nS > 59)
             {
                 return strValue + mlIntfc.Get_IsNotTimeMessage(m_Culture);
             }
