@@ -74,6 +74,18 @@ namespace Sujitaro.Tests
         }
 
         /// <summary>
+        /// 開いたダイアログごとに、表示されたあとで操作する
+        /// </summary>
+        public static DialogWatcher Answering(Action<Form> action)
+        {
+            return new DialogWatcher(dialog =>
+            {
+                dialog.BeginInvoke((Action)(() => action(dialog)));
+                return true;
+            });
+        }
+
+        /// <summary>
         /// 名前でボタンを探して押す
         /// </summary>
         public static void Click(Form dialog, string sButtonName)

@@ -14,26 +14,16 @@ namespace Sujitaro.Tests
     /// </summary>
     public class SettingTests
     {
-        private static DialogWatcher Answer(Func<Form, bool> handle)
-        {
-            return new DialogWatcher(dialog =>
-            {
-                dialog.BeginInvoke((Action)(() => { if (!handle(dialog)) { dialog.Close(); } }));
-                return true;
-            });
-        }
-
         [Fact]
         public void SettingsChangeTheViewsAndSurviveSaveAndOpen()
         {
             using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
             {
                 // 時刻表：秒を表示する
-                using (Answer(dialog =>
+                using (DialogWatcher.Answering(dialog =>
                 {
                     DialogWatcher.Find<RadioButton>(dialog, "SecondRadioButton").Checked = true;
                     DialogWatcher.Click(dialog, "OKButton");
-                    return true;
                 }))
                 {
                     main.ClickMenu("MainMenuItem_SettingTimeTable");
@@ -41,7 +31,7 @@ namespace Sujitaro.Tests
                 Assert.Equal("600-00", main.GridView(true).GetCellValue(3, 1));
 
                 // 列車種別：普通の通過/停車表示を丸印にする
-                using (Answer(dialog =>
+                using (DialogWatcher.Answering(dialog =>
                 {
                     if (dialog is FormTrainSetting)
                     {
@@ -53,7 +43,6 @@ namespace Sujitaro.Tests
                         DialogWatcher.Find<RadioButton>(dialog, "CircleRadioButton").Checked = true;
                         DialogWatcher.Click(dialog, "OKButton");
                     }
-                    return true;
                 }))
                 {
                     main.ClickMenu("MainMenuItem_SettingTrainType");
@@ -61,12 +50,11 @@ namespace Sujitaro.Tests
                 Assert.Equal(DiagramEnums.StopPassType.CircleStopPass, main.DgInfo.dgSetting.GetTrainStopPassType(0));
 
                 // ダイヤグラム：目盛を10分、6時から
-                using (Answer(dialog =>
+                using (DialogWatcher.Answering(dialog =>
                 {
                     DialogWatcher.Find<ComboBox>(dialog, "ScaleComboBox").SelectedIndex = 2;
                     DialogWatcher.Find<NumericUpDown>(dialog, "StartHourNumericUpDown").Value = 6;
                     DialogWatcher.Click(dialog, "OkButton");
-                    return true;
                 }))
                 {
                     main.ClickMenu("MainMenuItem_SettingDiagram");
@@ -76,7 +64,7 @@ namespace Sujitaro.Tests
 
                 // 自動列車：路線と列車の設定はOKで閉じる
                 List<string> titles = new List<string>();
-                using (Answer(dialog => { titles.Add(dialog.Name); DialogWatcher.Click(dialog, "OKButton"); return true; }))
+                using (DialogWatcher.Answering(dialog => { titles.Add(dialog.Name); DialogWatcher.Click(dialog, "OKButton"); }))
                 {
                     main.ClickMenu("MainMenuItem_AutoTrainLine");
                     main.ClickMenu("MainMenuItem_AutoTrainTrain");
@@ -131,7 +119,7 @@ namespace Sujitaro.Tests
             using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
             {
                 List<string> ids = null;
-                using (Answer(dialog =>
+                using (DialogWatcher.Answering(dialog =>
                 {
                     DialogWatcher.Find<NumericUpDown>(dialog, "HourNumericUpDown").Value = 6;
                     DialogWatcher.Find<NumericUpDown>(dialog, "MinuteNumericUpDown").Value = 40;
@@ -141,7 +129,6 @@ namespace Sujitaro.Tests
                     ids = calculation.GetTrainIDs();
                     DialogWatcher.Find<PictureBox>(dialog, "pictureBox1").Refresh();
                     DialogWatcher.Click(dialog, "CloseButton");
-                    return true;
                 }))
                 {
                     main.ClickMenu("MainMenuItem_ViewTrainOperation");
@@ -156,11 +143,10 @@ namespace Sujitaro.Tests
             using (MainWindow main = new MainWindow(null))
             {
                 string sText = null;
-                using (Answer(dialog =>
+                using (DialogWatcher.Answering(dialog =>
                 {
                     sText = dialog.Text + " / " + DialogWatcher.Find<Label>(dialog, "VersionLabel").Text;
                     DialogWatcher.Click(dialog, "OKButton");
-                    return true;
                 }))
                 {
                     main.ClickMenu("MainMenuItem_HelpAbout");

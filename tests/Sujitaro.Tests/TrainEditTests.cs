@@ -13,15 +13,6 @@ namespace Sujitaro.Tests
     /// </summary>
     public class TrainEditTests
     {
-        private static DialogWatcher Answer(Action<Form> action)
-        {
-            return new DialogWatcher(dialog =>
-            {
-                dialog.BeginInvoke((Action)(() => action(dialog)));
-                return true;
-            });
-        }
-
         [Fact]
         public void TrainsAreAddedModifiedAndDeleted()
         {
@@ -33,7 +24,7 @@ namespace Sujitaro.Tests
                 Assert.Equal("", main.Train(true, 1).GetStartStopStationsInfo().StartStnName);
 
                 main.Select(true, (0, 0));
-                using (Answer(dialog =>
+                using (DialogWatcher.Answering(dialog =>
                 {
                     DialogWatcher.Find<TextBox>(dialog, "IDTextBox").Text = "201";
                     DialogWatcher.Find<ComboBox>(dialog, "TrainTypeComboBox").SelectedIndex = 2;
@@ -47,14 +38,14 @@ namespace Sujitaro.Tests
                 Assert.Equal("201", main.GridView(true).GetCellValue(3, 0));
 
                 main.Select(true, (0, 0), (2, 0));
-                using (Answer(dialog => ((Form)dialog).DialogResult = DialogResult.Yes))
+                using (DialogWatcher.Answering(dialog => ((Form)dialog).DialogResult = DialogResult.Yes))
                 {
                     main.ClickMenu("MainMenuItem_EditTrainDeleteSelectedItem");
                 }
                 Assert.Equal(new[] { "Train[1]" }, main.DgInfo.GetTrainInfo().GetTrains(true).Select(t => t.ID).ToArray());
 
                 main.Get<TabControl>("tabControl1").SelectedIndex = 1;
-                using (Answer(dialog => ((Form)dialog).DialogResult = DialogResult.Yes))
+                using (DialogWatcher.Answering(dialog => ((Form)dialog).DialogResult = DialogResult.Yes))
                 {
                     main.ClickMenu("MainMenuItem_EditTrainDeleteAllUpTrains");
                 }
@@ -72,7 +63,7 @@ namespace Sujitaro.Tests
             using (MainWindow main = new MainWindow(source))
             {
                 main.Select(true, (0, 0), (1, 1));
-                using (Answer(dialog =>
+                using (DialogWatcher.Answering(dialog =>
                 {
                     DialogWatcher.AllControls(dialog).OfType<ComboBox>().Single().SelectedIndex = 0;
                     DialogWatcher.Click(dialog, "OKButton");
@@ -92,7 +83,7 @@ namespace Sujitaro.Tests
             using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
             {
                 main.Select(true, (1, 0));
-                using (Answer(dialog =>
+                using (DialogWatcher.Answering(dialog =>
                 {
                     DialogWatcher.Find<CheckBox>(dialog, "EndCheckBox").Checked = true;
                     DialogWatcher.Click(dialog, "OKButton");
@@ -107,7 +98,7 @@ namespace Sujitaro.Tests
                 Assert.Equal(new[] { "103", "101" }, main.DgInfo.GetTrainInfo().GetTrains(true).Select(t => t.ID).ToArray());
                 Assert.Equal("103", main.GridView(true).GetCellValue(3, 0));
 
-                using (Answer(dialog => DialogWatcher.Click(dialog, "OKButton")))
+                using (DialogWatcher.Answering(dialog => DialogWatcher.Click(dialog, "OKButton")))
                 {
                     main.ClickMenu("MainMenuItem_EditTrainSortModifyAllOnEachTrain");
                     main.ClickMenu("MainMenuItem_EditTrainSortModifyAllOnEachStation");
@@ -122,7 +113,7 @@ namespace Sujitaro.Tests
             using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
             {
                 main.Select(true, (0, 0), (1, 0));
-                using (Answer(dialog =>
+                using (DialogWatcher.Answering(dialog =>
                 {
                     DialogWatcher.Find<TextBox>(dialog, "NumberTextBox").Text = "501";
                     DialogWatcher.Find<TextBox>(dialog, "AlphabetTextBox").Text = "M";
@@ -142,7 +133,7 @@ namespace Sujitaro.Tests
             using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
             {
                 main.Select(true, (0, 0));
-                using (Answer(dialog =>
+                using (DialogWatcher.Answering(dialog =>
                 {
                     DialogWatcher.Find<NumericUpDown>(dialog, "RepetitionNumericUpDown").Value = 2;
                     DialogWatcher.Find<NumericUpDown>(dialog, "MinuteNumericUpDown").Value = 90;
@@ -233,7 +224,7 @@ namespace Sujitaro.Tests
             using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
             {
                 int nRows = -1;
-                using (Answer(dialog =>
+                using (DialogWatcher.Answering(dialog =>
                 {
                     DialogWatcher.Find<ComboBox>(dialog, "LineNameComboBox").SelectedIndex = 0;
                     DialogWatcher.Find<ComboBox>(dialog, "StationNameComboBox").SelectedIndex = 0;
