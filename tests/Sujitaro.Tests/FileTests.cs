@@ -74,7 +74,7 @@ namespace Sujitaro.Tests
         }
 
         [Fact]
-        public void OuDiaFileIsOpenedWithStationsTypesAndTrains()
+        public void OuDiaFileIsOpenedAndSavedInItsOwnFormat()
         {
             string sFile = Path.Combine(TestDiagram.CreateTempFolder(), "small.oud");
             File.WriteAllText(sFile, string.Join("\r\n",
@@ -82,22 +82,43 @@ namespace Sujitaro.Tests
                 "Eki.", "Ekimei=北", "Ekijikokukeisiki=Jikokukeisiki_Hatsu", "Ekikibo=Ekikibo_Ippan", ".",
                 "Eki.", "Ekimei=中", "Ekijikokukeisiki=Jikokukeisiki_Hatsuchaku", "Ekikibo=Ekikibo_Ippan", ".",
                 "Eki.", "Ekimei=南", "Ekijikokukeisiki=Jikokukeisiki_Hatsu", "Ekikibo=Ekikibo_Ippan", ".",
-                "Ressyasyubetsu.", "Syubetsumei=普通", "DiagramSenColor=FF000000", "DiagramSenStyle=SenStyle_Jissen", "StopMarkDrawType=EStopMarkDrawType_DrawOnStop", ".",
+                "Ressyasyubetsu.", "Syubetsumei=普通", "DiagramSenColor=FF000000", "DiagramSenStyle=SenStyle_Jissen", "DiagramSenIsBold=1", "StopMarkDrawType=EStopMarkDrawType_DrawOnStop", ".",
                 "Ressyasyubetsu.", "Syubetsumei=快速", "DiagramSenColor=FF0000FF", "DiagramSenStyle=SenStyle_Hasen", "StopMarkDrawType=EStopMarkDrawType_DrawOnStop", ".",
                 "Dia.", "DiaName=平日",
-                "Kudari.", "Ressya.", "Houkou=Kudari", "Syubetsu=1", "Ressyabangou=201", "EkiJikoku=1;/800,1;808/810,1;820/", ".", ".",
+                "Kudari.", "Ressya.", "Houkou=Kudari", "Syubetsu=1", "Ressyabangou=201", "Ressyamei=はまかぜ", "Gousuu=3", "EkiJikoku=1;/800,1;808/810,1;820/", ".", ".",
                 "Nobori.", "Ressya.", "Houkou=Nobori", "Syubetsu=0", "Ressyabangou=202", "EkiJikoku=1;/900,2,1;915/", ".", ".",
                 ".", "KitenJikoku=000", ".") + "\r\n", Encoding.GetEncoding("shift-jis"));
-            DiagramInfoInterface dgInfo = new DiagramInfoInterface();
+            using (MainWindow main = new MainWindow(null))
+            {
+                main.Open(sFile);
 
-            Assert.True(new OuDiaInterface.OuDiaInterface(dgInfo).OnOpen(sFile));
+                DiagramInfoInterface dgInfo = main.DgInfo;
+                Assert.Equal(new[] { "北", "中", "南" }, dgInfo.GetAllStationNames().ToArray());
+                Assert.Equal(new[] { "普通", "快速" }, dgInfo.dgSetting.GetTrainTypes().ToArray());
+                Assert.Equal(DiagramEnums.LineType.NarrowDot, dgInfo.dgSetting.GetTrainTypeSettings()[1].LnType);
+                string sDescription = Describe(dgInfo);
+                Assert.Contains("D 201 type1 北0800/0800 中0808/0810 南0820/0820", sDescription);
+                Assert.Contains("U 202 type0 北0915/0915", sDescription);
+                Assert.True(main.Train(false, 0).IsPassage("中"));
 
-            Assert.Equal(new[] { "北", "中", "南" }, dgInfo.GetAllStationNames().ToArray());
-            Assert.Equal(new[] { "普通", "快速" }, dgInfo.dgSetting.GetTrainTypes().ToArray());
-            string sDescription = Describe(dgInfo);
-            Assert.Contains("D 201 type1 北0800/0800 中0808/0810 南0820/0820", sDescription);
-            Assert.Contains("U 202 type0 北0915/0915", sDescription);
-            Assert.True(dgInfo.GetTrainInfo().GetTrains(false)[0].IsPassage("中"));
+                // File > Save：開いた.oudにOuDia形式のまま保存する
+                main.Train(true, 0).SetTimeDown(0, 1, 0);
+                dgInfo.Modified = true;
+                main.ClickMenu("MainMenuItem_FileSave");
+
+                Assert.False(dgInfo.Modified);
+                string sSaved = File.ReadAllText(sFile, Encoding.GetEncoding("shift-jis"));
+                Assert.StartsWith("FileType=OuDia", sSaved);
+                Assert.Contains("Houkou=Nobori", sSaved);
+                Assert.DoesNotContain("Gousuu=-1", sSaved);
+                DiagramInfoInterface opened = new DiagramInfoInterface();
+                Assert.True(new OuDiaInterface.OuDiaInterface(opened).OnOpen(sFile));
+                Assert.Equal(Describe(dgInfo), Describe(opened));
+                Assert.Contains("D 201 type1 北0801/0801", Describe(opened));
+                Assert.Equal(DiagramEnums.LineType.ThickSolid, opened.dgSetting.GetTrainTypeSettings()[0].LnType);
+                Assert.Equal(DiagramEnums.LineType.NarrowDot, opened.dgSetting.GetTrainTypeSettings()[1].LnType);
+                Assert.Equal(new[] { "はまかぜ", "3" }, new[] { opened.GetTrainInfo().GetTrain(true, 0).Name, opened.GetTrainInfo().GetTrain(true, 0).NameNum.ToString() });
+            }
         }
 
         [Fact]
@@ -113,88 +134,50 @@ namespace Sujitaro.Tests
             Assert.Equal(Describe(dgInfo), Describe(opened));
         }
 
-        private static DiagramInfoInterface GetDiagramInfo(Sujitaro.Form1 form)
-        {
-            return (DiagramInfoInterface)typeof(Sujitaro.Form1).GetField("dgInfoIntfc", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-        }
-
-        private static void ClickMenu(Sujitaro.Form1 form, string sName)
-        {
-            ((ToolStripMenuItem)typeof(Sujitaro.Form1).GetField(sName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
-        }
-
-        [Fact]
-        public void SaveKeepsTheFormatOfTheOpenedOuDiaFile()
-        {
-            using (Sujitaro.Form1 form = new Sujitaro.Form1())
-            {
-                form.Show();
-                DiagramInfoInterface dgInfo = GetDiagramInfo(form);
-                string sFile = Path.Combine(TestDiagram.CreateTempFolder(), "small.oud");
-                new OuDiaInterface.OuDiaInterface(TestDiagram.CreateSmall()).OnSave(sFile, "small.xml");
-                new OuDiaInterface.OuDiaInterface(dgInfo).OnOpen(sFile);
-                typeof(Sujitaro.Form1).GetField("fileName", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, sFile);
-                dgInfo.GetTrainInfo().GetTrains(true)[0].SetTimeDown(0, 1, 0);
-                dgInfo.Modified = true;
-
-                ClickMenu(form, "MainMenuItem_FileSave");
-
-                Assert.StartsWith("FileType=OuDia", File.ReadAllText(sFile, Encoding.GetEncoding("shift-jis")));
-                DiagramInfoInterface opened = new DiagramInfoInterface();
-                new OuDiaInterface.OuDiaInterface(opened).OnOpen(sFile);
-                Assert.Contains("D 101 type0 東町0601/0601", Describe(opened));
-                dgInfo.Modified = false;
-                form.Close();
-            }
-        }
-
         [Fact]
         public void ClosingAModifiedDiagramAsksFirst()
         {
-            using (Sujitaro.Form1 form = new Sujitaro.Form1())
+            using (MainWindow main = new MainWindow(null))
             {
-                form.Show();
-                GetDiagramInfo(form).Modified = true;
+                main.DgInfo.Modified = true;
 
                 // [いいえ]なら閉じない
                 using (DialogWatcher watcher = new DialogWatcher(dialog => { dialog.DialogResult = DialogResult.No; return true; }))
                 {
-                    ClickMenu(form, "MainMenuItem_FileClose");
+                    main.ClickMenu("MainMenuItem_FileClose");
                     Assert.Single(watcher.Texts);
                 }
-                Assert.True(form.Visible);
+                Assert.True(main.Form.Visible);
 
                 // [はい]なら閉じる
                 using (DialogWatcher watcher = new DialogWatcher(dialog => { dialog.DialogResult = DialogResult.Yes; return true; }))
                 {
-                    form.Close();
+                    main.Form.Close();
                 }
-                Assert.False(form.Visible);
+                Assert.False(main.Form.Visible);
             }
         }
 
         [Fact]
         public void NewAsksWhenModifiedThenClearsEverything()
         {
-            using (Sujitaro.Form1 form = new Sujitaro.Form1())
+            DiagramInfoInterface source = TestDiagram.CreateSmall();
+            source.CarMgmtLib.TrnSplitMergeInfo.AddNewItem("101", "中央", "港");
+            using (MainWindow main = new MainWindow(source))
             {
-                form.Show();
-                DiagramInfoInterface dgInfo = GetDiagramInfo(form);
-                string sFile = Path.Combine(TestDiagram.CreateTempFolder(), "small.xml");
-                TestDiagram.CreateSmall().OnSave(sFile);
-                dgInfo.OnOpenFile(sFile);
-                dgInfo.Modified = true;
+                Assert.Equal(1, main.DgInfo.CarMgmtLib.TrnSplitMergeInfo.GetItemCount("101"));
+                main.DgInfo.Modified = true;
 
                 using (DialogWatcher watcher = new DialogWatcher(dialog => { dialog.DialogResult = DialogResult.Yes; return true; }))
                 {
-                    ClickMenu(form, "MainMenuItem_FileNew");
+                    main.ClickMenu("MainMenuItem_FileNew");
                     Assert.Single(watcher.Texts);
                 }
 
-                Assert.Empty(dgInfo.GetAllStationNames());
-                Assert.Equal(0, dgInfo.GetTrainInfo().GetTrainCount(true) + dgInfo.GetTrainInfo().GetTrainCount(false));
-                Assert.False(dgInfo.Modified);
-                form.Close();
+                Assert.Empty(main.DgInfo.GetAllStationNames());
+                Assert.Equal(0, main.DgInfo.GetTrainInfo().GetTrainCount(true) + main.DgInfo.GetTrainInfo().GetTrainCount(false));
+                Assert.Empty(main.DgInfo.CarMgmtLib.TrnSplitMergeInfo.GetTrnSplitMergeItemsDic());
+                Assert.False(main.DgInfo.Modified);
             }
         }
     }

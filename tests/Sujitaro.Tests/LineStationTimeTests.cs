@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
@@ -13,73 +14,89 @@ namespace Sujitaro.Tests
     /// </summary>
     public class LineStationTimeTests
     {
-        private static object GetField(object target, string sName)
+        /// <summary>
+        /// 編集 > 路線で本線の駅から分岐する路線を加え、編集 > 駅でその路線に駅を加える
+        /// </summary>
+        private static void AddBranch(MainWindow main, string sName, string sStartStation)
         {
-            return target.GetType().GetField(sName, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(target);
-        }
-
-        [Fact]
-        public void LineIsAddedWithTheNameGivenInFormNewName()
-        {
-            DiagramInfoInterface dgInfo = TestDiagram.CreateStationsOnly();
-
-            DialogResult result;
-            using (new DialogWatcher(dialog =>
+            using (DialogWatcher.Answering(dialog =>
             {
                 if (dialog is FormLines)
                 {
-                    // 路線を追加し、終わったらOK
-                    dialog.BeginInvoke((Action)(() =>
-                    {
-                        DialogWatcher.Find<Button>(dialog, "AddButton").PerformClick();
-                        DialogWatcher.Find<Button>(dialog, "OKButton").PerformClick();
-                    }));
+                    DialogWatcher.Click(dialog, "AddButton");
+                    DialogWatcher.Find<ComboBox>(dialog, "StartStationComboBox").SelectedItem = sStartStation;
+                    DialogWatcher.Click(dialog, "OKButton");
                 }
                 else
                 {
-                    DialogWatcher.Find<TextBox>(dialog, "textBox1").Text = "Branch";
-                    DialogWatcher.ClickLater(dialog, "OKButton");
+                    DialogWatcher.Find<TextBox>(dialog, "textBox1").Text = sName;
+                    DialogWatcher.Click(dialog, "OKButton");
                 }
-                return true;
             }))
             {
-                result = dgInfo.OnEditLines();
+                main.ClickMenu("MainMenuItem_EditLine");
             }
+            using (DialogWatcher.Answering(dialog =>
+            {
+                DialogWatcher.Find<ComboBox>(dialog, "LineComboBox").SelectedIndex = main.DgInfo.GetLineCount() - 1;
+                DialogWatcher.Click(dialog, "AddButton");
+                DialogWatcher.Click(dialog, "OkButton");
+            }))
+            {
+                main.ClickMenu("MainMenuItem_EditStation");
+            }
+        }
 
-            Assert.Equal(DialogResult.OK, result);
-            Assert.Equal(2, dgInfo.GetLineCount());
-            Assert.Equal("Branch", dgInfo.GetLineInfo(1).Name);
-            Assert.True(dgInfo.Modified);
+        private static List<string> GridColumn(MyDataGridView.MyDataGridView grid, int nCol)
+        {
+            return Enumerable.Range(0, grid.RowCount).Select(nRow => grid.GetCellValue(nCol, nRow)).ToList();
+        }
+
+        [Fact]
+        public void BranchFromTheFirstAndTheLastStationGetsItsStationsInBothGridsAndSurvivesSaveAndOpen()
+        {
+            using (MainWindow main = new MainWindow(TestDiagram.CreateStationsOnly()))
+            {
+                AddBranch(main, "Harbor", "港");
+                AddBranch(main, "Hill", "東町");
+
+                Assert.Equal(new[] { "Harbor", "Hill" }, new[] { main.DgInfo.GetLineInfo(1).Name, main.DgInfo.GetLineInfo(2).Name });
+                Assert.Equal("港", main.DgInfo.GetLineInfo(1).StartStnName);
+                string[] newStations = { main.DgInfo.GetLineInfo(1).GetStationInfo().GetStationNames()[0], main.DgInfo.GetLineInfo(2).GetStationInfo().GetStationNames()[0] };
+                Assert.Equal(6, main.DgInfo.GetAllStationNames().Count);
+                Assert.True(main.DgInfo.Modified);
+                foreach (bool bIsDown in new[] { true, false })
+                {
+                    Assert.Contains(newStations[0], GridColumn(main.GridView(bIsDown), 1));
+                    Assert.Contains(newStations[1], GridColumn(main.GridView(bIsDown), 1));
+                }
+
+                using (MainWindow opened = new MainWindow(main.DgInfo))
+                {
+                    Assert.Equal(main.DgInfo.GetAllStationNames(), opened.DgInfo.GetAllStationNames());
+                    Assert.Contains(newStations[0], GridColumn(opened.GridView(false), 1));
+                }
+            }
         }
 
         [Fact]
         public void StationsAddedInFormStationsShowInTheGrids()
         {
-            using (Sujitaro.Form1 form = new Sujitaro.Form1())
+            using (MainWindow main = new MainWindow(null))
             {
-                form.Show();
-                using (new DialogWatcher(dialog =>
+                using (DialogWatcher.Answering(dialog =>
                 {
-                    dialog.BeginInvoke((Action)(() =>
-                    {
-                        DialogWatcher.Find<Button>(dialog, "AddButton").PerformClick();
-                        DialogWatcher.Find<Button>(dialog, "AddButton").PerformClick();
-                        DialogWatcher.Find<Button>(dialog, "OkButton").PerformClick();
-                    }));
-                    return true;
+                    DialogWatcher.Click(dialog, "AddButton");
+                    DialogWatcher.Click(dialog, "AddButton");
+                    DialogWatcher.Click(dialog, "OkButton");
                 }))
                 {
-                    ((ToolStripMenuItem)GetField(form, "MainMenuItem_EditStation")).PerformClick();
+                    main.ClickMenu("MainMenuItem_EditStation");
                 }
 
-                DiagramInfoInterface dgInfo = (DiagramInfoInterface)GetField(form, "dgInfoIntfc");
-                Assert.Equal(2, dgInfo.GetAllStationNames().Count);
-                MyDataGridView.MyDataGridView down = (MyDataGridView.MyDataGridView)GetField(form, "MyDiagramGridViewDown");
-                MyDataGridView.MyDataGridView up = (MyDataGridView.MyDataGridView)GetField(form, "MyDiagramGridViewUp");
-                Assert.Equal(dgInfo.GetAllStationNames()[0], down.GetCellValue(1, 1));
-                Assert.Equal(dgInfo.GetAllStationNames()[0], up.GetCellValue(1, 2));
-                dgInfo.Modified = false;
-                form.Close();
+                Assert.Equal(2, main.DgInfo.GetAllStationNames().Count);
+                Assert.Equal(main.DgInfo.GetAllStationNames()[0], main.GridView(true).GetCellValue(1, 1));
+                Assert.Equal(main.DgInfo.GetAllStationNames()[0], main.GridView(false).GetCellValue(1, 2));
             }
         }
 
@@ -112,9 +129,9 @@ namespace Sujitaro.Tests
         /// </summary>
         private static void TypeIntoCell(MyDataGridView.MyDataGridView grid, int nTrainID, int nDataRow, string sText)
         {
-            object gridArea = GetField(grid, "m_GridAreaControl");
-            object textInput = GetField(gridArea, "m_TextInputLib");
-            TextBox textBox = (TextBox)GetField(gridArea, "m_LocalTextBox");
+            object gridArea = MainWindow.Field(grid, "m_GridAreaControl");
+            object textInput = MainWindow.Field(gridArea, "m_TextInputLib");
+            TextBox textBox = (TextBox)MainWindow.Field(gridArea, "m_LocalTextBox");
             grid.DeselectAllCells();
             grid.SelectThisCell(nTrainID + 3, nDataRow + 1);
             textInput.GetType().GetMethod("StartTextModification").Invoke(textInput,
@@ -123,85 +140,66 @@ namespace Sujitaro.Tests
             textInput.GetType().GetMethod("OnEnterKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(textInput, new object[] { textBox });
         }
 
-        private static Sujitaro.Form1 CreateFormWithOneTrain(out DiagramInfoInterface dgInfo, out MyDataGridView.MyDataGridView down)
+        /// <summary>
+        /// 時刻のない列車101だけのダイヤグラムを開いたメインウィンドウ
+        /// </summary>
+        private static MainWindow OpenWithOneTrain()
         {
-            Sujitaro.Form1 form = new Sujitaro.Form1();
-            form.Show();
-            dgInfo = (DiagramInfoInterface)GetField(form, "dgInfoIntfc");
-            string sFile = System.IO.Path.Combine(TestDiagram.CreateTempFolder(), "one.xml");
             DiagramInfoInterface source = TestDiagram.CreateStationsOnly();
             TestDiagram.AddTrain(source, true, "101", 0);
-            source.OnSave(sFile);
-            dgInfo.OnOpenFile(sFile);
-            ((DiagramGrid.DiagramGrid_MyGridView)GetField(form, "m_DgGrid_MyGridView")).OnUpdateGridViews(dgInfo);
-            down = (MyDataGridView.MyDataGridView)GetField(form, "MyDiagramGridViewDown");
-            return form;
+            return new MainWindow(source);
         }
 
         [Fact]
         public void TimeTypedIntoTheGridLandsInTheTrainAndTheGrid()
         {
-            DiagramInfoInterface dgInfo;
-            MyDataGridView.MyDataGridView down;
-            using (Sujitaro.Form1 form = CreateFormWithOneTrain(out dgInfo, out down))
+            using (MainWindow main = OpenWithOneTrain())
             {
-                TypeIntoCell(down, 0, 0, "605");
-                TypeIntoCell(down, 0, 1, "(612)");
+                TypeIntoCell(main.GridView(true), 0, 0, "605");
+                TypeIntoCell(main.GridView(true), 0, 1, "(612)");
 
-                TrainItem train = dgInfo.GetTrainInfo().GetTrain(true, 0);
-                Assert.Equal(new DateTime(2009, 1, 1, 6, 5, 0), train.GetTime(true, "東町"));
-                Assert.Equal(new DateTime(2009, 1, 1, 6, 12, 0), train.GetTime(true, "中央"));
-                Assert.Equal("605", down.GetCellValue(3, 1));
-                Assert.True(dgInfo.Modified);
-                dgInfo.Modified = false;
-                form.Close();
+                Assert.Equal(new DateTime(2009, 1, 1, 6, 5, 0), main.Train(true, 0).GetTime(true, "東町"));
+                Assert.Equal(new DateTime(2009, 1, 1, 6, 12, 0), main.Train(true, 0).GetTime(true, "中央"));
+                Assert.Equal("605", main.GridView(true).GetCellValue(3, 1));
+                Assert.True(main.DgInfo.Modified);
             }
         }
 
         [Fact]
         public void TextThatIsNotATimeDeletesTheTimeAndATimeOutOfRangeIsRefused()
         {
-            DiagramInfoInterface dgInfo;
-            MyDataGridView.MyDataGridView down;
-            using (Sujitaro.Form1 form = CreateFormWithOneTrain(out dgInfo, out down))
+            using (MainWindow main = OpenWithOneTrain())
             {
-                TypeIntoCell(down, 0, 0, "605");
-                TypeIntoCell(down, 0, 1, "612");
-                TrainItem train = dgInfo.GetTrainInfo().GetTrain(true, 0);
+                TypeIntoCell(main.GridView(true), 0, 0, "605");
+                TypeIntoCell(main.GridView(true), 0, 1, "612");
+                TrainItem train = main.Train(true, 0);
 
-                TypeIntoCell(down, 0, 0, "abc");
+                TypeIntoCell(main.GridView(true), 0, 0, "abc");
                 Assert.False(train.FindThisTimeTableItem("東町"));
 
                 using (DialogWatcher watcher = new DialogWatcher())
                 {
-                    TypeIntoCell(down, 0, 1, "2575");
+                    TypeIntoCell(main.GridView(true), 0, 1, "2575");
                     Application.DoEvents();
                     Assert.Single(watcher.Texts);
                 }
                 Assert.Equal(new DateTime(2009, 1, 1, 6, 12, 0), train.GetTime(true, "中央"));
-                dgInfo.Modified = false;
-                form.Close();
             }
         }
 
         [Fact]
         public void AutomaticComplementTakesTheHourFromTheTimeAbove()
         {
-            DiagramInfoInterface dgInfo;
-            MyDataGridView.MyDataGridView down;
-            using (Sujitaro.Form1 form = CreateFormWithOneTrain(out dgInfo, out down))
+            using (MainWindow main = OpenWithOneTrain())
             {
-                ((ToolStripMenuItem)GetField(form, "MainMenuItem_EditTimeAutomaticComplement")).PerformClick();
+                main.ClickMenu("MainMenuItem_EditTimeAutomaticComplement");
 
-                TypeIntoCell(down, 0, 0, "655");
-                TypeIntoCell(down, 0, 1, "58");
-                TypeIntoCell(down, 0, 2, "3");
+                TypeIntoCell(main.GridView(true), 0, 0, "655");
+                TypeIntoCell(main.GridView(true), 0, 1, "58");
+                TypeIntoCell(main.GridView(true), 0, 2, "3");
 
-                TrainItem train = dgInfo.GetTrainInfo().GetTrain(true, 0);
-                Assert.Equal(new DateTime(2009, 1, 1, 6, 58, 0), train.GetTime(true, "中央"));
-                Assert.Equal(new DateTime(2009, 1, 1, 7, 3, 0), train.GetTime(false, "西浜"));
-                dgInfo.Modified = false;
-                form.Close();
+                Assert.Equal(new DateTime(2009, 1, 1, 6, 58, 0), main.Train(true, 0).GetTime(true, "中央"));
+                Assert.Equal(new DateTime(2009, 1, 1, 7, 3, 0), main.Train(true, 0).GetTime(false, "西浜"));
             }
         }
     }

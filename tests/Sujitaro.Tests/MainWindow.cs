@@ -14,8 +14,6 @@ namespace Sujitaro.Tests
     {
         public Sujitaro.Form1 Form { get; }
         public DiagramInfoInterface DgInfo { get; }
-        public DiagramGrid.DiagramGrid_MyGridView Grid { get; }
-        public TempDiagramInfo.TempDiagramInfoInterface TempDgInfo { get; }
 
         /// <summary>
         /// ダイヤグラムを保存してからFile > Openと同じ手順で開いたメインウィンドウ
@@ -25,8 +23,6 @@ namespace Sujitaro.Tests
             Form = new Sujitaro.Form1();
             Form.Show();
             DgInfo = Get<DiagramInfoInterface>("dgInfoIntfc");
-            Grid = Get<DiagramGrid.DiagramGrid_MyGridView>("m_DgGrid_MyGridView");
-            TempDgInfo = Get<TempDiagramInfo.TempDiagramInfoInterface>("tempDgInfoIntfc");
             if (source != null)
             {
                 string sFile = Path.Combine(TestDiagram.CreateTempFolder(), "diagram.xml");
@@ -40,15 +36,11 @@ namespace Sujitaro.Tests
         /// </summary>
         public void Open(string sFile)
         {
-            using (new DialogWatcher(dialog =>
+            using (DialogWatcher.Answering(dialog =>
             {
-                dialog.BeginInvoke((Action)(() =>
-                {
-                    // Monoのファイルダイアログ：上のコンボボックスがファイル名、[Open]ボタンで開く
-                    DialogWatcher.AllControls(dialog).Where(c => c.GetType() == typeof(ComboBox)).OrderBy(c => c.Top).First().Text = sFile;
-                    DialogWatcher.AllControls(dialog).OfType<Button>().First(b => b.Text == "Open").PerformClick();
-                }));
-                return true;
+                // Monoのファイルダイアログ：上のコンボボックスがファイル名、[Open]ボタンで開く
+                DialogWatcher.AllControls(dialog).Where(c => c.GetType() == typeof(ComboBox)).OrderBy(c => c.Top).First().Text = sFile;
+                DialogWatcher.AllControls(dialog).OfType<Button>().First(b => b.Text == "Open").PerformClick();
             }))
             {
                 ClickMenu("MainMenuItem_FileOpen");
@@ -57,7 +49,15 @@ namespace Sujitaro.Tests
 
         public T Get<T>(string sName)
         {
-            return (T)typeof(Sujitaro.Form1).GetField(sName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
+            return (T)Field(Form, sName);
+        }
+
+        /// <summary>
+        /// 部品の内部のフィールドを名前で読む
+        /// </summary>
+        public static object Field(object target, string sName)
+        {
+            return target.GetType().GetField(sName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
         }
 
         public MyDataGridView.MyDataGridView GridView(bool bIsDown)

@@ -4079,6 +4079,7 @@ namespace MyDataGridView
             if(nRowID == m_nRowCount - 1)
             {
                 ((MyDataGridView)this.Parent).InitiateCellEndEditEvent(nColID, nRowID);
+                Invalidate();
                 return;
             }
 

@@ -1119,7 +1119,7 @@ namespace OuDiaInterface
             {
                 string strInfo = "";
                 strInfo = cstrTrainItemStartKey + CstrCrLf;
-                strInfo += cstrTrainDirectionKey + "Kudari" + CstrCrLf;
+                strInfo += cstrTrainDirectionKey + (trnItem.IsDown ? "Kudari" : "Nobori") + CstrCrLf;
                 strInfo += cstrTrainTypeForTrainItemKey + trnItem.Type.ToString() + CstrCrLf;
                 strInfo += cstrTrainIDKey + trnItem.ID + CstrCrLf;
                 if (trnItem.Name != "")
@@ -1620,6 +1620,11 @@ namespace OuDiaInterface
 
                 TrainTypeSetting trainType = new TrainTypeSetting(m_strCurLoadedTrainTypeName, m_CurLoadedTrainTypeColor, lnType, DiagramEnums.StopPassType.ArrowStopPass);
                 dgInfoIntfc.dgSetting.AddNewTrainTypeSetting(trainType);
+
+                // Initialize state.
+                m_CurLoadedTrainTypeColor = Color.Black;
+                m_bCurIsDotTrainTypeLine = false;
+                m_bCurIsBoldTrainTypeLine = false;
             }
             catch (Exception ex)
             {
@@ -1712,7 +1717,7 @@ namespace OuDiaInterface
                     m_nCurLoadedTrainTypeIndex = -1;
                     m_strCurLoadedTrainID = "";
                     m_strCurLoadedTrainName = "";
-                    m_nCurLoadedTrainNameNum = -1;
+                    m_nCurLoadedTrainNameNum = 0;
                 }
 
                 return true;

@@ -482,7 +482,7 @@ namespace DiagramGrid
                 Array.Resize(ref m_DistanceArray, m_DistanceArray.Length + 1);
             }
             
-            for (int i = m_DistanceArray.Length - 1; i >= nStationNum; i--)
+            for (int i = m_DistanceArray.Length - 1; i > nStationNum; i--)
             {
                 m_DistanceArray[i] = m_DistanceArray[i-1];
             }
@@ -505,7 +505,7 @@ namespace DiagramGrid
                 Array.Resize(ref m_StationNameArray, m_StationNameArray.Length + 1);
             }
             
-            for (int i = m_StationNameArray.Length - 1; i >= nStationNum; i--)
+            for (int i = m_StationNameArray.Length - 1; i > nStationNum; i--)
             {
                 m_StationNameArray[i] = m_StationNameArray[i-1];
             }
@@ -528,7 +528,7 @@ namespace DiagramGrid
                 Array.Resize(ref m_ArrOrDepStringArray, m_ArrOrDepStringArray.Length + 1);
             }
             
-            for (int i = m_ArrOrDepStringArray.Length - 1; i >= nStationNum; i--)
+            for (int i = m_ArrOrDepStringArray.Length - 1; i > nStationNum; i--)
             {
                 m_ArrOrDepStringArray[i] = m_ArrOrDepStringArray[i-1];
             }
