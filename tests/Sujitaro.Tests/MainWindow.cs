@@ -32,18 +32,24 @@ namespace Sujitaro.Tests
         }
 
         /// <summary>
-        /// File > Open：ファイルダイアログにファイル名を入れて開く
+        /// File > Open（またはファイルを選ぶほかのメニュー）：ファイルダイアログにファイル名を入れて開く。ほかのダイアログはanswerが操作する
         /// </summary>
-        public void Open(string sFile)
+        public void Open(string sFile, string sMenu = "MainMenuItem_FileOpen", Action<Form> answer = null)
         {
             using (DialogWatcher.Answering(dialog =>
             {
                 // Monoのファイルダイアログ：上のコンボボックスがファイル名、[Open]ボタンで開く
+                Button open = DialogWatcher.AllControls(dialog).OfType<Button>().FirstOrDefault(b => b.Text == "Open");
+                if (open == null)
+                {
+                    answer(dialog);
+                    return;
+                }
                 DialogWatcher.AllControls(dialog).Where(c => c.GetType() == typeof(ComboBox)).OrderBy(c => c.Top).First().Text = sFile;
-                DialogWatcher.AllControls(dialog).OfType<Button>().First(b => b.Text == "Open").PerformClick();
+                open.PerformClick();
             }))
             {
-                ClickMenu("MainMenuItem_FileOpen");
+                ClickMenu(sMenu);
             }
         }
 

@@ -153,69 +153,71 @@ namespace Sujitaro.Tests
         }
 
         /// <summary>
-        /// CSVインポートのダイアログを開き、読み込み結果の文字を返す（okならOKを押す）
+        /// 編集 > 列車 > 一括編集 > CSVインポートでファイルを選び、読み込み結果の文字を返す（bOKならOKを押し、確認には[はい]）
         /// </summary>
-        private static string ImportCSV(DiagramInfoInterface dgInfo, bool bIsDown, string sCSV, bool bOK)
+        private static string ImportCSV(MainWindow main, string sCSV, bool bOK)
         {
             string sFile = Path.Combine(TestDiagram.CreateTempFolder(), "trains.csv");
             File.WriteAllText(sFile, sCSV, Encoding.GetEncoding("shift-jis"));
             string sResult = null;
-            using (new DialogWatcher(dialog =>
+            main.Open(sFile, "MainMenuItem_EditTrainModifyAllCSVImport", dialog =>
             {
-                dialog.BeginInvoke((Action)(() =>
+                if (dialog is FormCSVTrainImport)
                 {
-                    sResult = DialogWatcher.AllControls(dialog).OfType<TextBox>().Single().Text;
+                    sResult = DialogWatcher.Find<TextBox>(dialog, "ResultTextBox").Text;
                     DialogWatcher.Click(dialog, bOK ? "OKButton" : "CancelButton");
-                }));
-                return true;
-            }))
-            using (FormCSVTrainImport form = new FormCSVTrainImport(dgInfo, sFile, bIsDown))
-            {
-                if (form.ShowDialog() == DialogResult.OK)
-                {
-                    dgInfo.Modified = true;
                 }
-            }
+                else
+                {
+                    dialog.DialogResult = DialogResult.Yes;
+                }
+            });
             return sResult;
         }
 
         [Fact]
-        public void CSVImportAddsTheTrainsOfTheFile()
+        public void CSVImportAddsTheTrainsOfTheFileInPlaceOfThoseOfTheSameNumber()
         {
-            DiagramInfoInterface dgInfo = TestDiagram.CreateStationsOnly();
+            using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
+            {
+                main.Get<TabControl>("tabControl1").SelectedIndex = 1;
 
-            string sResult = ImportCSV(dgInfo, false,
-                "列車番号,302,304\r\n列車種別,Exp.,\r\n港,8:00,0900\r\n西浜,0806,レ\r\n西浜,0807-30,\r\n中央,,0912\r\n東町,0818,0920\r\n", true);
+                string sResult = ImportCSV(main,
+                    "列車番号,102,304\r\n列車種別,Exp.,\r\n港,8:00,0900\r\n西浜,0806,レ\r\n西浜,0807-30,\r\n中央,,0912\r\n東町,0818,0920\r\n", true);
 
-            Assert.Equal(2, dgInfo.GetTrainInfo().GetTrainCount(false));
-            string sDescription = FileTests.Describe(dgInfo);
-            Assert.Contains("U 302 type1 東町0818/0818 西浜0806/0807 港0800/0800", sDescription);
-            Assert.Contains("U 304 type0 東町0920/0920 中央0912/0912 西浜0000/0000 港0900/0900", sDescription);
-            Assert.True(dgInfo.GetTrainInfo().GetTrains(false)[1].IsPassage("西浜"));
-            Assert.Contains("304", sResult);
+                Assert.Contains("Existing train ID", sResult);
+                Assert.Equal(new[] { "102", "104", "304" }, main.DgInfo.GetTrainInfo().GetTrains(false).Select(t => t.ID).ToArray());
+                string sDescription = FileTests.Describe(main.DgInfo);
+                Assert.Contains("U 102 type1 東町0818/0818 西浜0806/0807 港0800/0800", sDescription);
+                Assert.Contains("U 304 type0 東町0920/0920 中央0912/0912 西浜0000/0000 港0900/0900", sDescription);
+                Assert.True(main.Train(false, 2).IsPassage("西浜"));
+                Assert.Equal("800", main.GridView(false).GetCellValue(3, 1));
+                Assert.True(main.DgInfo.Modified);
+            }
         }
 
         [Fact]
         public void CSVRowsThatDoNotParseAreReportedAndLeftOut()
         {
-            DiagramInfoInterface dgInfo = TestDiagram.CreateStationsOnly();
-            dgInfo.GetTrainInfo().AddTrain(true, new TrainItem("401", "", 0, DiagramEnums.PowerType.ElectricPower,
-                DiagramEnums.TransportationType.PassengerType, 0, DiagramEnums.OperationDateType.EverydayOperation, false, false, false, false, false, true));
+            DiagramInfoInterface source = TestDiagram.CreateStationsOnly();
+            TestDiagram.AddTrain(source, true, "401", 0);
+            using (MainWindow main = new MainWindow(source))
+            {
+                string sDuplicated = ImportCSV(main, "列車番号,402,402\r\n列車種別,,\r\n東町,600,700\r\n", false);
+                Assert.Contains("402 is duplicated in CSV file", sDuplicated);
 
-            string sDuplicated = ImportCSV(dgInfo, true, "列車番号,402,402\r\n列車種別,,\r\n東町,600,700\r\n", false);
-            Assert.Contains("402 is duplicated in CSV file", sDuplicated);
+                string sResult = ImportCSV(main,
+                    "列車番号,403,404\r\n列車種別,Rapid,\r\n東町,6:00,7:00-30\r\n北町,610,710\r\n中央,2561,abc\r\n", true);
 
-            string sResult = ImportCSV(dgInfo, true,
-                "列車番号,403,404\r\n列車種別,Rapid,\r\n東町,6:00,7:00-30\r\n北町,610,710\r\n中央,2561,abc\r\n", true);
-
-            Assert.Contains("Train type description is wrong", sResult);
-            Assert.Contains("北町 is not station name", sResult);
-            Assert.Contains("2561 is not time", sResult);
-            Assert.Contains("abc is not time", sResult);
-            Assert.Contains("7:00-30 includes both : and -", sResult);
-            Assert.Contains("404 : No time info found", sResult);
-            Assert.Equal(new[] { "401", "403" }, dgInfo.GetTrainInfo().GetTrains(true).Select(t => t.ID).ToArray());
-            Assert.Equal(1, dgInfo.GetTrainInfo().GetTrains(true)[1].GetTimetableCount());
+                Assert.Contains("Train type description is wrong", sResult);
+                Assert.Contains("北町 is not station name", sResult);
+                Assert.Contains("2561 is not time", sResult);
+                Assert.Contains("abc is not time", sResult);
+                Assert.Contains("7:00-30 includes both : and -", sResult);
+                Assert.Contains("404 : No time info found", sResult);
+                Assert.Equal(new[] { "401", "403" }, main.DgInfo.GetTrainInfo().GetTrains(true).Select(t => t.ID).ToArray());
+                Assert.Equal(1, main.Train(true, 1).GetTimetableCount());
+            }
         }
 
         [Fact]

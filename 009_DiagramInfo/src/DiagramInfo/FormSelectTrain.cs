@@ -18,6 +18,8 @@ namespace DiagramInfo
 
             MultiLanguage.MultiLanguageInterface mi = new MultiLanguage.MultiLanguageInterface();
             this.Text = mi.Get_TrainSelectionDialogTitle(System.Globalization.CultureInfo.CurrentCulture);
+            this.Controls["label3"].Text = mi.Get_MergeExplanationOnTrainSelectionDialog(System.Globalization.CultureInfo.CurrentCulture);
+            this.Controls["label3"].Location = new System.Drawing.Point(47, 25);
         }
 
         /// <summary>

@@ -58,23 +58,12 @@ namespace DiagramInfo
         }
 
         /// <summary>
-        /// CSVファイルを読む（UTF-8として読めなければShift-JISとして読む）
+        /// CSVファイルを読む（Shift-JIS）
         /// </summary>
         private List<string[]> ReadCSVFile()
         {
-            byte[] bytes = System.IO.File.ReadAllBytes(strFileName);
-            string strText;
-            try
-            {
-                strText = new UTF8Encoding(false, true).GetString(bytes);
-            }
-            catch (DecoderFallbackException)
-            {
-                strText = Encoding.GetEncoding("shift-jis").GetString(bytes);
-            }
-
             List<string[]> rows = new List<string[]>();
-            foreach (string strLine in strText.TrimStart('\uFEFF').Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None))
+            foreach (string strLine in System.IO.File.ReadAllLines(strFileName, Encoding.GetEncoding("shift-jis")))
             {
                 if (strLine.Trim() == "")
                 {
@@ -291,20 +280,34 @@ namespace DiagramInfo
 
         private void OKButton_Click(object sender, EventArgs e)
         {
-            // すでにある列車番号を使うときは確認する
+            // すでにある列車番号を使うときは確認する（その列車はCSVの列車に置き換える）
             if (existingTrainIDs.Count > 0 &&
                 MessageBox.Show(string.Join(", ", existingTrainIDs.ToArray()) + mlIntfc.Get_TimetableBreakingUpConfirmation(m_Culture),
                     mlIntfc.Get_Confirmation(m_Culture), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
             {
-                this.DialogResult = DialogResult.None;
                 return;
             }
 
             foreach (TrainItem item in importedTrains)
             {
-                dgInfoIntfc.GetTrainInfo().AddTrain(bIsDown, item);
+                // 同じ列車番号の列車は、同じ方向ならその位置で、逆方向なら削除して置き換える
+                TrainItem existing = dgInfoIntfc.GetTrainInfo().FindTrain(item.ID);
+                List<TrainItem> trains = dgInfoIntfc.GetTrainInfo().GetTrains(bIsDown);
+                if (trains.Contains(existing))
+                {
+                    trains[trains.IndexOf(existing)] = item;
+                }
+                else
+                {
+                    if (existing != null)
+                    {
+                        dgInfoIntfc.GetTrainInfo().DeleteThisTrain(existing);
+                    }
+                    dgInfoIntfc.GetTrainInfo().AddTrain(bIsDown, item);
+                }
                 item.SetupStartStopStationsInfo(dgInfoIntfc.GetLineInfoList());
             }
+            this.DialogResult = DialogResult.OK;
         }
 
         #region Component Designer generated code
@@ -357,7 +360,6 @@ namespace DiagramInfo
             // OKButton
             // 
             this.OKButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.OKButton.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.OKButton.Location = new System.Drawing.Point(276, 300);
             this.OKButton.Name = "OKButton";
             this.OKButton.Size = new System.Drawing.Size(75, 23);

@@ -56,7 +56,7 @@ namespace DiagramInfo
             groupBox1.Text = mi.Get_MoveUpOrDown(m_Culture);
             DownRadioButton.Text = mi.Get_MoveDownOnTimeModificationDialog(m_Culture);
             UpRadioButton.Text = mi.Get_MoveUpOnTimeModificationDialog(m_Culture);
-            HourLabel.Text = mi.Get_HourOnTrainOperationDialog(m_Culture);
+            HourLabel.Text = mi.Get_HoursOnTimeModificationDialog(m_Culture);
             MinuteLabel.Text = mi.Get_MinuteOnTrainOperationDialog(m_Culture);
             SecondLabel.Text = mi.Get_SecondOnTrainOperationDialog(m_Culture);
             CancelButton.Text = mi.Get_Cancel(m_Culture);
