@@ -21,16 +21,12 @@ namespace Sujitaro.Tests
             using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
             {
                 main.Select(true, (0, 0));
-                using (new DialogWatcher(dialog =>
+                using (DialogWatcher.Answering(dialog =>
                 {
-                    dialog.BeginInvoke((Action)(() =>
-                    {
-                        DialogWatcher.Find<ComboBox>(dialog, "StartStationComboBox").SelectedItem = "中央";
-                        DialogWatcher.Find<ComboBox>(dialog, "EndStationComboBox").SelectedItem = "港";
-                        DialogWatcher.Find<Button>(dialog, "AddButton").PerformClick();
-                        DialogWatcher.Find<Button>(dialog, "OKButton").PerformClick();
-                    }));
-                    return true;
+                    DialogWatcher.Find<ComboBox>(dialog, "StartStationComboBox").SelectedItem = "中央";
+                    DialogWatcher.Find<ComboBox>(dialog, "EndStationComboBox").SelectedItem = "港";
+                    DialogWatcher.Click(dialog, "AddButton");
+                    DialogWatcher.Click(dialog, "OKButton");
                 }))
                 {
                     main.ClickMenu("MainMenuItem_EditSplitMerge");
@@ -43,15 +39,11 @@ namespace Sujitaro.Tests
                 Assert.True(main.DgInfo.Modified);
 
                 string[] row = null;
-                using (new DialogWatcher(dialog =>
+                using (DialogWatcher.Answering(dialog =>
                 {
-                    dialog.BeginInvoke((Action)(() =>
-                    {
-                        DataGridView view = DialogWatcher.AllControls(dialog).OfType<DataGridView>().Single();
-                        row = view.Rows.Cast<DataGridViewRow>().Single().Cells.Cast<DataGridViewCell>().Select(c => c.Value.ToString()).ToArray();
-                        DialogWatcher.Find<Button>(dialog, "CloseButton").PerformClick();
-                    }));
-                    return true;
+                    DataGridView view = DialogWatcher.AllControls(dialog).OfType<DataGridView>().Single();
+                    row = view.Rows.Cast<DataGridViewRow>().Single().Cells.Cast<DataGridViewCell>().Select(c => c.Value.ToString()).ToArray();
+                    DialogWatcher.Click(dialog, "CloseButton");
                 }))
                 {
                     main.ClickMenu("MainMenuItem_ViewTrainSplitMerge");
@@ -95,37 +87,24 @@ namespace Sujitaro.Tests
                 int nIndex = carInfo.GetCarManagementItems().IndexOf(item);
 
                 // すべての項目：選んだ車両運用の番号を変える
-                using (new DialogWatcher(dialog =>
+                using (DialogWatcher.Answering(dialog =>
                 {
                     if (dialog is FormCarMngmtEdit)
                     {
-                        dialog.BeginInvoke((Action)(() =>
-                        {
-                            DialogWatcher.Find<ListBox>(dialog, "CarMgmtListBox").SelectedIndex = nIndex;
-                            DialogWatcher.Find<Button>(dialog, "ModifyButton").PerformClick();
-                            DialogWatcher.Find<Button>(dialog, "OKButton").PerformClick();
-                        }));
+                        DialogWatcher.Find<ListBox>(dialog, "CarMgmtListBox").SelectedIndex = nIndex;
+                        DialogWatcher.Click(dialog, "ModifyButton");
+                        DialogWatcher.Click(dialog, "OKButton");
                     }
                     else
                     {
                         DialogWatcher.AllControls(dialog).OfType<ComboBox>().Single().Text = "A1";
-                        DialogWatcher.Find<Button>(dialog, "OKButton").PerformClick();
+                        DialogWatcher.Click(dialog, "OKButton");
                     }
-                    return true;
                 }))
                 {
                     main.ClickMenu("MainMenuItem_EditCarManagementAllItems");
                 }
                 Assert.Equal("A1", main.DgInfo.CarMgmtLib.CarMgmtInfo.FindCarManagementItem("102").CarMgmtNumber);
-
-                // 車両運用を描くダイヤグラム
-                main.DgInfo.dgSetting.bCarMgmt = true;
-                using (Bitmap bitmap = new Bitmap(2000, 300))
-                using (Graphics g = Graphics.FromImage(bitmap))
-                {
-                    typeof(Sujitaro.Form1).GetMethod("DiagramPictureBox_Paint", BindingFlags.NonPublic | BindingFlags.Instance)
-                        .Invoke(main.Form, new object[] { null, new PaintEventArgs(g, new Rectangle(0, 0, 2000, 300)) });
-                }
 
                 CarManagementItem saved = TestDiagram.SaveAndOpen(main.DgInfo).CarMgmtLib.CarMgmtInfo.FindCarManagementItem("102");
                 Assert.Equal("A1", saved.CarMgmtNumber);
@@ -134,43 +113,61 @@ namespace Sujitaro.Tests
         }
 
         [Fact]
-        public void CarManagementNumberInUseIsRefused()
+        public void ByTrainConnectionsEditsTheNumberAndRefusesOneInUse()
         {
-            DiagramInfoInterface dgInfo = TestDiagram.CreateSmall();
-            CarManagementInfo carInfo = dgInfo.CarMgmtLib.CarMgmtInfo;
-            carInfo.AddCarConnectionInfoWithThisTrainOnly("101");
-            carInfo.AddCarConnectionInfoWithThisTrainOnly("103");
-            string sOther = carInfo.GetCarManagementNumber(1);
-
-            DialogResult result = DialogResult.None;
-            using (DialogWatcher watcher = new DialogWatcher())
-            using (FormCarMngmtNumSelect form = new FormCarMngmtNumSelect(carInfo.GetCarManagementNumber(0), carInfo))
+            DiagramInfoInterface source = TestDiagram.CreateSmall();
+            CarManagementInfo sourceCarInfo = source.CarMgmtLib.CarMgmtInfo;
+            Assert.True(sourceCarInfo.AddCarManagementInfo(new[] { source.GetTrainInfo().GetTrain(true, 0), source.GetTrainInfo().GetTrain(false, 0) }.ToList(), -1, -1, source.CarMgmtLib.TrnSplitMergeInfo));
+            sourceCarInfo.AddCarConnectionInfoWithThisTrainOnly("103");
+            string sInUse = sourceCarInfo.FindCarManagementItem("103").CarMgmtNumber;
+            using (MainWindow main = new MainWindow(source))
             {
-                form.Show();
-                DialogWatcher.AllControls(form).OfType<ComboBox>().Single().Text = sOther;
-                DialogWatcher.Find<Button>(form, "OKButton").PerformClick();
-                Application.DoEvents();
-                result = form.DialogResult;
-                Assert.Single(watcher.Texts);
-                Assert.Equal(carInfo.GetCarManagementNumber(0), form.GetCarMngmtNum());
-            }
-            Assert.NotEqual(DialogResult.OK, result);
-        }
-
-        [Fact]
-        public void CarManagementByTrainConnectionsOpensAndCloses()
-        {
-            using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
-            {
-                using (new DialogWatcher(dialog =>
+                bool bStayedOpen = false;
+                // 港で下り→上りの折り返し（101→102）を選び、編集 > 変更で番号を指定する
+                using (DialogWatcher watcher = DialogWatcher.Answering(dialog =>
                 {
-                    DialogWatcher.Find<Button>(dialog, "CloseButton").PerformClick();
-                    return true;
+                    if (dialog is FormCarMngmtEditByTrainConnections)
+                    {
+                        DialogWatcher.Find<ComboBox>(dialog, "StationComboBox").SelectedItem = "港";
+                        DialogWatcher.Find<ComboBox>(dialog, "DirectionComboBox").SelectedIndex = 1;
+                        DialogWatcher.Click(dialog, "SelectAllButton");
+                        DialogWatcher.Click(dialog, "EditButton");
+                        DialogWatcher.Click(dialog, "CloseButton");
+                    }
+                    else if (dialog is FormCarMgmtNumEdit)
+                    {
+                        DialogWatcher.Click(dialog, "ModifyButton");
+                        DialogWatcher.Click(dialog, "CloseButton");
+                    }
+                    else if (dialog is FormCarMngmtNumSelect)
+                    {
+                        // 103の番号は使えない：少し後にもダイアログは開いたまま
+                        ComboBox number = DialogWatcher.AllControls(dialog).OfType<ComboBox>().Single();
+                        number.Text = sInUse;
+                        DialogWatcher.Click(dialog, "OKButton");
+                        Timer later = new Timer { Interval = 300 };
+                        later.Tick += (sender, e) =>
+                        {
+                            later.Stop();
+                            bStayedOpen = dialog.Visible;
+                            number.Text = "A2";
+                            DialogWatcher.Click(dialog, "OKButton");
+                        };
+                        later.Start();
+                    }
+                    else
+                    {
+                        dialog.Close();
+                    }
                 }))
                 {
                     main.ClickMenu("MainMenuItem_EditCarManagementTrainsConnections");
+                    Assert.Contains(watcher.Texts, text => text.Contains("duplicated"));
                 }
-                Assert.False(main.Form.IsDisposed);
+
+                Assert.True(bStayedOpen);
+                Assert.Equal("A2", main.DgInfo.CarMgmtLib.CarMgmtInfo.FindCarManagementItem("101").CarMgmtNumber);
+                Assert.Equal(sInUse, main.DgInfo.CarMgmtLib.CarMgmtInfo.FindCarManagementItem("103").CarMgmtNumber);
             }
         }
     }

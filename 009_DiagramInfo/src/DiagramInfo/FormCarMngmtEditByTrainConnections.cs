@@ -867,7 +867,7 @@ namespace DiagramInfo
 				}
 			}
 
-			this.Refresh();
+			this.CarMngmtPictureBox.Refresh();
 		}
 
 		/// <summary>
@@ -1285,14 +1285,14 @@ namespace DiagramInfo
 		{
 			InitializeCarMngmtLines();
 			UpdateButtonActivation();
-			this.Refresh();
+			this.CarMngmtPictureBox.Refresh();
 		}
 
 		private void DirectionComboBox_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			InitializeCarMngmtLines();
 			UpdateButtonActivation();
-			this.Refresh();
+			this.CarMngmtPictureBox.Refresh();
 		}
 
 		private void CarMngmtPictureBox_Click(object sender, EventArgs e)
@@ -1339,7 +1339,7 @@ namespace DiagramInfo
 				DeleteSelectedCarMngmtElements();
 				InitializeCarMngmtLines();
 				UpdateButtonActivation();
-				this.Refresh();
+				this.CarMngmtPictureBox.Refresh();
 			}
 		}
 
@@ -1347,7 +1347,7 @@ namespace DiagramInfo
 		{
 			SelectAllCarMngmtElements();
 			UpdateButtonActivation();
-			this.Refresh();
+			this.CarMngmtPictureBox.Refresh();
 		}
 
 		private void CarMngmtPictureBox_MouseDown(object sender, MouseEventArgs e)
@@ -1360,14 +1360,14 @@ namespace DiagramInfo
 			if((e.Button&MouseButtons.Left) == MouseButtons.Left) // マウスの左ボタンが押されていれば
 			{
 				SpecifyTemporaryCarMngmtLineEndPoint(e.X, e.Y);
-				this.Refresh();
+				this.CarMngmtPictureBox.Refresh();
 			}
 		}
 
 		private void CarMngmtPictureBox_MouseUp(object sender, MouseEventArgs e)
 		{
 			TerminateCarMngmtCreation(e.X, e.Y);
-			this.Refresh();
+			this.CarMngmtPictureBox.Refresh();
 		}
 #endregion // コントローラ
 	}

@@ -1295,6 +1295,7 @@ namespace Sujitaro
         /// </summary>
         private void DiagramPictureBox_MouseDown(object sender, MouseEventArgs e)
         {
+            this.tabControl1.Focus();
             this.dgPctIntfc.OnMouseDown(this.contextMenuStrip1, e, dgInfoIntfc);
         }
 

@@ -6,7 +6,7 @@ using System.Globalization;
 namespace DiagramInfo
 {
     /// <summary>
-    /// 車両運用番号を指定するダイアログ（登録済みの番号を一覧から選ぶか、新しい番号を入力する）
+    /// 車両運用番号を指定するダイアログ（他の車両運用が使っていない番号を入力する）
     /// </summary>
     public class FormCarMngmtNumSelect : Form
     {
@@ -38,11 +38,6 @@ namespace DiagramInfo
             MultiLanguage.MultiLanguageInterface mi = new MultiLanguage.MultiLanguageInterface();
             this.Text = mi.Get_SpecifyCarManagementNumberDialogTitle(m_Culture);
             CancelButton.Text = mi.Get_Cancel(m_Culture);
-
-            foreach (string strNumber in carmgmtinfo.GetCarManagementNumbers())
-            {
-                CarMngmtNumComboBox.Items.Add(strNumber);
-            }
             CarMngmtNumComboBox.Text = strCurrentNumber;
         }
 
@@ -54,18 +49,17 @@ namespace DiagramInfo
             if (strNumber == "")
             {
                 MessageBox.Show(mi.Get_NullStringErrorMessage(m_Culture), mi.Get_Error(m_Culture), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                this.DialogResult = DialogResult.None;
                 return;
             }
             // 他の車両運用が使っている番号は指定できない
             if (strNumber != strCurrentNumber && carmgmtinfo.GetCarManagementNumbers().Contains(strNumber))
             {
                 MessageBox.Show(mi.Get_DuplicatedCarManagementNumberErrorMessage(m_Culture), mi.Get_Error(m_Culture), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                this.DialogResult = DialogResult.None;
                 return;
             }
 
             strCarMngmtNum = strNumber;
+            this.DialogResult = DialogResult.OK;
         }
 
         #region Component Designer generated code
@@ -104,7 +98,6 @@ namespace DiagramInfo
             // 
             // OKButton
             // 
-            this.OKButton.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.OKButton.Location = new System.Drawing.Point(190, 12);
             this.OKButton.Name = "OKButton";
             this.OKButton.Size = new System.Drawing.Size(75, 23);
