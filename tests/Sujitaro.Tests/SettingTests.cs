@@ -17,7 +17,10 @@ namespace Sujitaro.Tests
         [Fact]
         public void SettingsChangeTheViewsAndSurviveSaveAndOpen()
         {
-            using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
+            // 列車種別が二つのダイヤグラム
+            DiagramInfoInterface source = TestDiagram.CreateSmall();
+            source.dgSetting.UpdateTrainTypeSetting(source.dgSetting.GetTrainTypeSettings().Take(2).ToList());
+            using (MainWindow main = new MainWindow(source))
             {
                 // 時刻表：秒を表示する
                 using (DialogWatcher.Answering(dialog =>
@@ -30,11 +33,13 @@ namespace Sujitaro.Tests
                 }
                 Assert.Equal("600-00", main.GridView(true).GetCellValue(3, 1));
 
-                // 列車種別：普通の通過/停車表示を丸印にする
+                // 列車種別：種別ごとのタブで、普通の通過/停車表示を丸印にする
+                int nPages = 0;
                 using (DialogWatcher.Answering(dialog =>
                 {
                     if (dialog is FormTrainSetting)
                     {
+                        nPages = DialogWatcher.Find<TabControl>(dialog, "tabControl1").TabPages.Count;
                         DialogWatcher.Click(dialog, "StopPassButton");
                         DialogWatcher.Click(dialog, "OKButton");
                     }
@@ -48,6 +53,8 @@ namespace Sujitaro.Tests
                     main.ClickMenu("MainMenuItem_SettingTrainType");
                 }
                 Assert.Equal(DiagramEnums.StopPassType.CircleStopPass, main.DgInfo.dgSetting.GetTrainStopPassType(0));
+                Assert.Equal(2, nPages);
+                Assert.Equal(source.dgSetting.GetTrainTypes(), main.DgInfo.dgSetting.GetTrainTypes());
 
                 // ダイヤグラム：目盛を10分、6時から
                 using (DialogWatcher.Answering(dialog =>

@@ -643,6 +643,10 @@ namespace DiagramInfo
 				}
 				AddControlsOnThisTabPage(i);
 			}
+			//列車種別の数を超えるtabPageを削除
+			while (tabControl1.TabPages.Count > this.traintypes.Count) {
+				tabControl1.TabPages.RemoveAt(tabControl1.TabPages.Count - 1);
+			}
 		}
 
 		private void LineTypeButton_Click(object sender, EventArgs e)
