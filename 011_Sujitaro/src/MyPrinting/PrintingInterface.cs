@@ -29,6 +29,8 @@ namespace MyPrinting
         public void OnPrintPreview(PrintDocument pd)
         {
             PrintPreviewDialog ppdlg = new PrintPreviewDialog();
+            // Monoのプレビューは印刷ドキュメントに前の印刷制御が残っているとそれを使うので、プレビュー用にする
+            pd.PrintController = new PreviewPrintController();
             ppdlg.Document = pd;
             ppdlg.ShowDialog();
         }
@@ -42,12 +44,14 @@ namespace MyPrinting
             pdlg.Document = pd;
             if (pdlg.ShowDialog() == DialogResult.OK)
             {
+                // プレビューが残した印刷制御ではなく、プリンターへ送る
+                pd.PrintController = new StandardPrintController();
                 pd.Print();
             }
         }
 
         /// <summary>
-        /// 印刷ページを描く（ダイヤグラム全体を用紙の余白の内側に収める）
+        /// 印刷ページを描く（ダイヤグラム全体をビットマップに描き、用紙の余白の内側に収める）
         /// </summary>
         public void OnPrintPage(AutomaticTrainInfo autoTrnInfo, PrintPageEventArgs e)
         {
@@ -62,11 +66,16 @@ namespace MyPrinting
 
             Size siz = dgPctIntfc.GetDiagramSize(0, nLastLineID, 0, lineList, true, dgSetting, dgSetting.StartHour, dgSetting.EndHour);
             float fScale = Math.Min(1f, Math.Min((float)e.MarginBounds.Width / siz.Width, (float)e.MarginBounds.Height / siz.Height));
-            e.Graphics.TranslateTransform(e.MarginBounds.Left, e.MarginBounds.Top);
-            e.Graphics.ScaleTransform(fScale, fScale);
-
-            dgPctIntfc.OnPrintPage(true, true, autoTrnInfo, e.Graphics, 0, nLastLineID, 0, nLastStnID, dgInfoIntfc,
-                dgSetting.IsBeginEndNoDraw, dgSetting.StartHour, dgSetting.EndHour, dgSetting.NoDrawStartHour, dgSetting.NoDrawEndHour);
+            using (Bitmap bmp = new Bitmap(siz.Width, siz.Height))
+            {
+                using (Graphics g = Graphics.FromImage(bmp))
+                {
+                    g.Clear(Color.White);
+                    dgPctIntfc.OnPrintPage(true, true, autoTrnInfo, g, 0, nLastLineID, 0, nLastStnID, dgInfoIntfc,
+                        dgSetting.IsBeginEndNoDraw, dgSetting.StartHour, dgSetting.EndHour, dgSetting.NoDrawStartHour, dgSetting.NoDrawEndHour);
+                }
+                e.Graphics.DrawImage(bmp, e.MarginBounds.Left, e.MarginBounds.Top, siz.Width * fScale, siz.Height * fScale);
+            }
             e.HasMorePages = false;
         }
     }
