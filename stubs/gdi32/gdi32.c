@@ -9,8 +9,6 @@
  * (the printing path draws the IDs with GDI+ and does not come here).
  * Built by lib/SujitaroLib.csproj with gcc, mapped by lib/SujitaroLib.dll.config.
  */
-#include <stdint.h>
-
 typedef void *HGDIOBJ;
 
 /* one handle stands for every font made here */
@@ -31,11 +29,6 @@ int DeleteObject(HGDIOBJ obj)
     return obj != 0;
 }
 
-int GetBkMode(void *hdc)
-{
-    return 2; /* OPAQUE */
-}
-
 int SetBkMode(void *hdc, int mode)
 {
     return 2; /* the previous mode */
@@ -52,11 +45,6 @@ int SetTextColor(void *hdc, int color)
 }
 
 int TextOut(void *hdc, int x, int y, const char *text, int count)
-{
-    return 1;
-}
-
-int Rectangle(void *hdc, int left, int top, int right, int bottom)
 {
     return 1;
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using DiagramInfo;
 using TrainAnalysis;
@@ -19,19 +18,18 @@ namespace Sujitaro.Tests
         /// </summary>
         private static DialogWatcher Answer(Dictionary<Type, Action<Form>> actions, List<Form> seen = null)
         {
-            return new DialogWatcher(dialog =>
+            return DialogWatcher.Answering(dialog =>
             {
                 seen?.Add(dialog);
                 Action<Form> action;
                 if (actions.TryGetValue(dialog.GetType(), out action))
                 {
-                    dialog.BeginInvoke((Action)(() => action(dialog)));
+                    action(dialog);
                 }
                 else
                 {
-                    dialog.BeginInvoke((Action)(() => dialog.Close()));
+                    dialog.Close();
                 }
-                return true;
             });
         }
 
@@ -66,8 +64,7 @@ namespace Sujitaro.Tests
                 }
 
                 FormTrainCrossingAnalysis result = Application.OpenForms.OfType<FormTrainCrossingAnalysis>().Single();
-                TrainCrossingAnalysis analysis = (TrainCrossingAnalysis)typeof(FormTrainCrossingAnalysis)
-                    .GetField("traincrossinganalysis", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(result);
+                TrainCrossingAnalysis analysis = (TrainCrossingAnalysis)MainWindow.Field(result, "traincrossinganalysis");
                 result.Close();
                 Assert.True(analysis.GetIncorrectSidingResultCount() >= 1);
                 Assert.Equal(0f, analysis.GetFinalScore());
@@ -226,7 +223,7 @@ namespace Sujitaro.Tests
         }
 
         [Fact]
-        public void TotalAnalysisShowsTheStatusThenTheResult()
+        public void TotalAnalysisShowsItsResultAndClosesTheStatusWindow()
         {
             using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
             {

@@ -1,8 +1,5 @@
 using System;
-using System.Drawing;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using DiagramInfo;
 using DiagramPictureBox;
@@ -70,15 +67,14 @@ namespace Sujitaro.Tests
                 Assert.Equal(2, dgPct.DDrawingInfo.GetSelectedTrainCount());
 
                 // 101の付属編成を102の基本編成につなぐ
-                using (new DialogWatcher(dialog =>
+                using (DialogWatcher.Answering(dialog =>
                 {
                     DialogWatcher.Find<ListBox>(dialog, "Cars1ListBox").SelectedIndex = 1;
                     DialogWatcher.Find<ListBox>(dialog, "Cars2ListBox").SelectedIndex = 0;
-                    DialogWatcher.Find<Button>(dialog, "OKButton").PerformClick();
-                    return true;
+                    DialogWatcher.Click(dialog, "OKButton");
                 }))
                 {
-                    main.Get<ToolStripMenuItem>("contextMenuItem_CarMngmtAdd").PerformClick();
+                    main.ClickMenu("contextMenuItem_CarMngmtAdd");
                 }
                 CarManagementInfo carInfo = main.DgInfo.CarMgmtLib.CarMgmtInfo;
                 CarManagementItem item = carInfo.FindCarManagementItem("102");

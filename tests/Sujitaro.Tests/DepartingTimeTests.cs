@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using Xunit;
@@ -34,8 +33,7 @@ namespace Sujitaro.Tests
                     form.Show();
                     Application.DoEvents();
                     messages.AddRange(watcher.Texts);
-                    return (Dictionary<int, DateTime>)typeof(DepartingTime.Form1)
-                        .GetField("tripChances", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                    return (Dictionary<int, DateTime>)MainWindow.Field(form, "tripChances");
                 }
             }
             finally
@@ -60,7 +58,7 @@ namespace Sujitaro.Tests
             Dictionary<int, DateTime> chances = OpenInFolder(sFolder, messages);
 
             Assert.Empty(messages);
-            Assert.Equal(new[] { new DateTime(2009, 1, 1, 6, 6, 0), new DateTime(2009, 1, 1, 7, 5, 0) },
+            Assert.Equal(new[] { TestDiagram.At(6, 6), TestDiagram.At(7, 5) },
                 new[] { chances[0], chances[1] });
             Assert.Equal(2, chances.Count);
         }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using DiagramInfo;
 using DiagramPictureBox;
@@ -70,7 +69,7 @@ namespace Sujitaro.Tests
                 }
 
                 // 表示を上りのみにすると下りの101は描かない
-                main.Get<ToolStripMenuItem>("contextMenuItem_TrainViewUp").PerformClick();
+                main.ClickMenu("contextMenuItem_TrainViewUp");
                 using (Bitmap bitmap = Paint(main))
                 {
                     Assert.Equal(0, CountRed(bitmap, TestDiagram.X(6, 0), TestDiagram.Y(0), TestDiagram.X(6, 6) + 1, TestDiagram.Y(1) + 1));
@@ -86,27 +85,26 @@ namespace Sujitaro.Tests
             {
                 DiagramPictureBoxInterface dgPct = main.Get<DiagramPictureBoxInterface>("dgPctIntfc");
 
-                main.Mouse("DiagramPictureBox_MouseDown", MouseButtons.Left, TestDiagram.X(6, 6), TestDiagram.Y(1));
-                main.Mouse("DiagramPictureBox_MouseUp", MouseButtons.Left, TestDiagram.X(6, 6), TestDiagram.Y(1));
+                main.ClickDiagram(TestDiagram.X(6, 6), TestDiagram.Y(1));
                 Assert.Equal(new[] { "101" }, dgPct.DDrawingInfo.GetSelectedTrainsList().Select(t => t.ID).ToArray());
                 Assert.Equal(1, dgPct.DDrawingInfo.GetSelectedStationCount());
                 Assert.True(main.GridView(true).IsThisCellSelected(3, 1));
 
                 // 選んだ駅の時刻を3分右へドラッグ（確認に[はい]）
-                main.Mouse("DiagramPictureBox_MouseDown", MouseButtons.Left, TestDiagram.X(6, 6), TestDiagram.Y(1));
-                main.Mouse("DiagramPictureBox_MouseMove", MouseButtons.Left, TestDiagram.X(6, 9), TestDiagram.Y(1));
-                using (new DialogWatcher(dialog => { dialog.DialogResult = DialogResult.Yes; return true; }))
+                main.Mouse("DiagramPictureBox_MouseDown", TestDiagram.X(6, 6), TestDiagram.Y(1));
+                main.Mouse("DiagramPictureBox_MouseMove", TestDiagram.X(6, 9), TestDiagram.Y(1));
+                using (DialogWatcher.Answering(DialogResult.Yes))
                 {
-                    main.Mouse("DiagramPictureBox_MouseUp", MouseButtons.Left, TestDiagram.X(6, 9), TestDiagram.Y(1));
+                    main.Mouse("DiagramPictureBox_MouseUp", TestDiagram.X(6, 9), TestDiagram.Y(1));
                 }
-                Assert.Equal(new DateTime(2009, 1, 1, 6, 9, 0), main.Train(true, 0).GetTime(true, "中央"));
+                Assert.Equal(TestDiagram.At(6, 9), main.Train(true, 0).GetTime(true, "中央"));
                 Assert.Equal("609", main.GridView(true).GetCellValue(3, 2));
                 Assert.True(main.DgInfo.Modified);
 
                 // 上キーで選んだ駅の時刻を動かす
                 main.Get<TabControl>("tabControl1").SelectedIndex = 2;
                 main.InvokeDiagram("tabControl1_KeyDown", new KeyEventArgs(Keys.Up));
-                Assert.NotEqual(new DateTime(2009, 1, 1, 6, 9, 0), main.Train(true, 0).GetTime(true, "中央"));
+                Assert.NotEqual(TestDiagram.At(6, 9), main.Train(true, 0).GetTime(true, "中央"));
             }
         }
 
@@ -119,8 +117,7 @@ namespace Sujitaro.Tests
                 main.InvokeDiagram("contextMenuStrip1_Opening", opening);
                 Assert.False(main.Get<ToolStripMenuItem>("contextMenuItem_TrainDelete").Available);
 
-                main.Mouse("DiagramPictureBox_MouseDown", MouseButtons.Left, TestDiagram.X(6, 6), TestDiagram.Y(1));
-                main.Mouse("DiagramPictureBox_MouseUp", MouseButtons.Left, TestDiagram.X(6, 6), TestDiagram.Y(1));
+                main.ClickDiagram(TestDiagram.X(6, 6), TestDiagram.Y(1));
                 main.InvokeDiagram("contextMenuStrip1_Opening", opening);
                 Assert.True(main.Get<ToolStripMenuItem>("contextMenuItem_TrainDelete").Available);
                 Assert.True(main.Get<ToolStripMenuItem>("contextMenuItem_StationTimeSetting").Available);
@@ -134,34 +131,32 @@ namespace Sujitaro.Tests
             using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
             {
                 DiagramPictureBoxInterface dgPct = main.Get<DiagramPictureBoxInterface>("dgPctIntfc");
-                main.Mouse("DiagramPictureBox_MouseDown", MouseButtons.Left, TestDiagram.X(6, 6), TestDiagram.Y(1));
-                main.Mouse("DiagramPictureBox_MouseUp", MouseButtons.Left, TestDiagram.X(6, 6), TestDiagram.Y(1));
+                main.ClickDiagram(TestDiagram.X(6, 6), TestDiagram.Y(1));
 
                 // 時刻設定：発6:08、停車1分
-                using (new DialogWatcher(dialog =>
+                using (DialogWatcher.Answering(dialog =>
                 {
                     DialogWatcher.Find<NumericUpDown>(dialog, "DepMinuteNumericUpDown").Value = 8;
                     DialogWatcher.Find<NumericUpDown>(dialog, "ArrMinuteNumericUpDown").Value = 7;
-                    DialogWatcher.Find<Button>(dialog, "OKButton").PerformClick();
-                    return true;
+                    DialogWatcher.Click(dialog, "OKButton");
                 }))
                 {
-                    main.Get<ToolStripMenuItem>("contextMenuItem_StationTimeSetting").PerformClick();
+                    main.ClickMenu("contextMenuItem_StationTimeSetting");
                 }
-                Assert.Equal(new DateTime(2009, 1, 1, 6, 8, 0), main.Train(true, 0).GetTime(true, "中央"));
-                Assert.Equal(new DateTime(2009, 1, 1, 6, 7, 0), main.Train(true, 0).GetTime(false, "中央"));
+                Assert.Equal(TestDiagram.At(6, 8), main.Train(true, 0).GetTime(true, "中央"));
+                Assert.Equal(TestDiagram.At(6, 7), main.Train(true, 0).GetTime(false, "中央"));
 
                 // 停車駅の削除
-                using (new DialogWatcher(dialog => { dialog.DialogResult = DialogResult.Yes; return true; }))
+                using (DialogWatcher.Answering(DialogResult.Yes))
                 {
-                    main.Get<ToolStripMenuItem>("contextMenuItem_StationDelete").PerformClick();
+                    main.ClickMenu("contextMenuItem_StationDelete");
                 }
                 Assert.False(main.Train(true, 0).FindThisTimeTableItem("中央"));
 
                 // 列車の削除
-                using (new DialogWatcher(dialog => { dialog.DialogResult = DialogResult.Yes; return true; }))
+                using (DialogWatcher.Answering(DialogResult.Yes))
                 {
-                    main.Get<ToolStripMenuItem>("contextMenuItem_TrainDelete").PerformClick();
+                    main.ClickMenu("contextMenuItem_TrainDelete");
                 }
                 Assert.Equal(new[] { "103" }, main.DgInfo.GetTrainInfo().GetTrains(true).Select(t => t.ID).ToArray());
                 Assert.Equal(0, dgPct.DDrawingInfo.GetSelectedTrainCount());
@@ -176,49 +171,44 @@ namespace Sujitaro.Tests
             using (MainWindow main = new MainWindow(source))
             {
                 DiagramPictureBoxInterface dgPct = main.Get<DiagramPictureBoxInterface>("dgPctIntfc");
-                main.Mouse("DiagramPictureBox_MouseDown", MouseButtons.Left, TestDiagram.X(6, 3), (TestDiagram.Y(0) + TestDiagram.Y(1)) / 2);
-                main.Mouse("DiagramPictureBox_MouseUp", MouseButtons.Left, TestDiagram.X(6, 3), (TestDiagram.Y(0) + TestDiagram.Y(1)) / 2);
+                main.ClickDiagram(TestDiagram.X(6, 3), (TestDiagram.Y(0) + TestDiagram.Y(1)) / 2);
                 Assert.Equal("201", dgPct.DDrawingInfo.GetSelectedTrain(0).ID);
 
                 // 時刻確認：201の時刻が一覧に出る
                 int nRows = 0;
-                using (new DialogWatcher(dialog =>
+                using (DialogWatcher.Answering(dialog =>
                 {
                     nRows = DialogWatcher.Find<DataGridView>(dialog, "dataGridView1").Rows.Count;
-                    DialogWatcher.Find<Button>(dialog, "OKButton").PerformClick();
-                    return true;
+                    DialogWatcher.Click(dialog, "OKButton");
                 }))
                 {
-                    main.Get<ToolStripMenuItem>("contextMenuItem_TrainConfirmTime").PerformClick();
+                    main.ClickMenu("contextMenuItem_TrainConfirmTime");
                 }
                 Assert.True(nRows >= 2);
 
                 // 他線へ直通
-                using (new DialogWatcher(dialog =>
+                using (DialogWatcher.Answering(dialog =>
                 {
                     DialogWatcher.Find<CheckBox>(dialog, "BeginCheckBox").Checked = true;
-                    DialogWatcher.Find<Button>(dialog, "OKButton").PerformClick();
-                    return true;
+                    DialogWatcher.Click(dialog, "OKButton");
                 }))
                 {
-                    main.Get<ToolStripMenuItem>("contextMenuItem_TrainToOthers").PerformClick();
+                    main.ClickMenu("contextMenuItem_TrainToOthers");
                 }
                 Assert.True(main.Train(true, 0).ToOther_Begin);
 
                 // 202も選んで合成し、201を残す
                 dgPct.DDrawingInfo.IsControlKeyPushing = true;
-                main.Mouse("DiagramPictureBox_MouseDown", MouseButtons.Left, TestDiagram.X(6, 17), (TestDiagram.Y(2) + TestDiagram.Y(3)) / 2);
-                main.Mouse("DiagramPictureBox_MouseUp", MouseButtons.Left, TestDiagram.X(6, 17), (TestDiagram.Y(2) + TestDiagram.Y(3)) / 2);
+                main.ClickDiagram(TestDiagram.X(6, 17), (TestDiagram.Y(2) + TestDiagram.Y(3)) / 2);
                 dgPct.DDrawingInfo.IsControlKeyPushing = false;
                 Assert.Equal(2, dgPct.DDrawingInfo.GetSelectedTrainCount());
-                using (new DialogWatcher(dialog =>
+                using (DialogWatcher.Answering(dialog =>
                 {
                     DialogWatcher.AllControls(dialog).OfType<ComboBox>().Single().SelectedItem = "201";
-                    DialogWatcher.Find<Button>(dialog, "OKButton").PerformClick();
-                    return true;
+                    DialogWatcher.Click(dialog, "OKButton");
                 }))
                 {
-                    main.Get<ToolStripMenuItem>("contextMenuItem_TrainMerge").PerformClick();
+                    main.ClickMenu("contextMenuItem_TrainMerge");
                 }
                 Assert.Contains("D 201 type0 東町0600/0600 中央0606/0610 西浜0615/0615 港0620/0620", FileTests.Describe(main.DgInfo));
             }

@@ -86,19 +86,19 @@ namespace Sujitaro.Tests
         }
 
         /// <summary>
+        /// 開いたダイアログ（確認のメッセージボックスなど）に、指定した結果で答える
+        /// </summary>
+        public static DialogWatcher Answering(DialogResult result)
+        {
+            return new DialogWatcher(dialog => { dialog.DialogResult = result; return true; });
+        }
+
+        /// <summary>
         /// 名前でボタンを探して押す
         /// </summary>
         public static void Click(Form dialog, string sButtonName)
         {
             Find<Button>(dialog, sButtonName).PerformClick();
-        }
-
-        /// <summary>
-        /// ダイアログが表示されたあとで、ボタンを押す（入れ子のダイアログを開くボタンにも使える）
-        /// </summary>
-        public static void ClickLater(Form form, string sButtonName)
-        {
-            form.BeginInvoke((Action)(() => Find<Button>(form, sButtonName).PerformClick()));
         }
 
         public static IEnumerable<Control> AllControls(Control parent)

@@ -1,8 +1,6 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using DiagramInfo;
@@ -142,7 +140,7 @@ namespace Sujitaro.Tests
                 main.DgInfo.Modified = true;
 
                 // [いいえ]なら閉じない
-                using (DialogWatcher watcher = new DialogWatcher(dialog => { dialog.DialogResult = DialogResult.No; return true; }))
+                using (DialogWatcher watcher = DialogWatcher.Answering(DialogResult.No))
                 {
                     main.ClickMenu("MainMenuItem_FileClose");
                     Assert.Single(watcher.Texts);
@@ -150,7 +148,7 @@ namespace Sujitaro.Tests
                 Assert.True(main.Form.Visible);
 
                 // [はい]なら閉じる
-                using (DialogWatcher watcher = new DialogWatcher(dialog => { dialog.DialogResult = DialogResult.Yes; return true; }))
+                using (DialogWatcher watcher = DialogWatcher.Answering(DialogResult.Yes))
                 {
                     main.Form.Close();
                 }
@@ -168,7 +166,7 @@ namespace Sujitaro.Tests
                 Assert.Equal(1, main.DgInfo.CarMgmtLib.TrnSplitMergeInfo.GetItemCount("101"));
                 main.DgInfo.Modified = true;
 
-                using (DialogWatcher watcher = new DialogWatcher(dialog => { dialog.DialogResult = DialogResult.Yes; return true; }))
+                using (DialogWatcher watcher = DialogWatcher.Answering(DialogResult.Yes))
                 {
                     main.ClickMenu("MainMenuItem_FileNew");
                     Assert.Single(watcher.Texts);

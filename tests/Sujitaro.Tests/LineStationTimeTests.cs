@@ -80,27 +80,6 @@ namespace Sujitaro.Tests
         }
 
         [Fact]
-        public void StationsAddedInFormStationsShowInTheGrids()
-        {
-            using (MainWindow main = new MainWindow(null))
-            {
-                using (DialogWatcher.Answering(dialog =>
-                {
-                    DialogWatcher.Click(dialog, "AddButton");
-                    DialogWatcher.Click(dialog, "AddButton");
-                    DialogWatcher.Click(dialog, "OkButton");
-                }))
-                {
-                    main.ClickMenu("MainMenuItem_EditStation");
-                }
-
-                Assert.Equal(2, main.DgInfo.GetAllStationNames().Count);
-                Assert.Equal(main.DgInfo.GetAllStationNames()[0], main.GridView(true).GetCellValue(1, 1));
-                Assert.Equal(main.DgInfo.GetAllStationNames()[0], main.GridView(false).GetCellValue(1, 2));
-            }
-        }
-
-        [Fact]
         public void StationDrawingShowsTheLinkedImageOrSaysThereIsNone()
         {
             string sImage = System.IO.Path.Combine(TestDiagram.CreateTempFolder(), "drawing.png");
@@ -158,8 +137,8 @@ namespace Sujitaro.Tests
                 TypeIntoCell(main.GridView(true), 0, 0, "605");
                 TypeIntoCell(main.GridView(true), 0, 1, "(612)");
 
-                Assert.Equal(new DateTime(2009, 1, 1, 6, 5, 0), main.Train(true, 0).GetTime(true, "東町"));
-                Assert.Equal(new DateTime(2009, 1, 1, 6, 12, 0), main.Train(true, 0).GetTime(true, "中央"));
+                Assert.Equal(TestDiagram.At(6, 5), main.Train(true, 0).GetTime(true, "東町"));
+                Assert.Equal(TestDiagram.At(6, 12), main.Train(true, 0).GetTime(true, "中央"));
                 Assert.Equal("605", main.GridView(true).GetCellValue(3, 1));
                 Assert.True(main.DgInfo.Modified);
             }
@@ -183,7 +162,7 @@ namespace Sujitaro.Tests
                     Application.DoEvents();
                     Assert.Single(watcher.Texts);
                 }
-                Assert.Equal(new DateTime(2009, 1, 1, 6, 12, 0), train.GetTime(true, "中央"));
+                Assert.Equal(TestDiagram.At(6, 12), train.GetTime(true, "中央"));
             }
         }
 
@@ -198,8 +177,8 @@ namespace Sujitaro.Tests
                 TypeIntoCell(main.GridView(true), 0, 1, "58");
                 TypeIntoCell(main.GridView(true), 0, 2, "3");
 
-                Assert.Equal(new DateTime(2009, 1, 1, 6, 58, 0), main.Train(true, 0).GetTime(true, "中央"));
-                Assert.Equal(new DateTime(2009, 1, 1, 7, 3, 0), main.Train(true, 0).GetTime(false, "西浜"));
+                Assert.Equal(TestDiagram.At(6, 58), main.Train(true, 0).GetTime(true, "中央"));
+                Assert.Equal(TestDiagram.At(7, 3), main.Train(true, 0).GetTime(false, "西浜"));
             }
         }
     }

@@ -93,9 +93,9 @@ namespace Sujitaro.Tests
                 .Invoke(Form, new object[] { Get<PictureBox>("DiagramPictureBox"), e });
         }
 
-        public void Mouse(string sHandler, MouseButtons button, int x, int y)
+        public void Mouse(string sHandler, int x, int y)
         {
-            InvokeDiagram(sHandler, new MouseEventArgs(button, 1, x, y, 0));
+            InvokeDiagram(sHandler, new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
         }
 
         /// <summary>
@@ -103,8 +103,8 @@ namespace Sujitaro.Tests
         /// </summary>
         public void ClickDiagram(int x, int y)
         {
-            Mouse("DiagramPictureBox_MouseDown", MouseButtons.Left, x, y);
-            Mouse("DiagramPictureBox_MouseUp", MouseButtons.Left, x, y);
+            Mouse("DiagramPictureBox_MouseDown", x, y);
+            Mouse("DiagramPictureBox_MouseUp", x, y);
         }
 
         public void ClickMenu(string sName)

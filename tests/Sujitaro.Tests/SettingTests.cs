@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using DiagramInfo;
 using Xunit;
@@ -86,11 +84,6 @@ namespace Sujitaro.Tests
             }
         }
 
-        private static DateTime At(int nHour, int nMinute, int nSecond = 0)
-        {
-            return new DateTime(2009, 1, 1, nHour, nMinute, nSecond);
-        }
-
         [Fact]
         public void TrainLocationFollowsTheTimetable()
         {
@@ -100,23 +93,23 @@ namespace Sujitaro.Tests
             TrainLocationCalculation calculation = new TrainLocationCalculation(dgInfo);
 
             // 東町6:00発→中央6:06着の間の6:03は、駅0と駅1の中間
-            calculation.StartAnalysis(0, At(6, 3));
+            calculation.StartAnalysis(0, TestDiagram.At(6, 3));
             Assert.Equal(new[] { "101" }, calculation.GetTrainIDs().ToArray());
-            Assert.Equal(0.5f, calculation.GetTrainLocation("101", At(6, 3)), 3);
+            Assert.Equal(0.5f, calculation.GetTrainLocation("101", TestDiagram.At(6, 3)), 3);
             Assert.True(calculation.GetTrainIsDown("101"));
 
             // 西浜に6:10着・6:12発で停車中
-            calculation.StartAnalysis(0, At(6, 11));
-            Assert.Equal(2f, calculation.GetTrainLocation("101", At(6, 11)), 3);
+            calculation.StartAnalysis(0, TestDiagram.At(6, 11));
+            Assert.Equal(2f, calculation.GetTrainLocation("101", TestDiagram.At(6, 11)), 3);
             Assert.False(calculation.GetIsSiding("101"));
 
             // 上り102（港6:30発→西浜6:37着）は港から1/7だけ進んだところ
-            calculation.StartAnalysis(0, At(6, 31));
-            Assert.Equal(3f - 1f / 7f, calculation.GetTrainLocation("102", At(6, 31)), 3);
+            calculation.StartAnalysis(0, TestDiagram.At(6, 31));
+            Assert.Equal(3f - 1f / 7f, calculation.GetTrainLocation("102", TestDiagram.At(6, 31)), 3);
             Assert.False(calculation.GetTrainIsDown("102"));
 
             // 始発前はどの列車もいない
-            calculation.StartAnalysis(0, At(5, 0));
+            calculation.StartAnalysis(0, TestDiagram.At(5, 0));
             Assert.Empty(calculation.GetTrainIDs());
         }
 
@@ -131,8 +124,7 @@ namespace Sujitaro.Tests
                     DialogWatcher.Find<NumericUpDown>(dialog, "HourNumericUpDown").Value = 6;
                     DialogWatcher.Find<NumericUpDown>(dialog, "MinuteNumericUpDown").Value = 40;
                     DialogWatcher.Find<NumericUpDown>(dialog, "SecondNumericUpDown").Value = 0;
-                    TrainLocationCalculation calculation = (TrainLocationCalculation)dialog.GetType()
-                        .GetField("trainLocationCalc", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                    TrainLocationCalculation calculation = (TrainLocationCalculation)MainWindow.Field(dialog, "trainLocationCalc");
                     ids = calculation.GetTrainIDs();
                     DialogWatcher.Find<PictureBox>(dialog, "pictureBox1").Refresh();
                     DialogWatcher.Click(dialog, "CloseButton");

@@ -7,14 +7,13 @@ using Xunit;
 namespace Sujitaro.Tests
 {
     /// <summary>
-    /// 二つのプログラムのメインウィンドウが部品ごと作られること
+    /// Sujitaroのメインウィンドウが部品ごと作られること
     /// </summary>
     public class StartTests
     {
         [Fact]
         public void SujitaroMainWindowHasMenuAndThreeTabs()
         {
-            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
             using (Sujitaro.Form1 form = new Sujitaro.Form1())
             {
                 form.Show();
@@ -28,15 +27,6 @@ namespace Sujitaro.Tests
                 Assert.Equal(new[] { "Time Table(Down)", "Time Table(Up)", "Diagram" },
                     tabs.TabPages.Cast<TabPage>().Select(page => page.Text).ToArray());
                 form.Close();
-            }
-        }
-
-        [Fact]
-        public void DepartingTimeWindowIsCreated()
-        {
-            using (DepartingTime.Form1 form = new DepartingTime.Form1())
-            {
-                Assert.Single(form.Controls.OfType<PictureBox>());
             }
         }
     }

@@ -63,6 +63,14 @@ namespace Sujitaro.Tests
         }
 
         /// <summary>
+        /// 列車の時刻（ダイヤグラムの日付での時分秒）
+        /// </summary>
+        public static DateTime At(int nHour, int nMinute, int nSecond = 0)
+        {
+            return new DateTime(2009, 1, 1, nHour, nMinute, nSecond);
+        }
+
+        /// <summary>
         /// ダイヤグラム上の時刻のX座標（ダイヤ設定の倍率100%）
         /// </summary>
         public static int X(int nHour, int nMinute)
@@ -93,13 +101,23 @@ namespace Sujitaro.Tests
         }
 
         /// <summary>
+        /// テストの一時フォルダをまとめるフォルダ（テストのアプリケーションドメインが終わるときに削除する）
+        /// </summary>
+        private static readonly string sTempRoot = CreateTempRoot();
+
+        private static string CreateTempRoot()
+        {
+            string sPath = Path.Combine(Path.GetTempPath(), "sujitaro-tests-" + Guid.NewGuid().ToString("N"));
+            AppDomain.CurrentDomain.DomainUnload += (sender, e) => Directory.Delete(sPath, true);
+            return sPath;
+        }
+
+        /// <summary>
         /// 一時フォルダ
         /// </summary>
         public static string CreateTempFolder()
         {
-            string sPath = Path.Combine(Path.GetTempPath(), "sujitaro-tests-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(sPath);
-            return sPath;
+            return Directory.CreateDirectory(Path.Combine(sTempRoot, Guid.NewGuid().ToString("N"))).FullName;
         }
     }
 }

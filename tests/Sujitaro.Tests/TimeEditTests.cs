@@ -10,11 +10,6 @@ namespace Sujitaro.Tests
     /// </summary>
     public class TimeEditTests
     {
-        private static DateTime At(int nHour, int nMinute, int nSecond = 0)
-        {
-            return new DateTime(2009, 1, 1, nHour, nMinute, nSecond);
-        }
-
         [Fact]
         public void StopTypeIsChangedForTheSelectedTimes()
         {
@@ -46,11 +41,12 @@ namespace Sujitaro.Tests
                 main.ClickMenu("MainMenuItem_EditTimeCopy");
                 main.Select(true, (1, 0), (1, 1));
                 main.ClickMenu("MainMenuItem_EditTimePaste");
-                Assert.Equal(At(6, 0), main.Train(true, 1).GetTime(true, "東町"));
-                Assert.Equal(At(6, 6), main.Train(true, 1).GetTime(true, "中央"));
+                Assert.Equal(TestDiagram.At(6, 0), main.Train(true, 1).GetTime(true, "東町"));
+                Assert.Equal(TestDiagram.At(6, 6), main.Train(true, 1).GetTime(true, "中央"));
 
                 main.Select(true, (1, 4));
-                using (new DialogWatcher(dialog => { dialog.DialogResult = DialogResult.Yes; return true; }))
+                main.DgInfo.Modified = false;
+                using (DialogWatcher.Answering(DialogResult.Yes))
                 {
                     main.ClickMenu("MainMenuItem_EditTimeDelete");
                 }
@@ -68,36 +64,31 @@ namespace Sujitaro.Tests
             {
                 // 繰り下げ 15分：23:50→0:05
                 main.Select(true, (0, 0), (0, 1));
-                using (new DialogWatcher(dialog =>
+                using (DialogWatcher.Answering(dialog =>
                 {
                     DialogWatcher.Find<NumericUpDown>(dialog, "MinuteNumericUpDown").Value = 15;
-                    DialogWatcher.Find<Button>(dialog, "OKButton").PerformClick();
-                    return true;
+                    DialogWatcher.Click(dialog, "OKButton");
                 }))
                 {
                     main.ClickMenu("MainMenuItem_EditTimeModifyAll");
                 }
-                Assert.Equal(At(0, 5), main.Train(true, 0).GetTime(true, "東町"));
-                Assert.Equal(At(0, 11), main.Train(true, 0).GetTime(true, "中央"));
+                Assert.Equal(TestDiagram.At(0, 5), main.Train(true, 0).GetTime(true, "東町"));
+                Assert.Equal(TestDiagram.At(0, 11), main.Train(true, 0).GetTime(true, "中央"));
                 Assert.True(main.DgInfo.Modified);
 
-                // 繰り上げ 1時間30秒：0:08→22:59:30
+                // 繰り上げ 1時間30秒：港0:08→23:07:30
                 main.Select(true, (0, 4));
-                using (new DialogWatcher(dialog =>
+                using (DialogWatcher.Answering(dialog =>
                 {
-                    dialog.BeginInvoke((Action)(() =>
-                    {
-                        DialogWatcher.Find<RadioButton>(dialog, "UpRadioButton").Checked = true;
-                        DialogWatcher.Find<NumericUpDown>(dialog, "HourNumericUpDown").Value = 1;
-                        DialogWatcher.Find<NumericUpDown>(dialog, "SecondNumericUpDown").Value = 30;
-                        DialogWatcher.Find<Button>(dialog, "OKButton").PerformClick();
-                    }));
-                    return true;
+                    DialogWatcher.Find<RadioButton>(dialog, "UpRadioButton").Checked = true;
+                    DialogWatcher.Find<NumericUpDown>(dialog, "HourNumericUpDown").Value = 1;
+                    DialogWatcher.Find<NumericUpDown>(dialog, "SecondNumericUpDown").Value = 30;
+                    DialogWatcher.Click(dialog, "OKButton");
                 }))
                 {
                     main.ClickMenu("MainMenuItem_EditTimeModifyAll");
                 }
-                Assert.Equal(At(23, 7, 30), main.Train(true, 0).GetTime(false, "港"));
+                Assert.Equal(TestDiagram.At(23, 7, 30), main.Train(true, 0).GetTime(false, "港"));
             }
         }
     }

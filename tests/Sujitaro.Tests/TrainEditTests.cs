@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using DiagramInfo;
@@ -38,14 +39,14 @@ namespace Sujitaro.Tests
                 Assert.Equal("201", main.GridView(true).GetCellValue(3, 0));
 
                 main.Select(true, (0, 0), (2, 0));
-                using (DialogWatcher.Answering(dialog => ((Form)dialog).DialogResult = DialogResult.Yes))
+                using (DialogWatcher.Answering(DialogResult.Yes))
                 {
                     main.ClickMenu("MainMenuItem_EditTrainDeleteSelectedItem");
                 }
                 Assert.Equal(new[] { "Train[1]" }, main.DgInfo.GetTrainInfo().GetTrains(true).Select(t => t.ID).ToArray());
 
                 main.Get<TabControl>("tabControl1").SelectedIndex = 1;
-                using (DialogWatcher.Answering(dialog => ((Form)dialog).DialogResult = DialogResult.Yes))
+                using (DialogWatcher.Answering(DialogResult.Yes))
                 {
                     main.ClickMenu("MainMenuItem_EditTrainDeleteAllUpTrains");
                 }
@@ -98,12 +99,28 @@ namespace Sujitaro.Tests
                 Assert.Equal(new[] { "103", "101" }, main.DgInfo.GetTrainInfo().GetTrains(true).Select(t => t.ID).ToArray());
                 Assert.Equal("103", main.GridView(true).GetCellValue(3, 0));
 
+                // 各駅で一括：東町の時刻順
                 using (DialogWatcher.Answering(dialog => DialogWatcher.Click(dialog, "OKButton")))
                 {
-                    main.ClickMenu("MainMenuItem_EditTrainSortModifyAllOnEachTrain");
                     main.ClickMenu("MainMenuItem_EditTrainSortModifyAllOnEachStation");
                 }
-                Assert.Equal(2, main.DgInfo.GetTrainInfo().GetTrainCount(true));
+                Assert.Equal(new[] { "101", "103" }, main.DgInfo.GetTrainInfo().GetTrains(true).Select(t => t.ID).ToArray());
+
+                // 各列車で一括：101の列を選んで[移動]、最後の103の列をクリックすると後ろへ
+                using (DialogWatcher.Answering(dialog =>
+                {
+                    DataGridView grid = DialogWatcher.Find<DataGridView>(dialog, "dataGridView1");
+                    grid.ClearSelection();
+                    grid.Rows[0].Cells[1].Selected = true;
+                    DialogWatcher.Click(dialog, "MoveButton");
+                    grid.CurrentCell = grid.Rows[0].Cells[2];
+                    typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(2, 0) });
+                    DialogWatcher.Click(dialog, "OKButton");
+                }))
+                {
+                    main.ClickMenu("MainMenuItem_EditTrainSortModifyAllOnEachTrain");
+                }
+                Assert.Equal(new[] { "103", "101" }, main.DgInfo.GetTrainInfo().GetTrains(true).Select(t => t.ID).ToArray());
             }
         }
 
@@ -146,9 +163,9 @@ namespace Sujitaro.Tests
 
                 Assert.Equal(4, main.DgInfo.GetTrainInfo().GetTrainCount(true));
                 TrainItem[] added = main.DgInfo.GetTrainInfo().GetTrains(true).Skip(2).ToArray();
-                Assert.Equal(new DateTime(2009, 1, 1, 7, 30, 30), added[0].GetTime(true, "東町"));
-                Assert.Equal(new DateTime(2009, 1, 1, 9, 1, 0), added[1].GetTime(true, "東町"));
-                Assert.Equal(new DateTime(2009, 1, 1, 9, 19, 0), added[1].GetTime(false, "港"));
+                Assert.Equal(TestDiagram.At(7, 30, 30), added[0].GetTime(true, "東町"));
+                Assert.Equal(TestDiagram.At(9, 1), added[1].GetTime(true, "東町"));
+                Assert.Equal(TestDiagram.At(9, 19), added[1].GetTime(false, "港"));
             }
         }
 

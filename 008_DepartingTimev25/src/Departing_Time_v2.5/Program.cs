@@ -6,7 +6,7 @@ namespace DepartingTime
     static class Program
     {
         /// <summary>
-        /// アプリケーションのメイン エントリ ポイント（cfg.txtは現在のフォルダから読む）
+        /// アプリケーションのメイン エントリ ポイント
         /// </summary>
         [STAThread]
         static void Main()

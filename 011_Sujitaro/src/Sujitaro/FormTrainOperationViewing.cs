@@ -145,6 +145,7 @@ namespace Sujitaro
                     g.DrawString(strTrnID, font, brush, x - siz.Width / 2f, bIsDown ? y - 8f - siz.Height : y + 8f);
                 }
             }
+            font.Dispose();
         }
 
         private void CloseButton_Click(object sender, EventArgs e)

@@ -24,7 +24,6 @@ namespace DiagramInfo
 
         public DiagramEnums.StopPassType StpPass
         {
-            set { this.stppass = value; }
             get { return this.stppass; }
         }
 
