@@ -255,11 +255,4 @@ namespace MyControls
 			}
 		}
 	}
-
-	public class MyControls
-	{
-		public MyControls()
-		{
-		}
-	}
 }
