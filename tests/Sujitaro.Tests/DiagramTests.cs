@@ -85,6 +85,11 @@ namespace Sujitaro.Tests
             {
                 DiagramPictureBoxInterface dgPct = main.Get<DiagramPictureBoxInterface>("dgPctIntfc");
 
+                // 何も選んでいないときの下キーは何も変えない
+                main.Get<TabControl>("tabControl1").SelectedIndex = 2;
+                main.InvokeDiagram("tabControl1_KeyDown", new KeyEventArgs(Keys.Down));
+                Assert.False(main.DgInfo.Modified);
+
                 main.ClickDiagram(TestDiagram.X(6, 6), TestDiagram.Y(1));
                 Assert.Equal(new[] { "101" }, dgPct.DDrawingInfo.GetSelectedTrainsList().Select(t => t.ID).ToArray());
                 Assert.Equal(1, dgPct.DDrawingInfo.GetSelectedStationCount());
@@ -162,6 +167,69 @@ namespace Sujitaro.Tests
                 Assert.Equal(0, dgPct.DDrawingInfo.GetSelectedTrainCount());
             }
         }
+        [Fact]
+        public void TimeSettingTakesHour24AsMidnight()
+        {
+            using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
+            {
+                main.ClickDiagram(TestDiagram.X(6, 6), TestDiagram.Y(1));
+                using (DialogWatcher.Answering(dialog =>
+                {
+                    DialogWatcher.Find<NumericUpDown>(dialog, "DepHourNumericUpDown").Value = 24;
+                    DialogWatcher.Find<NumericUpDown>(dialog, "ArrHourNumericUpDown").Value = 24;
+                    DialogWatcher.Click(dialog, "OKButton");
+                }))
+                {
+                    main.ClickMenu("contextMenuItem_StationTimeSetting");
+                }
+                Assert.Equal(TestDiagram.At(0, 6), main.Train(true, 0).GetTime(true, "中央"));
+            }
+        }
+
+        [Fact]
+        public void StationDeleteWithASecondTrainSelectedDeletesTheSelectedStop()
+        {
+            using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
+            {
+                DiagramPictureBoxInterface dgPct = main.Get<DiagramPictureBoxInterface>("dgPctIntfc");
+                main.ClickDiagram(TestDiagram.X(6, 6), TestDiagram.Y(1));
+                // 102を駅と駅の間で加える（102の駅は選ばない）
+                dgPct.DDrawingInfo.IsControlKeyPushing = true;
+                main.ClickDiagram(TestDiagram.X(6, 40), (TestDiagram.Y(1) + TestDiagram.Y(2)) / 2);
+                dgPct.DDrawingInfo.IsControlKeyPushing = false;
+                Assert.Equal(2, dgPct.DDrawingInfo.GetSelectedTrainCount());
+
+                using (DialogWatcher.Answering(DialogResult.Yes))
+                {
+                    main.ClickMenu("contextMenuItem_StationDelete");
+                }
+                Assert.False(main.Train(true, 0).FindThisTimeTableItem("中央"));
+                Assert.Equal("", main.GridView(true).GetCellValue(3, 2));
+            }
+        }
+
+        [Fact]
+        public void StationDrawingOfABranchStopShowsThatStation()
+        {
+            DiagramInfoInterface source = TestDiagram.CreateStationsOnly();
+            TestDiagram.AddBranch(source, "Harbor", "港", "B1", "B2");
+            TestDiagram.AddTrainThrough(source, true, "501", 0, new[] { "港", "B1", "B2" }, 7, 0, 7, 10, 7, 20);
+            using (MainWindow main = new MainWindow(source))
+            {
+                DiagramPictureBoxInterface dgPct = main.Get<DiagramPictureBoxInterface>("dgPctIntfc");
+                foreach (int nStation in new[] { 1, 2 })
+                {
+                    float y = dgPct.GetStationLineY(dgPct.GetOffsetY(1), nStation, 0, 100, 100,
+                        main.DgInfo.GetStationNamesForThisLineID(1), main.DgInfo.GetStationsDicForThisLineID(1));
+                    main.ClickDiagram(TestDiagram.X(7, nStation * 10), (int)y);
+                    main.ClickMenu("contextMenuItem_StationStationDrawing");
+                    Form drawing = Application.OpenForms.OfType<FormStationDrawing>().Single();
+                    drawing.Close();
+                    Assert.EndsWith(" - B" + nStation, drawing.Text);
+                }
+            }
+        }
+
         [Fact]
         public void ContextMenuConfirmsTimesSetsToOthersAndMergesTrains()
         {

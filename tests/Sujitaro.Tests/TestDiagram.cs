@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using DiagramInfo;
 
 namespace Sujitaro.Tests
@@ -29,24 +30,46 @@ namespace Sujitaro.Tests
         }
 
         /// <summary>
-        /// 列車を加える（時刻は駅の並び順に「時,分」、nullの駅は時刻なし）
+        /// 本線の列車を加える（時刻は列車が通る順に「時,分」、時が負の駅は時刻なし）
         /// </summary>
         public static TrainItem AddTrain(DiagramInfoInterface dgInfo, bool bIsDown, string sID, int nType, params int[] hourMinutes)
+        {
+            return AddTrainThrough(dgInfo, bIsDown, sID, nType, bIsDown ? Stations : Stations.Reverse().ToArray(), hourMinutes);
+        }
+
+        /// <summary>
+        /// 列車を加える（時刻は通る駅の順に「時,分」、時が負の駅は時刻なし）
+        /// </summary>
+        public static TrainItem AddTrainThrough(DiagramInfoInterface dgInfo, bool bIsDown, string sID, int nType, string[] stations, params int[] hourMinutes)
         {
             TrainItem train = new TrainItem(sID, "", 0, DiagramEnums.PowerType.ElectricPower,
                 DiagramEnums.TransportationType.PassengerType, nType, DiagramEnums.OperationDateType.EverydayOperation,
                 false, false, false, false, false, bIsDown);
             for (int i = 0; i < hourMinutes.Length / 2; i++)
             {
-                int nStn = bIsDown ? i : Stations.Length - 1 - i;
                 if (hourMinutes[i * 2] >= 0)
                 {
-                    train.AddThisTimeTableItem(Stations[nStn], hourMinutes[i * 2], hourMinutes[i * 2 + 1], 0);
+                    train.AddThisTimeTableItem(stations[i], hourMinutes[i * 2], hourMinutes[i * 2 + 1], 0);
                 }
             }
             dgInfo.GetTrainInfo().AddTrain(bIsDown, train);
             train.SetupStartStopStationsInfo(dgInfo.GetLineInfoList());
             return train;
+        }
+
+        /// <summary>
+        /// 本線の駅から分岐する路線を加える（駅は分岐駅から3kmごと）
+        /// </summary>
+        public static void AddBranch(DiagramInfoInterface dgInfo, string sName, string sStartStation, params string[] stations)
+        {
+            LineInfo branch = new LineInfo { Name = sName, StartStnName = sStartStation };
+            for (int i = 0; i < stations.Length; i++)
+            {
+                branch.GetStationInfo().AddStation(new StationItem(stations[i], 3f * (i + 1), false, true,
+                    DiagramEnums.LineType.NarrowSolid, DiagramEnums.StationType.NormalStationType, 0f, ""));
+            }
+            dgInfo.GetLineInfoList().Add(branch);
+            dgInfo.TmpStnInfoMgmt.UpdateAllValues(dgInfo.GetLineInfoList());
         }
 
         /// <summary>

@@ -39,5 +39,6 @@ namespace DiagramPictureBox
 		}
 
 		public static int TA_BOTTOM = 8;
+		public static int TRANSPARENT = 1;
 	}
 }

@@ -55,7 +55,7 @@ namespace DiagramPictureBox
                 IntPtr fHandle = GDI.CreateFontIndirect(&LogFont);
                 IntPtr dc = g.GetHdc();
                 GDI.SelectObject(dc, fHandle);
-                GDI.SetBkMode(dc, 0);
+                GDI.SetBkMode(dc, GDI.TRANSPARENT);
                 GDI.SetTextAlign(dc, GDI.TA_BOTTOM);
                 GDI.SetTextColor(dc, GetCOLORREFFromColor(color));
                 int len = System.Text.Encoding.GetEncoding(932).GetByteCount(s);

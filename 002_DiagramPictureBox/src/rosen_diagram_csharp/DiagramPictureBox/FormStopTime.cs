@@ -155,11 +155,11 @@ namespace DiagramPictureBox
 		{
 			deptime = new DateTime (
 				FunctionLib.FixedValues.DEFAULT_YEAR, FunctionLib.FixedValues.DEFAULT_MONTH, FunctionLib.FixedValues.DEFAULT_DAY,
-				(int)DepHourNumericUpDown.Value, (int)DepMinuteNumericUpDown.Value, (int)DepSecondNumericUpDown.Value
+				(int)DepHourNumericUpDown.Value % 24, (int)DepMinuteNumericUpDown.Value, (int)DepSecondNumericUpDown.Value
 				);
 			stoptime = deptime - new DateTime (
 				FunctionLib.FixedValues.DEFAULT_YEAR, FunctionLib.FixedValues.DEFAULT_MONTH, FunctionLib.FixedValues.DEFAULT_DAY, 
-				(int)ArrHourNumericUpDown.Value, (int)ArrMinuteNumericUpDown.Value, (int)ArrSecondNumericUpDown.Value
+				(int)ArrHourNumericUpDown.Value % 24, (int)ArrMinuteNumericUpDown.Value, (int)ArrSecondNumericUpDown.Value
 				);
 
 			switch ( StopTypeComboBox.SelectedIndex ) {

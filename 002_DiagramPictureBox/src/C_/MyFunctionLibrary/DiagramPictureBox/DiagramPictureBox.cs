@@ -359,7 +359,9 @@ namespace DiagramPictureBox
                     pictureBox.Invalidate(invalidrect); // pictureBox.Refresh()では更新されない
                     pictureBox.Update();
                 }
-                dgInfoIntfc.Modified = true;
+                if(diadrawinginfo.GetSelectedStationCount() > 0) {
+                    dgInfoIntfc.Modified = true;
+                }
             }
         }
 

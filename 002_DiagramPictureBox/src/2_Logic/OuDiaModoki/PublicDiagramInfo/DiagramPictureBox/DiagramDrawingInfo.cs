@@ -1739,6 +1739,7 @@ namespace DiagramPictureBox
                 DiagramInfo.TrainItem item = this.GetSelectedTrain( trains );
 
                 List<string> ids = GetSelectedStationIDsForThisTrain( item );
+                if ( ids == null ) continue;
 
                 foreach ( string id in ids )
                 {
@@ -2001,7 +2002,7 @@ namespace DiagramPictureBox
 
                 List<string> stnnames = dgInfoIntfc.GetStationNamesForThisLineID( nLineID );
 
-                DiagramInfo.StationItem stn = dgInfoIntfc.GetLineInfo( nLineID ).GetStationInfo().GetStation( nStnID );
+                DiagramInfo.StationItem stn = dgInfoIntfc.GetStationFromName( stnnames[nStnID] );
                 if ( stn != null )
                 {
                     stnname = stn.Name;
@@ -2038,7 +2039,7 @@ namespace DiagramPictureBox
 
                 List<string> stnnames = dgInfoIntfc.GetStationNamesForThisLineID( nLineID );
 
-                DiagramInfo.StationItem stn = dgInfoIntfc.GetLineInfo( nLineID ).GetStationInfo().GetStation( nStnID );
+                DiagramInfo.StationItem stn = dgInfoIntfc.GetStationFromName( stnnames[nStnID] );
                 if ( stn != null )
                 {
                     drwpath = stn.LinkedDrawingPath;
