@@ -605,7 +605,6 @@ namespace DiagramPictureBox
                 return nstnids;
             }
 
-            _ = nstnids[0];  //0未使用
             int nFirstStnID = nstnids[nstnids.Count - 1];
 
             //最初から
@@ -959,7 +958,7 @@ namespace DiagramPictureBox
                     time = item.GetTime(false, stnnames[nStnID]);
                 }
 
-                if (setting.Scale == 1)
+                if (setting.Scale == (int)DiagramEnums.Scale.TIME_SCALE_5S)
                 {
                     if (time.Second == 10)
                     {
@@ -987,7 +986,7 @@ namespace DiagramPictureBox
                         DrawSecondsGraphicForOneMinuteDiagram(item, bstationnamesheader, bisdpt, setting, nStartHourForDrawing, nEndHourForDrawing, g, pt, 50);
                     }
                 }
-                else if (setting.Scale == 2)
+                else if (setting.Scale == (int)DiagramEnums.Scale.TIME_SCALE_10S)
                 {
                     if (time.Minute % 2 == 0 && time.Second == 15)
                     {

@@ -89,12 +89,12 @@ namespace DiagramPictureBox
             float fPos1;
             if (item.IsDown)
             {
-                fPos1 = stnsDic[stnNames[nStnID1]].Distance + (stnsDic[stnNames[nStnID2]].Distance - stnsDic[stnNames[nStnID1]].Distance) * (int)1 / 3;
+                fPos1 = stnsDic[stnNames[nStnID1]].Distance + (stnsDic[stnNames[nStnID2]].Distance - stnsDic[stnNames[nStnID1]].Distance) * 1 / 3;
             }
 
             else
             {
-                fPos1 = stnsDic[stnNames[nStnID1]].Distance + (stnsDic[stnNames[nStnID2]].Distance - stnsDic[stnNames[nStnID1]].Distance) * (int)2 / 3;
+                fPos1 = stnsDic[stnNames[nStnID1]].Distance + (stnsDic[stnNames[nStnID2]].Distance - stnsDic[stnNames[nStnID1]].Distance) * 2 / 3;
             }
 
             int nPos1StnID1 = nStnID1, nPos1StnID2 = nStnID2;
@@ -163,12 +163,12 @@ namespace DiagramPictureBox
             float fPos1;
             if (item.IsDown)
             {
-                fPos1 = stnsDic[stnNames[nStnID1]].Distance + (stnsDic[stnNames[nStnID2]].Distance - stnsDic[stnNames[nStnID1]].Distance) * (int)2 / 3;
+                fPos1 = stnsDic[stnNames[nStnID1]].Distance + (stnsDic[stnNames[nStnID2]].Distance - stnsDic[stnNames[nStnID1]].Distance) * 2 / 3;
             }
 
             else
             {
-                fPos1 = stnsDic[stnNames[nStnID1]].Distance + (stnsDic[stnNames[nStnID2]].Distance - stnsDic[stnNames[nStnID1]].Distance) * (int)1 / 3;
+                fPos1 = stnsDic[stnNames[nStnID1]].Distance + (stnsDic[stnNames[nStnID2]].Distance - stnsDic[stnNames[nStnID1]].Distance) * 1 / 3;
             }
 
             int nPos1StnID1 = nStnID1, nPos1StnID2 = nStnID2;

@@ -1294,8 +1294,6 @@ namespace DiagramPictureBox
 
                 if ( IsDrawn( selectedtrain ) == true && selectedtrain.GetStartStopStationsInfo().IsOnThisLine( nLineID , lnInfo ) == true )
                 {
-                    selectedtrain.GetStationIDsForDrawTrains( stnnames  );
-
                     for ( int j = 0 ; j < stnnames.Count ; j++ )
                     {
                         if ( this.GetSelectedTrain( i ).FindThisTimeTableItem( stnnames[j] ) == true && this.GetSelectedTrain( i ).IsPassage( stnnames[j] ) == false )
