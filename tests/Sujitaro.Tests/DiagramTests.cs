@@ -231,6 +231,36 @@ namespace Sujitaro.Tests
         }
 
         [Fact]
+        public void ConfirmTimeEditsOnlyTimesAndClosingWithoutOKKeepsTheOldTimes()
+        {
+            using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
+            {
+                main.ClickDiagram(TestDiagram.X(6, 6), TestDiagram.Y(1));
+                bool bDistanceEdited = true;
+                DateTime edited = DateTime.MinValue;
+                using (DialogWatcher.Answering(dialog =>
+                {
+                    DataGridView view = DialogWatcher.Find<DataGridView>(dialog, "dataGridView1");
+                    int nRow = Enumerable.Range(0, view.RowCount).First(i => (string)view[1, i].Value == "中央");
+                    view.CurrentCell = view[0, nRow];
+                    bDistanceEdited = view.BeginEdit(true);
+                    view.CurrentCell = view[3, nRow];
+                    view.BeginEdit(true);
+                    view.EditingControl.Text = "630";
+                    view.EndEdit();
+                    edited = main.Train(true, 0).GetTime(true, "中央");
+                    dialog.Close();
+                }))
+                {
+                    main.ClickMenu("contextMenuItem_TrainConfirmTime");
+                }
+                Assert.False(bDistanceEdited);
+                Assert.Equal(TestDiagram.At(6, 30), edited);
+                Assert.Equal(TestDiagram.At(6, 6), main.Train(true, 0).GetTime(true, "中央"));
+            }
+        }
+
+        [Fact]
         public void ContextMenuConfirmsTimesSetsToOthersAndMergesTrains()
         {
             DiagramInfoInterface source = TestDiagram.CreateStationsOnly();

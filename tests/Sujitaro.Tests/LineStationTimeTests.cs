@@ -134,6 +134,10 @@ namespace Sujitaro.Tests
         {
             using (MainWindow main = OpenWithOneTrain())
             {
+                // 列車番号の行に打った数字は時刻にならない
+                TypeIntoCell(main.GridView(true), 0, -1, "101");
+                Assert.False(main.DgInfo.Modified);
+
                 TypeIntoCell(main.GridView(true), 0, 0, "605");
                 TypeIntoCell(main.GridView(true), 0, 1, "(612)");
 

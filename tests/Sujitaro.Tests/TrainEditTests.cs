@@ -56,6 +56,25 @@ namespace Sujitaro.Tests
         }
 
         [Fact]
+        public void TrainAddedAfterTheLastTrainGetsAnEmptyColumn()
+        {
+            DiagramInfoInterface other = TestDiagram.CreateStationsOnly();
+            TestDiagram.AddTrain(other, true, "301", 0, 9, 0, 9, 6);
+            string sOther = Path.Combine(TestDiagram.CreateTempFolder(), "other.xml");
+            other.OnSave(sOther);
+            using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
+            {
+                main.Open(sOther);
+                main.Select(true, (0, 0));
+                main.ClickMenu("MainMenuItem_EditTrainAdd");
+
+                Assert.Equal(2, main.DgInfo.GetTrainInfo().GetTrainCount(true));
+                Assert.Equal("", main.GridView(true).GetCellValue(4, 1));
+                Assert.Equal("", main.GridView(true).GetCellValue(4, 2));
+            }
+        }
+
+        [Fact]
         public void MergeKeepsTheChosenTrainWithBothTimetables()
         {
             DiagramInfoInterface source = TestDiagram.CreateStationsOnly();

@@ -410,7 +410,7 @@ namespace DiagramGrid
                 return;
             }
 
-            myGridView.SetCellValue(nTrainID + cnColumnHeaderSize, 0, grdValPerTrn.Header);
+            this.InitializeThisTrainValue(bIsDown, nTrainID);
 
             this.ApplyBorderTypeForThisColumn(bIsDown, nTrainID + cnColumnHeaderSize);
 
@@ -1342,6 +1342,11 @@ namespace DiagramGrid
             else
             {
                 myGridView = this.m_MyGridViewUp;
+            }
+
+            if (nRow < cnRowHeaderSize)
+            {
+                return false;
             }
 
             string strStnName = myGridView.GetCellValue(cnRowHeaderSize, nRow);

@@ -128,7 +128,6 @@ namespace DiagramGrid
             this._CancelButton.TabIndex = 7;
             this._CancelButton.Text = "キャンセル";
             this._CancelButton.UseVisualStyleBackColor = true;
-            this._CancelButton.Click += new System.EventHandler(this.CancelButton_Click);
             // 
             // OKButton
             // 

@@ -278,6 +278,7 @@ namespace DiagramGrid
 
         private void dataGridView1_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
         {
+            e.Cancel = e.ColumnIndex != 3;//Only Time columns are edited.
             var currentValue = dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
             if (currentValue != null)
             {
@@ -289,11 +290,16 @@ namespace DiagramGrid
             }
         }
 
-        private void CancelButton_Click(object sender, EventArgs e)
+        protected override void OnFormClosed(FormClosedEventArgs e)
         {
-            m_CurTrain.ClearAllTimeTables();
-            m_CurTrain.CopyAllTimeTables(m_OldTrain);
-            m_DiagramPictBox.Refresh();
+            base.OnFormClosed(e);
+            //Closed without OK (Cancel button or the window's close box): back to the original times.
+            if (DialogResult != DialogResult.OK)
+            {
+                m_CurTrain.ClearAllTimeTables();
+                m_CurTrain.CopyAllTimeTables(m_OldTrain);
+                m_DiagramPictBox.Refresh();
+            }
         }
 
         private void BackButton_Click(object sender, EventArgs e)
