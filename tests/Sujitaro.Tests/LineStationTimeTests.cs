@@ -104,9 +104,9 @@ namespace Sujitaro.Tests
         }
 
         /// <summary>
-        /// 時刻表グリッドの1列車目のセルに、グリッド自身の入力の流れ（テキストボックスからEnter）で文字を入れる
+        /// 時刻表グリッドのセルの編集を始めて文字を打つ（確定はしない）
         /// </summary>
-        private static void TypeIntoCell(MyDataGridView.MyDataGridView grid, int nTrainID, int nDataRow, string sText)
+        private static TextBox StartTyping(MyDataGridView.MyDataGridView grid, int nTrainID, int nDataRow, string sText)
         {
             object gridArea = MainWindow.Field(grid, "m_GridAreaControl");
             object textInput = MainWindow.Field(gridArea, "m_TextInputLib");
@@ -116,6 +116,16 @@ namespace Sujitaro.Tests
             textInput.GetType().GetMethod("StartTextModification").Invoke(textInput,
                 new object[] { nTrainID + 3, nDataRow + 1, new Rectangle(0, 0, 60, 20), "", Color.White });
             textBox.Text = sText;
+            return textBox;
+        }
+
+        /// <summary>
+        /// 時刻表グリッドのセルに、グリッド自身の入力の流れ（テキストボックスからEnter）で文字を入れる
+        /// </summary>
+        private static void TypeIntoCell(MyDataGridView.MyDataGridView grid, int nTrainID, int nDataRow, string sText)
+        {
+            TextBox textBox = StartTyping(grid, nTrainID, nDataRow, sText);
+            object textInput = MainWindow.Field(MainWindow.Field(grid, "m_GridAreaControl"), "m_TextInputLib");
             textInput.GetType().GetMethod("OnEnterKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(textInput, new object[] { textBox });
         }
 
@@ -145,6 +155,14 @@ namespace Sujitaro.Tests
                 Assert.Equal(TestDiagram.At(6, 12), main.Train(true, 0).GetTime(true, "中央"));
                 Assert.Equal("605", main.GridView(true).GetCellValue(3, 1));
                 Assert.True(main.DgInfo.Modified);
+
+                // 確定せずにダイヤグラムのタブへ移ると、打った文字はグリッドにも残らない
+                StartTyping(main.GridView(true), 0, 0, "630");
+                Application.DoEvents();
+                main.Get<TabControl>("tabControl1").SelectedIndex = 2;
+                Application.DoEvents();
+                Assert.Equal("605", main.GridView(true).GetCellValue(3, 1));
+                Assert.Equal(TestDiagram.At(6, 5), main.Train(true, 0).GetTime(true, "東町"));
             }
         }
 

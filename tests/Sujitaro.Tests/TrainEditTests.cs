@@ -52,6 +52,15 @@ namespace Sujitaro.Tests
                 }
                 Assert.Equal(0, main.DgInfo.GetTrainInfo().GetTrainCount(false));
                 Assert.Equal(1, main.DgInfo.GetTrainInfo().GetTrainCount(true));
+
+                // 最後の1本も列ごと消える
+                main.Get<TabControl>("tabControl1").SelectedIndex = 0;
+                using (DialogWatcher.Answering(DialogResult.Yes))
+                {
+                    main.ClickMenu("MainMenuItem_EditTrainDeleteAllDownTrains");
+                }
+                Assert.Equal(0, main.DgInfo.GetTrainInfo().GetTrainCount(true));
+                Assert.Equal(3, main.GridView(true).ColCount);
             }
         }
 

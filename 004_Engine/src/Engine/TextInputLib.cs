@@ -71,7 +71,8 @@ namespace MyDataGridView
             {
                 return;
             }
-            m_ParentTextBox.Leave += new System.EventHandler(LocalTextBox_Leave);
+            // Leaving the textbox only keeps its text: the cell takes it on Enter or on a click on another cell.
+            m_ParentTextBox.Leave += delegate { m_strDirtyValue = m_ParentTextBox.Text; };
             m_ParentTextBox.KeyDown += new KeyEventHandler(LocalTextBox_KeyDown);
         }
         
@@ -83,7 +84,7 @@ namespace MyDataGridView
             }
         }
 
-        // Main workhorse of this library. This is event handler for Leave event
+        // Main workhorse of this library. Applies the text of the textbox to its cell.
         protected void LocalTextBox_Leave(object sender, System.EventArgs e)
         {           
             // Updating the local dirty value. And send the value to the parent 

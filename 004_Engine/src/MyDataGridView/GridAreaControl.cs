@@ -4973,8 +4973,8 @@ namespace MyDataGridView
                     nEndColID = m_nColCount - 1;
                 }
 
-                //If the start column is not before the end column
-                if(nStartColID >= nEndColID)
+                //If the start column is after the end column
+                if(nStartColID > nEndColID)
                 {
                     return false;
                 }
