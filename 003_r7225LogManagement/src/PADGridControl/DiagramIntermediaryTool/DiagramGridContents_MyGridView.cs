@@ -724,10 +724,10 @@ namespace DiagramGrid
 
             bool bIsTimetableExist = false;
             // stationdicのなかに「stnname」と一致するキーの駅があれば
-            Dictionary<string,StationItem> m_stationdic =  dgInfoIntfc.GetStationsDic();
+            Dictionary<string,StationItem> stationDic =  dgInfoIntfc.GetStationsDic();
             if ( trnItem.FindThisTimeTableItem(stnname) )
             {
-                if ( m_stationdic[stnname].Arrival && m_stationdic[stnname].Departure )
+                if ( stationDic[stnname].Arrival && stationDic[stnname].Departure )
                 {
                     if ( !trnItem.ToOther_Begin && !trnItem.ToOther_End && trnItem.IsFirstStation(stnname) && trnItem.IsLastStation(stnname) )
                     {
@@ -771,7 +771,7 @@ namespace DiagramGrid
             }
             if ( bIsTimetableExist )
             {
-                return trnItem.GetThisTime(stnname, bIsDpt, dgInfoIntfc.TSetting.OperationalStopType, dgInfoIntfc.TSetting.SecondDisplayType, m_stationdic);
+                return trnItem.GetThisTime(stnname, bIsDpt, dgInfoIntfc.TSetting.OperationalStopType, dgInfoIntfc.TSetting.SecondDisplayType, stationDic);
             }
             else
             {

@@ -616,7 +616,7 @@ namespace DiagramGrid
                 myGridView = this.m_MyGridViewUp;
             }
 
-            int[] guidArray = null;
+            int[] trainIDArray = null;
 
             for (int i = cnColumnHeaderSize; i < myGridView.ColCount; i++)
             {
@@ -624,22 +624,22 @@ namespace DiagramGrid
                 {
                     if (myGridView.IsThisCellSelected(i, j))
                     {
-                        if (guidArray == null)
+                        if (trainIDArray == null)
                         {
-                            guidArray = new int[1];
+                            trainIDArray = new int[1];
                         }
                         else
                         {
-                            Array.Resize<int>(ref guidArray, guidArray.Length + 1);
+                            Array.Resize<int>(ref trainIDArray, trainIDArray.Length + 1);
                         }
 
-                        guidArray[guidArray.Length - 1] = i - cnColumnHeaderSize;
+                        trainIDArray[trainIDArray.Length - 1] = i - cnColumnHeaderSize;
                         break;
                     }
                 }
             }
 
-            return guidArray;
+            return trainIDArray;
         }
 
 
@@ -759,10 +759,10 @@ namespace DiagramGrid
                 {
                     if (myGridView.IsThisCellSelected(i, j))
                     {
-                        string nextStrName = myGridView.GetCellValue(cnRowHeaderSize, j);
-                        if (nextStrName == "" && j >= cnRowHeaderSize + cnRowHeaderSize)
+                        string strStnName = myGridView.GetCellValue(cnRowHeaderSize, j);
+                        if (strStnName == "" && j >= cnRowHeaderSize + cnRowHeaderSize)
                         {
-                            nextStrName = myGridView.GetCellValue(cnRowHeaderSize, j - 1);
+                            strStnName = myGridView.GetCellValue(cnRowHeaderSize, j - 1);
                         }
 
                         string arrOrDep = myGridView.GetCellValue(cnColumnHeaderSize - 1, j);
@@ -776,7 +776,7 @@ namespace DiagramGrid
                             Array.Resize<string>(ref keyArray, keyArray.Length + 1);
                         }
 
-                        keyArray[keyArray.Length - 1] = (i - cnColumnHeaderSize).ToString() + "," + nextStrName + "," + arrOrDep;
+                        keyArray[keyArray.Length - 1] = (i - cnColumnHeaderSize).ToString() + "," + strStnName + "," + arrOrDep;
                     }
                 }
             }
@@ -1322,13 +1322,13 @@ namespace DiagramGrid
                 myGridView = this.m_MyGridViewUp;
             }
 
-            int nRow = -1, nCol = -1;
-            if (myGridView.GetCurrentCellIndex(ref nRow, ref nCol) == false)
+            int nCol = -1, nRow = -1;
+            if (myGridView.GetCurrentCellIndex(ref nCol, ref nRow) == false)
             {
                 return false;
             }
 
-            return this.GetThisCellInfo(bIsDown, nRow, nCol, ref nTrainID, ref nStationRowID, ref strStationName, ref bIsDpt);
+            return this.GetThisCellInfo(bIsDown, nCol, nRow, ref nTrainID, ref nStationRowID, ref strStationName, ref bIsDpt);
         }
 
 
@@ -1940,9 +1940,9 @@ namespace DiagramGrid
                 return;
             }
 
-            int nMainTrainID = -1;
+            int nAddedTrainCount = -1;
 
-            if (dgInfoIntfc.GetTrainInfo().CreatePatternDiagram_MyGridView(bIsDown, selectedTrainIDArray, dgInfoIntfc.GetLineInfoList(), ref nMainTrainID) == false)
+            if (dgInfoIntfc.GetTrainInfo().CreatePatternDiagram_MyGridView(bIsDown, selectedTrainIDArray, dgInfoIntfc.GetLineInfoList(), ref nAddedTrainCount) == false)
             {
                 return;
             }
@@ -1952,15 +1952,15 @@ namespace DiagramGrid
 
             tempDgInfoIntfc.InitializeTempDiagramInfo();
 
-            if (dgGrdCntnts.CreatePatternDiagram(bIsDown, nMainTrainID, dgInfoIntfc) == false)
+            if (dgGrdCntnts.CreatePatternDiagram(bIsDown, nAddedTrainCount, dgInfoIntfc) == false)
             {
                 return;
             }
-            myGridView.ColCount += nMainTrainID;
+            myGridView.ColCount += nAddedTrainCount;
 
             int nNewColCount = dgInfoIntfc.GetTrainInfo().GetTrainCount(bIsDown);
 
-            for (int i = nNewColCount - (nMainTrainID + 1); i < nNewColCount; i++)
+            for (int i = nNewColCount - (nAddedTrainCount + 1); i < nNewColCount; i++)
             {
                 this.InitializeThisTrainValue(bIsDown, i);
                 this.ApplyBorderTypeForThisColumn(bIsDown, i + cnColumnHeaderSize);

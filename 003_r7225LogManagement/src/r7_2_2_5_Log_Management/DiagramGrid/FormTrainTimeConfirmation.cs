@@ -146,28 +146,28 @@ namespace DiagramGrid
                 {
                     strStation = dataGridView1.Rows[nRow - 1].Cells[1].Value.ToString();
                 }
-                bool bArrival = dataGridView1.Rows[nRow].Cells[2].Value.ToString() == str;
+                bool bIsDpt = dataGridView1.Rows[nRow].Cells[2].Value.ToString() == str;
                 List<string> strNames = dgInfoIntfc.GetAllStationNames();
                 Dictionary<string, StationItem> stnDic = dgInfoIntfc.GetStationsDic();
                 bool bStnArrival = stnDic[strStation].Arrival;
                 bool bStnDeparture = stnDic[strStation].Departure;
-                bool bUpwardTravel = ((bStnArrival == true && bStnDeparture == false) || (bStnArrival == false && bStnDeparture == true));
+                bool bBothModified = ((bStnArrival == true && bStnDeparture == false) || (bStnArrival == false && bStnDeparture == true));
                 if (m_CurTrain.IsPassage(strStation) == true)
                 {
                  //Calculate arrival time It doesn't care what is good or bad here. 
-                    dgInfoIntfc.ExFuncLib.ModifyTime(bUpwardTravel, m_CurTrain, strStation, true, 
+                    dgInfoIntfc.ExFuncLib.ModifyTime(bBothModified, m_CurTrain, strStation, true, 
                                                   TimeValue[0], TimeValue[1], TimeValue[2], strNames, stnDic);
                  //Calculate departure time.
-                    dgInfoIntfc.ExFuncLib.ModifyTime(bUpwardTravel, m_CurTrain, strStation, false,
+                    dgInfoIntfc.ExFuncLib.ModifyTime(bBothModified, m_CurTrain, strStation, false,
                                    TimeValue[0], TimeValue[1], TimeValue[2], strNames, stnDic);           
                 }
                 else
                 {
-                    dgInfoIntfc.ExFuncLib.ModifyTime(bUpwardTravel, m_CurTrain, strStation, bArrival, 
+                    dgInfoIntfc.ExFuncLib.ModifyTime(bBothModified, m_CurTrain, strStation, bIsDpt, 
                                                      TimeValue[0], TimeValue[1], TimeValue[2], strNames, stnDic);           
                 }
 
-                string strNewTime = m_CurTrain.GetThisTime(strStation, bArrival, dgInfoIntfc.TSetting.OperationalStopType, 
+                string strNewTime = m_CurTrain.GetThisTime(strStation, bIsDpt, dgInfoIntfc.TSetting.OperationalStopType, 
                                                            dgInfoIntfc.TSetting.SecondDisplayType, dgInfoIntfc.GetStationsDic());//Get time value , 
                 dataGridView1[nColumn, nRow].Value = strNewTime;
                 m_DiagramPictBox.Refresh();         
