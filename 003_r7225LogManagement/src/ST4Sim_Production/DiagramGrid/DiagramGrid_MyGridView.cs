@@ -1991,7 +1991,8 @@ namespace DiagramGrid
 
             tempDgInfoIntfc.InitializeTempDiagramInfo();
 
-            this.UpdateGridView(bIsDown, dgInfoIntfc);
+            // 他方向の同じ番号の列車も置き換わるので両方の時刻表を更新する
+            this.OnUpdateGridViews(dgInfoIntfc);
         }
 
 
