@@ -85,7 +85,7 @@ namespace MyDataGridView
         }
 
         // Main workhorse of this library. Applies the text of the textbox to its cell.
-        protected void LocalTextBox_Leave(object sender, System.EventArgs e)
+        protected void ApplyLocalTextBoxValue(object sender, System.EventArgs e)
         {           
             // Updating the local dirty value. And send the value to the parent 
             // 'GridAreaControl' for checking the vaild value.
@@ -106,7 +106,7 @@ namespace MyDataGridView
         // move on to the next cell.
         protected void OnEnterKeyDown(object sender)
         {
-            LocalTextBox_Leave(sender, new System.EventArgs());
+            ApplyLocalTextBoxValue(sender, new System.EventArgs());
             EndTextModification();
             m_ParentGridAreaControl.SelectNextCellOfSelectedCell();
         }
@@ -153,7 +153,7 @@ namespace MyDataGridView
                 (m_nCurRowID != -1))
             {
                 // Use empty event args.
-                LocalTextBox_Leave(m_ParentTextBox, new System.EventArgs());
+                ApplyLocalTextBoxValue(m_ParentTextBox, new System.EventArgs());
             }
 
             m_nCurColID = -1;

@@ -524,7 +524,7 @@ namespace MyDataGridView
             }
 
             //Calculate the height of the displayable area for cells
-            int nDisplayableCellWidth = this.Height - GetFixedRowsTotalHeight() - m_nHScrollBarHeight;
+            int nDisplayableCellHeight = this.Height - GetFixedRowsTotalHeight() - m_nHScrollBarHeight;
 
             //Starting from the last row index to the start of the scrollable rows, determine the index of the row where the height of the displayable area overs.
             //This value is greater or equal to the last row index
@@ -536,7 +536,7 @@ namespace MyDataGridView
                 nRowsHeight += GetRowHeight(j, -1, false);
 
                 //If the height has reached to the height of the displayable height
-                if(nRowsHeight >= nDisplayableCellWidth)
+                if(nRowsHeight >= nDisplayableCellHeight)
                 {
                     nOverLastRow = j;
                     break;
