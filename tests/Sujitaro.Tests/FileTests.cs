@@ -71,21 +71,30 @@ namespace Sujitaro.Tests
             Assert.Equal(sBefore, Describe(dgInfo));
         }
 
-        [Fact]
-        public void OuDiaFileIsOpenedAndSavedInItsOwnFormat()
+        /// <summary>
+        /// 北・中・南の3駅、普通・快速の2種別の.oudファイルを書く（kudari、nobori：列車ごとの行）
+        /// </summary>
+        private static string WriteOuDia(string[] kudari, string[] nobori)
         {
             string sFile = Path.Combine(TestDiagram.CreateTempFolder(), "small.oud");
-            File.WriteAllText(sFile, string.Join("\r\n",
+            File.WriteAllText(sFile, string.Join("\r\n", new[] {
                 "FileType=OuDia.1.02", "Rosen.", "Rosenmei=small",
                 "Eki.", "Ekimei=北", "Ekijikokukeisiki=Jikokukeisiki_Hatsu", "Ekikibo=Ekikibo_Ippan", ".",
                 "Eki.", "Ekimei=中", "Ekijikokukeisiki=Jikokukeisiki_Hatsuchaku", "Ekikibo=Ekikibo_Ippan", ".",
                 "Eki.", "Ekimei=南", "Ekijikokukeisiki=Jikokukeisiki_Hatsu", "Ekikibo=Ekikibo_Ippan", ".",
                 "Ressyasyubetsu.", "Syubetsumei=普通", "DiagramSenColor=FF000000", "DiagramSenStyle=SenStyle_Jissen", "DiagramSenIsBold=1", "StopMarkDrawType=EStopMarkDrawType_DrawOnStop", ".",
                 "Ressyasyubetsu.", "Syubetsumei=快速", "DiagramSenColor=FF0000FF", "DiagramSenStyle=SenStyle_Hasen", "StopMarkDrawType=EStopMarkDrawType_DrawOnStop", ".",
-                "Dia.", "DiaName=平日",
-                "Kudari.", "Ressya.", "Houkou=Kudari", "Syubetsu=1", "Ressyabangou=201", "Ressyamei=はまかぜ", "Gousuu=3", "EkiJikoku=1;/800,1;808/810,1;820/", ".", ".",
-                "Nobori.", "Ressya.", "Houkou=Nobori", "Syubetsu=0", "Ressyabangou=202", "EkiJikoku=1;/900,2,1;915/", ".", ".",
-                ".", "KitenJikoku=000", ".") + "\r\n", Encoding.GetEncoding("shift-jis"));
+                "Dia.", "DiaName=平日", "Kudari." }.Concat(kudari).Concat(new[] { ".", "Nobori." }).Concat(nobori).Concat(new[] {
+                ".", ".", "KitenJikoku=000", "." })) + "\r\n", Encoding.GetEncoding("shift-jis"));
+            return sFile;
+        }
+
+        [Fact]
+        public void OuDiaFileIsOpenedAndSavedInItsOwnFormat()
+        {
+            string sFile = WriteOuDia(
+                new[] { "Ressya.", "Houkou=Kudari", "Syubetsu=1", "Ressyabangou=201", "Ressyamei=はまかぜ", "Gousuu=3", "EkiJikoku=1;/800,1;808/810,1;820/", "." },
+                new[] { "Ressya.", "Houkou=Nobori", "Syubetsu=0", "Ressyabangou=202", "EkiJikoku=1;/900,2,1;915/", "." });
             using (MainWindow main = new MainWindow(null))
             {
                 main.Open(sFile);
@@ -116,6 +125,22 @@ namespace Sujitaro.Tests
                 Assert.Equal(DiagramEnums.LineType.ThickSolid, opened.dgSetting.GetTrainTypeSettings()[0].LnType);
                 Assert.Equal(DiagramEnums.LineType.NarrowDot, opened.dgSetting.GetTrainTypeSettings()[1].LnType);
                 Assert.Equal(new[] { "はまかぜ", "3" }, new[] { opened.GetTrainInfo().GetTrain(true, 0).Name, opened.GetTrainInfo().GetTrain(true, 0).NameNum.ToString() });
+            }
+        }
+
+        [Fact]
+        public void OuDiaTrainsWithoutNumberAreOpened()
+        {
+            string sFile = WriteOuDia(
+                new[] { "Ressya.", "Houkou=Kudari", "Syubetsu=0", "EkiJikoku=1;/800,1;808/810,1;820/", ".",
+                    "Ressya.", "Houkou=Kudari", "Syubetsu=0", "EkiJikoku=1;/900,1;908/910,1;920/", "." },
+                new string[0]);
+            using (MainWindow main = new MainWindow(null))
+            {
+                main.Open(sFile);
+
+                Assert.Equal(2, main.DgInfo.GetTrainInfo().GetTrainCount(true));
+                Assert.Equal("900", main.GridView(true).GetCellValue(4, 2));
             }
         }
 

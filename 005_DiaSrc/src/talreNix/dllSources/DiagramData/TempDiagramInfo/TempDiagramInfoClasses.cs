@@ -539,7 +539,7 @@ namespace TempDiagramInfo
         List<TrainItem> trains12, trains13, trains14, trains15, trains16, trains17;
         List<TrainItem> trains18, trains19, trains20, trains21, trains22, trains23;
 
-        Dictionary<string, DateTime> timesDic;
+        Dictionary<TrainItem, DateTime> timesDic;
         
         FunctionLibInterface funcLibIntfc;
 
@@ -571,7 +571,7 @@ namespace TempDiagramInfo
             this.trains22 = new List<TrainItem>();
             this.trains23 = new List<TrainItem>();
 
-            this.timesDic = new Dictionary<string, DateTime>();
+            this.timesDic = new Dictionary<TrainItem, DateTime>();
 
             this.funcLibIntfc = new FunctionLibInterface();
         }
@@ -686,7 +686,7 @@ namespace TempDiagramInfo
             if (trains.Count == 0)
             {
                 trains.Add(trnItem);
-                timesDic.Add(trnItem.ID, dpttime);
+                timesDic.Add(trnItem, dpttime);
             }
             else
             {
@@ -694,12 +694,12 @@ namespace TempDiagramInfo
 
                 for (int i = 0; i < trains.Count; i++)
                 {
-                    DateTime tempTime = this.timesDic[trains[i].ID];
+                    DateTime tempTime = this.timesDic[trains[i]];
 
                     if (funcLibIntfc.CompareTimes(dpttime, tempTime, false))
                     {
                         trains.Insert(i, trnItem);
-                        timesDic.Add(trnItem.ID, dpttime);
+                        timesDic.Add(trnItem, dpttime);
 
                         bInserted = true;
 
@@ -710,7 +710,7 @@ namespace TempDiagramInfo
                 if (!bInserted)
                 {
                     trains.Add(trnItem);
-                    timesDic.Add(trnItem.ID, dpttime);
+                    timesDic.Add(trnItem, dpttime);
                 }
             }
         }
@@ -798,7 +798,7 @@ namespace TempDiagramInfo
 
             for (int i = 0; i < trnsList.Count; i++)
             {
-                DateTime tempTime = this.timesDic[trnsList[i].ID];
+                DateTime tempTime = this.timesDic[trnsList[i]];
 
                 if (funcLibIntfc.CompareTimes(time, tempTime, false) && trnsList[i] != trnItem && !calculatedTrains.Contains(trnsList[i]))
                 {
