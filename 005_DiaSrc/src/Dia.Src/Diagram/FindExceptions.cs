@@ -59,19 +59,19 @@ namespace TempDiagramInfo
         private void InitializeTrainTimeInfoForThisTrain(TrainItem trnItem, List<string> stnNames)
         {
             var stnsDic = dgInfoIntfc.GetStationsDic();
-            //始発駅は列車の向きで異なる
-            string firstStnName;
+            //終着駅は列車の向きで異なる
+            string lastStnName;
             if (trnItem.IsDown)
             {
-                firstStnName = trnItem.GetStartStopStationsInfo().EndStnName;
+                lastStnName = trnItem.GetStartStopStationsInfo().EndStnName;
             }
             else
             {
-                firstStnName = trnItem.GetStartStopStationsInfo().StartStnName;
+                lastStnName = trnItem.GetStartStopStationsInfo().StartStnName;
             }
             for (int j = 0; j < stnNames.Count; j++)
             {
-                if (stnNames[j] == firstStnName) continue;  //始発駅は処理対象にしない
+                if (stnNames[j] == lastStnName) continue;  //終着駅は処理対象にしない
                 //指定した列車の指定した駅での停車時刻を得る
                 var stnName = stnNames[j];
                 var chkTime = dgInfoIntfc.

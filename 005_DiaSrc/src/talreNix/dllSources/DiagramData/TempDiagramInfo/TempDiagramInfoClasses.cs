@@ -372,18 +372,18 @@ namespace TempDiagramInfo
                 strEnd1 = ssInfo1.StartStnName;
             }
 
-            DateTime train1_ArrTime = item1.GetTime(true, strStart1);
+            DateTime train1_StartTime = item1.GetTime(true, strStart1);
 
-            if (train1_ArrTime > START_OF_DAY && train1_ArrTime < END_OF_DAY) //new day's time
+            if (train1_StartTime > START_OF_DAY && train1_StartTime < END_OF_DAY) //new day's time
             {
-                train1_ArrTime = train1_ArrTime.AddDays(1);
+                train1_StartTime = train1_StartTime.AddDays(1);
             }
 
-            DateTime train1_DepTime = item1.GetTime(false, strEnd1);
+            DateTime train1_EndTime = item1.GetTime(false, strEnd1);
 
-            if (train1_DepTime > START_OF_DAY && train1_DepTime < END_OF_DAY) //new day's time
+            if (train1_EndTime > START_OF_DAY && train1_EndTime < END_OF_DAY) //new day's time
             {
-                train1_DepTime = train1_DepTime.AddDays(1);
+                train1_EndTime = train1_EndTime.AddDays(1);
             }
 
             string strStart2, strEnd2;
@@ -399,25 +399,25 @@ namespace TempDiagramInfo
                 strEnd2 = ssInfo2.StartStnName;
             }
 
-            DateTime train2_ArrTime = item2.GetTime(true, strStart2);
+            DateTime train2_StartTime = item2.GetTime(true, strStart2);
 
-            if (train2_ArrTime > START_OF_DAY && train2_ArrTime < END_OF_DAY) //new day's time
+            if (train2_StartTime > START_OF_DAY && train2_StartTime < END_OF_DAY) //new day's time
             {
-                train2_ArrTime = train2_ArrTime.AddDays(1);
+                train2_StartTime = train2_StartTime.AddDays(1);
             }
 
-            DateTime train2_DepTime = item2.GetTime(false, strEnd2);
+            DateTime train2_EndTime = item2.GetTime(false, strEnd2);
 
-            if (train2_DepTime > START_OF_DAY && train2_DepTime < END_OF_DAY) //new day's time
+            if (train2_EndTime > START_OF_DAY && train2_EndTime < END_OF_DAY) //new day's time
             {
-                train2_DepTime = train2_DepTime.AddDays(1);
+                train2_EndTime = train2_EndTime.AddDays(1);
             }
 
             bool bRes = false;
 
-            if (train1_ArrTime <= train2_ArrTime && train2_ArrTime <= train1_DepTime)
+            if (train1_StartTime <= train2_StartTime && train2_StartTime <= train1_EndTime)
                 bRes = true;
-            else if (train2_ArrTime <= train1_ArrTime && train1_ArrTime <= train2_DepTime)
+            else if (train2_StartTime <= train1_StartTime && train1_StartTime <= train2_EndTime)
                 bRes = true;
 
             return bRes;
@@ -579,18 +579,18 @@ namespace TempDiagramInfo
         private DateTime GetLatestDepartureTime(List<TrainItem> calculatedTrains, DiagramInfoInterface dgInfoIntfc, string stnName
             , List<string> stnNames, Dictionary<string, StationItem> stnsDic)
         {
-            DateTime oldestDptTime = new DateTime(0);
+            DateTime latestDptTime = new DateTime(0);
 
             for (int i = 0; i < calculatedTrains.Count; i++)
             {
                 DateTime dptTime = dgInfoIntfc.GetTimeAtThisStation(true, stnName, calculatedTrains[i], dgInfoIntfc.GetLineInfoList()
                     , stnNames, stnsDic);
 
-                if (dptTime > oldestDptTime)
-                    oldestDptTime = dptTime;
+                if (dptTime > latestDptTime)
+                    latestDptTime = dptTime;
             }
 
-            return oldestDptTime;
+            return latestDptTime;
         }
 
         private List<TrainItem> GetTrainsListPtr(int nHour)
