@@ -111,6 +111,11 @@ namespace Sujitaro.Tests
             // 始発前はどの列車もいない
             calculation.StartAnalysis(0, TestDiagram.At(5, 0));
             Assert.Empty(calculation.GetTrainIDs());
+
+            // 23:00ちょうどに出て0時をまたぐ列車は、0:01にも走っている
+            TestDiagram.AddTrain(dgInfo, true, "901", 0, 23, 0, 0, 6);
+            calculation.StartAnalysis(0, TestDiagram.At(0, 1));
+            Assert.Equal(new[] { "901" }, calculation.GetTrainIDs().ToArray());
         }
 
         [Fact]

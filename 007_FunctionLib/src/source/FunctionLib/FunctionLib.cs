@@ -170,7 +170,7 @@ namespace FunctionLib
 		public bool CompareTimes(DateTime earliertime, DateTime latertime, bool bequal)
 		{
 			bool bresult;
-			if (earliertime > new DateTime(FixedValues.DEFAULT_YEAR, FixedValues.DEFAULT_MONTH, FixedValues.DEFAULT_DAY, 23, 0, 0)
+			if (earliertime >= new DateTime(FixedValues.DEFAULT_YEAR, FixedValues.DEFAULT_MONTH, FixedValues.DEFAULT_DAY, 23, 0, 0)
 			    && earliertime < new DateTime(FixedValues.DEFAULT_YEAR, FixedValues.DEFAULT_MONTH, FixedValues.DEFAULT_DAY, 23, 59, 59)
 			    && latertime >= new DateTime(FixedValues.DEFAULT_YEAR, FixedValues.DEFAULT_MONTH, FixedValues.DEFAULT_DAY, 0, 0, 0)
 			    && latertime < new DateTime(FixedValues.DEFAULT_YEAR, FixedValues.DEFAULT_MONTH, FixedValues.DEFAULT_DAY, 1, 0, 0))
