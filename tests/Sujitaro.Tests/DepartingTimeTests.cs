@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using DiagramInfo;
 using Xunit;
 
 namespace Sujitaro.Tests
@@ -19,9 +21,9 @@ namespace Sujitaro.Tests
         }
 
         /// <summary>
-        /// cfg.txtのあるフォルダで開き、Load後の乗車機会（列車ID順の出発時刻）と表示されたメッセージを返す
+        /// cfg.txtのあるフォルダで開き、Load後の乗車機会（列車ID順の出発時刻）と表示されたメッセージ、表示中の列車を返す
         /// </summary>
-        private static Dictionary<int, DateTime> OpenInFolder(string sFolder, List<string> messages)
+        private static Dictionary<int, DateTime> OpenInFolder(string sFolder, List<string> messages, List<string> shownTrains = null)
         {
             string sCurrent = Directory.GetCurrentDirectory();
             Directory.SetCurrentDirectory(sFolder);
@@ -33,6 +35,8 @@ namespace Sujitaro.Tests
                     form.Show();
                     Application.DoEvents();
                     messages.AddRange(watcher.Texts);
+                    TrainItem shown = (TrainItem)MainWindow.Field(form, "curTrainItem");
+                    shownTrains?.Add(shown?.ID);
                     return (Dictionary<int, DateTime>)MainWindow.Field(form, "tripChances");
                 }
             }
@@ -42,11 +46,42 @@ namespace Sujitaro.Tests
             }
         }
 
-        private static string CreateFolderWithDiagram()
+        private static string CreateFolderWithDiagram(DiagramInfoInterface dgInfo = null)
         {
             string sFolder = TestDiagram.CreateTempFolder();
-            TestDiagram.CreateSmall().OnSave(Path.Combine(sFolder, "dia.xml"));
+            (dgInfo ?? TestDiagram.CreateSmall()).OnSave(Path.Combine(sFolder, "dia.xml"));
             return sFolder;
+        }
+
+        [Fact]
+        public void TripChancesWithAChangeOfTrainAreFound()
+        {
+            // 201は西浜止まり、203に乗り換えて港へ。205は港まで直通
+            DiagramInfoInterface dgInfo = TestDiagram.CreateStationsOnly();
+            TestDiagram.AddTrain(dgInfo, true, "201", 0, 6, 0, 6, 6, 6, 12);
+            TestDiagram.AddTrain(dgInfo, true, "203", 0, -1, 0, -1, 0, 6, 20, 6, 26);
+            TestDiagram.AddTrain(dgInfo, true, "205", 0, 7, 0, 7, 6, -1, 0, 7, 18);
+            string sFolder = WriteConfig(CreateFolderWithDiagram(dgInfo), "[ファイル]", "dia.xml", "[出発駅]", "中央", "[到着駅]", "港", "[駅までの所要時間]", "00:05:00");
+
+            Dictionary<int, DateTime> chances = OpenInFolder(sFolder, new List<string>());
+
+            Assert.Equal(new[] { TestDiagram.At(6, 6), TestDiagram.At(7, 6) }, chances.Values.ToArray());
+        }
+
+        [Fact]
+        public void AfterTheLastTripOfTheDayTheFirstOneOfTheNextDayIsShown()
+        {
+            // 中央を20分前に出た列車だけのダイヤグラム
+            DateTime departure = DateTime.Now.AddMinutes(-20);
+            DateTime arrival = departure.AddMinutes(1);
+            DiagramInfoInterface dgInfo = TestDiagram.CreateStationsOnly();
+            TestDiagram.AddTrain(dgInfo, true, "301", 0, -1, 0, departure.Hour, departure.Minute, -1, 0, arrival.Hour, arrival.Minute);
+            string sFolder = WriteConfig(CreateFolderWithDiagram(dgInfo), "[ファイル]", "dia.xml", "[出発駅]", "中央", "[到着駅]", "港", "[駅までの所要時間]", "00:05:00");
+            List<string> shownTrains = new List<string>();
+
+            OpenInFolder(sFolder, new List<string>(), shownTrains);
+
+            Assert.Equal(new[] { "301" }, shownTrains);
         }
 
         [Fact]

@@ -27,7 +27,6 @@ namespace DepartingTime
         private DiagramInfoInterface dgInfoIntfc;
         private TripAnalysis tripAnalysis;
         private TempDiagramInfoInterface tempDgInfoIntfc;
-        private FunctionLibInterface funcLibIntfc;
 
         private System.Windows.Forms.PictureBox pictureBox1;
         private System.Windows.Forms.Timer timer1;
@@ -52,7 +51,6 @@ namespace DepartingTime
                 dgInfoIntfc = new DiagramInfoInterface();
                 tempDgInfoIntfc = new TempDiagramInfoInterface(dgInfoIntfc);
                 tripAnalysis = new TripAnalysis(dgInfoIntfc, tempDgInfoIntfc);
-                funcLibIntfc = new FunctionLibInterface();
 
                 result = true;
             }
@@ -208,7 +206,7 @@ namespace DepartingTime
 
                 DateTime nextTime = currentTime;
 
-                for (idx = nCurTripChanceID; idx < tripAnalysis.GetTripCount(); idx++)
+                for (idx = 0; idx < tripAnalysis.GetTripCount(); idx++)
                 {
                     depTime = new DateTime(0);
                     if (tripChances.ContainsKey(idx))
@@ -218,16 +216,22 @@ namespace DepartingTime
                     depTime = depTime - configFileInfo.requiredTimeToStation;
 
                     //今の時間よりもあとならば、ループ抜ける
-                    if (funcLibIntfc.CompareTimes(nextTime, depTime, true))
+                    if (nextTime <= depTime)
                     {
-                        if (nCurTripChanceID != idx || curTrainItem == null)
-                        {
-                            nCurTripChanceID = idx;
-                            curTrainItem = GetTrainItemFromTrnID(tripAnalysis.GetTrainID(idx, 0));
-                        }
-
                         break;
                     }
+                }
+
+                //今日の列車がもうなければ、翌日の最初の列車
+                if (idx == tripAnalysis.GetTripCount())
+                {
+                    idx = 0;
+                }
+
+                if (nCurTripChanceID != idx || curTrainItem == null)
+                {
+                    nCurTripChanceID = idx;
+                    curTrainItem = GetTrainItemFromTrnID(tripAnalysis.GetTrainID(idx, 0));
                 }
 
                 if (curTrainItem != null)
@@ -342,6 +346,8 @@ namespace DepartingTime
                     }
                     else
                     {
+                        // 乗換えの列車を探せるように、駅ごとの発車時刻と待避の情報を作る
+                        tempDgInfoIntfc.InitializeTempDiagramInfo();
                         tripAnalysis.StartAnalysis(true, configFileInfo.StartStnName, configFileInfo.EndStnName, 0, 0, 23, 59);
 
                         int tripCount = tripAnalysis.GetTripCount();
