@@ -202,7 +202,7 @@ namespace DepartingTime
             else
             {
                 DateTime tmpTime = System.DateTime.Now;
-                DateTime currentTime = new DateTime(2009, 1, 1, DateTime.Now.Hour, DateTime.Now.Minute, tmpTime.Second);
+                DateTime currentTime = new DateTime(FixedValues.DEFAULT_YEAR, FixedValues.DEFAULT_MONTH, FixedValues.DEFAULT_DAY, tmpTime.Hour, tmpTime.Minute, tmpTime.Second);
 
                 DateTime nextTime = currentTime;
 
