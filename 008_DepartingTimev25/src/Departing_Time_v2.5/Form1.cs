@@ -168,7 +168,7 @@ namespace DepartingTime
         private void DrawNextTrainInfo(Graphics g)
         {
             int idx;
-            string startStnName = null;
+            string destStnName = null;
             DateTime depTime;
             string resultInfo = null;
             string tmpStr2 = null;
@@ -243,23 +243,23 @@ namespace DepartingTime
                     tmpStr2 = dgInfoIntfc.dgSetting.GetTrainTypeString(type);
                     if (curTrainItem.IsDown)
                     {
-                        startStnName = curTrainItem.GetStartStopStationsInfo().EndStnName;
+                        destStnName = curTrainItem.GetStartStopStationsInfo().EndStnName;
                     }
                     else
                     {
-                        startStnName = curTrainItem.GetStartStopStationsInfo().StartStnName;
+                        destStnName = curTrainItem.GetStartStopStationsInfo().StartStnName;
                     }
 
-                    if (startStnName.Length > 5)
+                    if (destStnName.Length > 5)
                     {
-                        startStnName = startStnName.Substring(0, 5);
+                        destStnName = destStnName.Substring(0, 5);
                     }
                     tmpStr3 = "行";
                     if (curTrainItem.ToOther_End)
                     {
                         tmpStr3 = "方面行";
                     }
-                    resultInfo = tmpStr2 + " " + startStnName + tmpStr3;
+                    resultInfo = tmpStr2 + " " + destStnName + tmpStr3;
                     g.DrawString(resultInfo, bigFont2, brownBrush, 30, 60);
 
                     currentTime = tripChances[nCurTripChanceID];
