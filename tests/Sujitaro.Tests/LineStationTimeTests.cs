@@ -80,6 +80,28 @@ namespace Sujitaro.Tests
         }
 
         [Fact]
+        public void RenamedStationKeepsTheTimesOfTheTrains()
+        {
+            using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
+            {
+                using (DialogWatcher.Answering(dialog =>
+                {
+                    DataGridView view = DialogWatcher.Find<DataGridView>(dialog, "dataGridView1");
+                    view.CurrentCell = view[1, 1];
+                    view.CurrentCell.Value = "中央町";
+                    DialogWatcher.Click(dialog, "OkButton");
+                }))
+                {
+                    main.ClickMenu("MainMenuItem_EditStation");
+                }
+
+                Assert.Equal(new[] { "東町", "中央町", "西浜", "港" }, main.DgInfo.GetAllStationNames().ToArray());
+                Assert.Equal(TestDiagram.At(6, 6), main.Train(true, 0).GetTime(true, "中央町"));
+                Assert.Equal(TestDiagram.At(6, 44), main.Train(false, 0).GetTime(true, "中央町"));
+            }
+        }
+
+        [Fact]
         public void StationDrawingShowsTheLinkedImageOrSaysThereIsNone()
         {
             string sImage = System.IO.Path.Combine(TestDiagram.CreateTempFolder(), "drawing.png");

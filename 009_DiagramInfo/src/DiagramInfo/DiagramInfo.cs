@@ -656,6 +656,17 @@ namespace DiagramInfo
                     lineInfoList.Add(newinfo);
                 }
 
+                // 名前を変えた駅の時刻は新しい名前に移す
+                foreach (KeyValuePair<string, string> renamed in frm.GetRenamedStations())
+                {
+                    foreach (bool bIsDown in new bool[] { true, false })
+                    {
+                        foreach (TrainItem item in trainInfo.GetTrains(bIsDown))
+                        {
+                            item.ModifyStationName(renamed.Key, renamed.Value);
+                        }
+                    }
+                }
                 trainInfo.SetupStartStopStationsInfo(lineInfoList);
                 trainInfo.CleanupUnnecessaryTimeInfo(GetAllStationNames());
                 carMgmtLib.CleanupUnnecessaryInfo(trainInfo, true, null, GetAllStationNames());

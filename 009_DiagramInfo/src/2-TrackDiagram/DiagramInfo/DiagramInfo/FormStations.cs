@@ -15,6 +15,9 @@ namespace DiagramInfo
         private List<LineInfo> modLineInfoList;
         private int nCurPageID;
 
+        // 名前を変えた駅（変更前の名前、変更後の名前）を変えた順に
+        private List<KeyValuePair<string, string>> renamedStations = new List<KeyValuePair<string, string>>();
+
         // 現在の言語情報
         private CultureInfo m_Culture;
 
@@ -519,6 +522,7 @@ namespace DiagramInfo
             {
                 if (nCol == 1)
                 {
+                    renamedStations.Add(new KeyValuePair<string, string>(stationInfo.GetStation(nStationRowID).Name, strValue));
                     stationInfo.ModifyStationName(nStationRowID, stationInfo.GetStation(nStationRowID).Name, 
                                                   strValue, 
                                                   stationInfo.GetStation(nStationRowID).Distance, 
@@ -1188,6 +1192,10 @@ namespace DiagramInfo
             if (nID >= 0 && nID < this.modLineInfoList.Count)
                 return this.modLineInfoList[nID];
             return null;
+        }
+        public List<KeyValuePair<string, string>> GetRenamedStations()
+        {
+            return this.renamedStations;
         }
 
         #region イベント
