@@ -223,6 +223,32 @@ namespace Sujitaro.Tests
 
                 Assert.Equal(TestDiagram.At(6, 58), main.Train(true, 0).GetTime(true, "中央"));
                 Assert.Equal(TestDiagram.At(7, 3), main.Train(true, 0).GetTime(false, "西浜"));
+
+                // 23時台のあとの分だけの入力は0時台
+                TypeIntoCell(main.GridView(true), 0, 2, "2355");
+                TypeIntoCell(main.GridView(true), 0, 4, "5");
+                Assert.Equal(TestDiagram.At(0, 5), main.Train(true, 0).GetTime(true, "港"));
+            }
+        }
+
+        [Fact]
+        public void TimesShownWithSecondsAreTakenAsTheyAreShown()
+        {
+            DiagramInfoInterface source = TestDiagram.CreateStationsOnly();
+            source.TSetting.SecondDisplayType = true;
+            TestDiagram.AddTrain(source, true, "101", 0, 6, 30);
+            using (MainWindow main = new MainWindow(source))
+            {
+                main.ClickMenu("MainMenuItem_EditTimeAutomaticComplement");
+
+                // セルの表示（630-00）のまま確定しても時刻は変わらない
+                Assert.Equal("630-00", main.GridView(true).GetCellValue(3, 1));
+                TypeIntoCell(main.GridView(true), 0, 0, "630-00");
+                Assert.Equal(TestDiagram.At(6, 30), main.Train(true, 0).GetTime(true, "東町"));
+
+                // 上の時刻（630-00）から時を補う
+                TypeIntoCell(main.GridView(true), 0, 1, "45");
+                Assert.Equal(TestDiagram.At(6, 45), main.Train(true, 0).GetTime(true, "中央"));
             }
         }
     }

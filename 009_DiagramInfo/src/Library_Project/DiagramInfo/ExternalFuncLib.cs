@@ -119,6 +119,9 @@ namespace DiagramInfo
                     strTimeValue = strTimeValue.Substring(1, strTimeValue.Length - 2);
                 }
             }
+            // 秒を表示したときの「-」を抜き去る（645-30 → 64530）
+            strTimeValue = strTimeValue.Replace("-", "");
+
 
             // 鈴速入力補完ありのチェックが付いていたら、変更内容を補正する
             if (bIsAutomaticComplement)
@@ -222,7 +225,7 @@ namespace DiagramInfo
             // 発着を表す「-」については特別な処理を行う（抜き去る）
             if (time.Contains("-"))
             {
-                time = time.Substring(0, 4) + time.Substring(5, 2);
+                time = time.Replace("-", "");
             }
             return time;
         }
@@ -261,9 +264,9 @@ namespace DiagramInfo
                     int nTmpM = -1;
                     if (Int32.TryParse(strH, out nTmpH) && Int32.TryParse(strM, out nTmpM))
                     {
-                        if (nTmpM > nTmpValue && nTmpH <= 22)
+                        if (nTmpM > nTmpValue)
                         {
-                            value = (nTmpH + 1).ToString("00") + nTmpValue.ToString("00");
+                            value = ((nTmpH + 1) % 24).ToString("00") + nTmpValue.ToString("00");
                         }
                         else
                         {
