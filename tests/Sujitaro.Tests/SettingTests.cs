@@ -85,6 +85,39 @@ namespace Sujitaro.Tests
         }
 
         [Fact]
+        public void DeletedTrainTypeLeavesNoTrainOfIt()
+        {
+            // 4番目の種別（特急）の列車105
+            DiagramInfoInterface source = TestDiagram.CreateSmall();
+            List<TrainTypeSetting> types = source.dgSetting.GetTrainTypeSettings();
+            types.Add(new TrainTypeSetting("特急", System.Drawing.Color.Red, DiagramEnums.LineType.ThickSolid, DiagramEnums.StopPassType.ArrowStopPass));
+            source.dgSetting.UpdateTrainTypeSetting(types);
+            TestDiagram.AddTrain(source, true, "105", 3, 8, 0, 8, 5, 8, 10, 8, 15);
+            using (MainWindow main = new MainWindow(source))
+            {
+                using (DialogWatcher.Answering(dialog =>
+                {
+                    if (dialog is FormTrainSetting)
+                    {
+                        DialogWatcher.Find<TabControl>(dialog, "tabControl1").SelectedIndex = 3;
+                        DialogWatcher.Click(dialog, "DeleteButton");
+                        DialogWatcher.Click(dialog, "OKButton");
+                    }
+                    else
+                    {
+                        dialog.DialogResult = DialogResult.Yes;
+                    }
+                }))
+                {
+                    main.ClickMenu("MainMenuItem_SettingTrainType");
+                }
+
+                Assert.Equal(3, main.DgInfo.dgSetting.GetTrainTypes().Count);
+                Assert.Equal(0, main.Train(true, 2).Type);
+            }
+        }
+
+        [Fact]
         public void TrainLocationFollowsTheTimetable()
         {
             DiagramInfoInterface dgInfo = TestDiagram.CreateSmall();

@@ -1118,6 +1118,15 @@ namespace DiagramInfo
             if (dr == DialogResult.OK)
             {
                 dgSetting.UpdateTrainTypeSetting(frmTrainSetting.TrainTypes);
+                // 並べ替えた種別は新しい番号に、削除した種別は最初の種別にする
+                foreach (bool bIsDown in new bool[] { true, false })
+                {
+                    foreach (TrainItem item in trainInfo.GetTrains(bIsDown))
+                    {
+                        item.Type = Math.Max(frmTrainSetting.TrainTypeIDs.IndexOf(item.Type), 0);
+                    }
+                }
+                dgSetting.DefaultTrainType = Math.Max(frmTrainSetting.TrainTypeIDs.IndexOf(dgSetting.DefaultTrainType), 0);
                 Modified = true;
             }
             return dr;

@@ -98,6 +98,17 @@ namespace DiagramInfo
 			}
 		}
 
+		/// <summary>
+		/// Train type number before editing, in the order of the edited data (new types are numbered after the old ones).
+		/// </summary>
+		public List<int> TrainTypeIDs
+		{
+			get
+			{
+				return this.traintypeids;
+			}
+		}
+
 		#endregion
 
 		#region Methods
