@@ -189,6 +189,22 @@ namespace Sujitaro.Tests
         }
 
         [Fact]
+        public void TimeTypedIntoTheGapOfATrainToAnotherLineJoinsItsLine()
+        {
+            DiagramInfoInterface source = TestDiagram.CreateStationsOnly();
+            TestDiagram.AddTrain(source, true, "201", 0, 6, 0, 6, 6, -1, 0, 6, 20).ToOther_Middle = true;
+            using (MainWindow main = new MainWindow(source))
+            {
+                Assert.True(main.Train(true, 0).IsMiddleStartStation("中央"));
+
+                TypeIntoCell(main.GridView(true), 0, 2, "612");
+
+                Assert.False(main.Train(true, 0).IsMiddleStartStation("中央"));
+                Assert.False(main.Train(true, 0).IsMiddleEndStation("港"));
+            }
+        }
+
+        [Fact]
         public void TextThatIsNotATimeDeletesTheTimeAndATimeOutOfRangeIsRefused()
         {
             using (MainWindow main = OpenWithOneTrain())

@@ -107,6 +107,30 @@ namespace Sujitaro.Tests
         }
 
         [Fact]
+        public void MergeKeepsATrainThatRunsOntoABranch()
+        {
+            DiagramInfoInterface source = TestDiagram.CreateStationsOnly();
+            TestDiagram.AddBranch(source, "Hill", "中央", "B1");
+            TestDiagram.AddTrainThrough(source, true, "201", 0, new[] { "東町", "中央", "B1" }, 6, 0, 6, 6, 6, 12);
+            TestDiagram.AddTrain(source, true, "202", 0, -1, 0, -1, 0, 6, 15, 6, 20);
+            using (MainWindow main = new MainWindow(source))
+            {
+                main.Select(true, (0, 0), (1, 2));
+                using (DialogWatcher.Answering(dialog =>
+                {
+                    DialogWatcher.AllControls(dialog).OfType<ComboBox>().Single().SelectedIndex = 0;
+                    DialogWatcher.Click(dialog, "OKButton");
+                }))
+                {
+                    main.ClickMenu("MainMenuItem_EditTrainMerge");
+                }
+
+                Assert.Equal(new[] { "201" }, main.DgInfo.GetTrainInfo().GetTrains(true).Select(t => t.ID).ToArray());
+                Assert.Equal(TestDiagram.At(6, 15), main.Train(true, 0).GetTime(true, "西浜"));
+            }
+        }
+
+        [Fact]
         public void ToOtherLineAndSortChangeTheSelectedTrains()
         {
             using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))

@@ -58,6 +58,8 @@ namespace DiagramInfo
         {
             strStartStnName = "";
             strEndStnName = "";
+            strMiddleStartStnName = "";
+            strMiddleEndStnName = "";
             toOtherStnNameDic.Clear();
             fromOtherStnNameDic.Clear();
             bIsMidnightTrain = false;

@@ -829,6 +829,7 @@ namespace DiagramInfo
 
             if (mergedTrainItem != null)
             {
+                mergedTrainItem.ClearAllStSpStnInfo();
                 mergedTrainItem.SetupStartStopStationsInfo(lineInfoList);
             }
 
