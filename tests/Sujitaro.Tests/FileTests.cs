@@ -129,7 +129,7 @@ namespace Sujitaro.Tests
         }
 
         [Fact]
-        public void OuDiaTrainsWithoutNumberAreOpened()
+        public void OuDiaTrainsWithoutNumberAreOpenedEditedAndSaved()
         {
             string sFile = WriteOuDia(
                 new[] { "Ressya.", "Houkou=Kudari", "Syubetsu=0", "EkiJikoku=1;/800,1;808/810,1;820/", ".",
@@ -141,6 +141,26 @@ namespace Sujitaro.Tests
 
                 Assert.Equal(2, main.DgInfo.GetTrainInfo().GetTrainCount(true));
                 Assert.Equal("900", main.GridView(true).GetCellValue(4, 2));
+
+                // 番号のない列車のまま.xmlに保存して開き直す
+                Assert.Equal(2, TestDiagram.SaveAndOpen(main.DgInfo).GetTrainInfo().GetTrainCount(true));
+
+                // 番号のない列車どうしでも列車の変更・番号の一括付与ができる
+                main.Select(true, (0, 0));
+                using (DialogWatcher.Answering(dialog => DialogWatcher.Click(dialog, "OKButton")))
+                {
+                    main.ClickMenu("MainMenuItem_EditTrainModify");
+                }
+                main.Select(true, (0, 0), (1, 0));
+                using (DialogWatcher.Answering(dialog =>
+                {
+                    DialogWatcher.Find<TextBox>(dialog, "NumberTextBox").Text = "701";
+                    DialogWatcher.Click(dialog, "OKButton");
+                }))
+                {
+                    main.ClickMenu("MainMenuItem_EditTrainModifyAllTrainNumber");
+                }
+                Assert.Equal(new[] { "701", "703" }, main.DgInfo.GetTrainInfo().GetTrains(true).Select(t => t.ID).ToArray());
             }
         }
 

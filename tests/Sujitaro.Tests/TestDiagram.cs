@@ -119,7 +119,11 @@ namespace Sujitaro.Tests
             string sFile = Path.Combine(CreateTempFolder(), "saved.xml");
             dgInfo.OnSave(sFile);
             DiagramInfoInterface opened = new DiagramInfoInterface();
-            Xunit.Assert.True(opened.OnOpenFile(sFile));
+            // 開けなかったときのメッセージは閉じて、失敗として返す
+            using (new DialogWatcher())
+            {
+                Xunit.Assert.True(opened.OnOpenFile(sFile));
+            }
             return opened;
         }
 

@@ -239,14 +239,14 @@ namespace DiagramInfo
             {
                 foreach (TrainItem item in trainsdown)
                 {
-                    trainDic.Add(item.ID, item);
+                    trainDic[item.ID] = item;
                 }
             }
             else
             {
                 foreach (TrainItem item in trainsup)
                 {
-                    trainDic.Add(item.ID, item);
+                    trainDic[item.ID] = item;
                 }
             }
 

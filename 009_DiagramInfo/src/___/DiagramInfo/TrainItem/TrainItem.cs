@@ -494,7 +494,7 @@ namespace DiagramInfo {
             XmlElement xmltd = (XmlElement)xmltm.NextSibling;
 
             // 列車情報の読み込み
-            ID = xmlid.FirstChild.Value;
+            ID = xmlid.InnerText;
             if (xmln.FirstChild != null) {
                 Name = xmln.FirstChild.Value;
             } else {

@@ -737,26 +737,26 @@ namespace DiagramInfo
 
             foreach (TrainItem item in trainsdown)
             {
-                trnidDic.Add(item.ID, true);
+                trnidDic[item.ID] = true;
 
                 if (trnSplitMergeInfo.GetItemCount(item.ID) > 0)
                 {
                     for (int i = 0; i < trnSplitMergeInfo.GetItemCount(item.ID); ++i)
                     {
-                        trnidDic.Add(item.ID + cSubcarsKeyString + (i + 1).ToString(), true);
+                        trnidDic[item.ID + cSubcarsKeyString + (i + 1).ToString()] = true;
                     }
                 }
             }
 
             foreach (TrainItem item in trainsup)
             {
-                trnidDic.Add(item.ID, true);
+                trnidDic[item.ID] = true;
 
                 if (trnSplitMergeInfo.GetItemCount(item.ID) > 0)
                 {
                     for (int i = 0; i < trnSplitMergeInfo.GetItemCount(item.ID); ++i)
                     {
-                        trnidDic.Add(item.ID + cSubcarsKeyString + (i + 1).ToString(), true);
+                        trnidDic[item.ID + cSubcarsKeyString + (i + 1).ToString()] = true;
                     }
                 }
             }
