@@ -69,6 +69,17 @@ namespace Sujitaro.Tests
                 Assert.Single(watcher.Texts);
             }
             Assert.Equal(sBefore, Describe(dgInfo));
+
+            // 列車の途中で読めなくなるダイヤグラムのファイル
+            string sBroken = Path.Combine(TestDiagram.CreateTempFolder(), "broken.xml");
+            dgInfo.OnSave(sBroken);
+            File.WriteAllText(sBroken, File.ReadAllText(sBroken).Replace("<Typ>0</Typ>", "<Typ>x</Typ>"));
+            using (DialogWatcher watcher = new DialogWatcher())
+            {
+                Assert.False(dgInfo.OnOpenFile(sBroken));
+                Assert.Single(watcher.Texts);
+            }
+            Assert.Equal(sBefore, Describe(dgInfo));
         }
 
         /// <summary>

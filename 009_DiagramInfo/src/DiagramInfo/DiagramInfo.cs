@@ -686,6 +686,8 @@ namespace DiagramInfo
         {
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
+            // 途中で読めなくなったときに戻す、今のダイヤグラム
+            XmlDocument current = GetXmlDocument();
             try
             {
                 doc.Load(fileName);
@@ -697,6 +699,7 @@ namespace DiagramInfo
             catch (Exception e)
             {
                 MessageBox.Show("ファイル読み込みに失敗しました\r\nファイル形式が異なっている可能性があります\r\n" + e.Message, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                SetXmlDocument(current);
                 return false;
             }
             tmpStnInfoMgmt.UpdateAllValues(lineInfoList);
