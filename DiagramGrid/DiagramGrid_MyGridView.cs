@@ -1513,6 +1513,7 @@ namespace DiagramGrid
 
                 dgInfoIntfc.GetTrainInfo().DeleteThisTrain(trainItem);
             }
+            dgInfoIntfc.CarMgmtLib.CarMgmtInfo.ClearUnneccessaryInfo(dgInfoIntfc.GetTrainInfo().GetTrains(true), dgInfoIntfc.GetTrainInfo().GetTrains(false), dgInfoIntfc.CarMgmtLib.TrnSplitMergeInfo);
 
             dgInfoIntfc.Modified = true;
 

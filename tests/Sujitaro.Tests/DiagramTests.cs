@@ -133,7 +133,10 @@ namespace Sujitaro.Tests
         [Fact]
         public void ContextMenuSetsTheStopTimeAndDeletesStopsAndTrains()
         {
-            using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
+            DiagramInfoInterface source = TestDiagram.CreateSmall();
+            // 101は港で102に折り返す
+            Assert.True(source.CarMgmtLib.CarMgmtInfo.AddCarManagementInfo(new List<TrainItem> { source.GetTrainInfo().GetTrain(true, 0), source.GetTrainInfo().GetTrain(false, 0) }, -1, -1, source.CarMgmtLib.TrnSplitMergeInfo));
+            using (MainWindow main = new MainWindow(source))
             {
                 DiagramPictureBoxInterface dgPct = main.Get<DiagramPictureBoxInterface>("dgPctIntfc");
                 main.ClickDiagram(TestDiagram.X(6, 6), TestDiagram.Y(1));
@@ -165,6 +168,7 @@ namespace Sujitaro.Tests
                 }
                 Assert.Equal(new[] { "103" }, main.DgInfo.GetTrainInfo().GetTrains(true).Select(t => t.ID).ToArray());
                 Assert.Equal(0, dgPct.DDrawingInfo.GetSelectedTrainCount());
+                Assert.Null(main.DgInfo.CarMgmtLib.CarMgmtInfo.FindCarManagementItem("101"));
             }
         }
         [Fact]
@@ -266,6 +270,9 @@ namespace Sujitaro.Tests
             DiagramInfoInterface source = TestDiagram.CreateStationsOnly();
             TestDiagram.AddTrain(source, true, "201", 0, 6, 0, 6, 6);
             TestDiagram.AddTrain(source, true, "202", 0, -1, 0, 6, 10, 6, 15, 6, 20);
+            // 202は港で204に折り返す
+            TrainItem train204 = TestDiagram.AddTrain(source, false, "204", 0, 6, 30, 6, 37, 6, 44, 6, 51);
+            Assert.True(source.CarMgmtLib.CarMgmtInfo.AddCarManagementInfo(new List<TrainItem> { source.GetTrainInfo().GetTrain(true, 1), train204 }, -1, -1, source.CarMgmtLib.TrnSplitMergeInfo));
             using (MainWindow main = new MainWindow(source))
             {
                 DiagramPictureBoxInterface dgPct = main.Get<DiagramPictureBoxInterface>("dgPctIntfc");
@@ -309,6 +316,7 @@ namespace Sujitaro.Tests
                     main.ClickMenu("contextMenuItem_TrainMerge");
                 }
                 Assert.Contains("D 201 type0 東町0600/0600 中央0606/0610 西浜0615/0615 港0620/0620", FileTests.Describe(main.DgInfo));
+                Assert.Null(main.DgInfo.CarMgmtLib.CarMgmtInfo.FindCarManagementItem("202"));
             }
         }
     }

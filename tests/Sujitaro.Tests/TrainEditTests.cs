@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -17,7 +18,10 @@ namespace Sujitaro.Tests
         [Fact]
         public void TrainsAreAddedModifiedAndDeleted()
         {
-            using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
+            DiagramInfoInterface source = TestDiagram.CreateSmall();
+            // 103は港で104に折り返す
+            Assert.True(source.CarMgmtLib.CarMgmtInfo.AddCarManagementInfo(new List<TrainItem> { source.GetTrainInfo().GetTrain(true, 1), source.GetTrainInfo().GetTrain(false, 1) }, -1, -1, source.CarMgmtLib.TrnSplitMergeInfo));
+            using (MainWindow main = new MainWindow(source))
             {
                 main.Select(true, (0, 0));
                 main.ClickMenu("MainMenuItem_EditTrainAdd");
@@ -44,6 +48,7 @@ namespace Sujitaro.Tests
                     main.ClickMenu("MainMenuItem_EditTrainDeleteSelectedItem");
                 }
                 Assert.Equal(new[] { "Train[1]" }, main.DgInfo.GetTrainInfo().GetTrains(true).Select(t => t.ID).ToArray());
+                Assert.Null(main.DgInfo.CarMgmtLib.CarMgmtInfo.FindCarManagementItem("103"));
 
                 main.Get<TabControl>("tabControl1").SelectedIndex = 1;
                 using (DialogWatcher.Answering(DialogResult.Yes))
@@ -89,6 +94,9 @@ namespace Sujitaro.Tests
             DiagramInfoInterface source = TestDiagram.CreateStationsOnly();
             TestDiagram.AddTrain(source, true, "201", 0, 6, 0, 6, 6);
             TestDiagram.AddTrain(source, true, "202", 0, -1, 0, 6, 10, 6, 15, 6, 20);
+            // 202は港で204に折り返す
+            TrainItem train204 = TestDiagram.AddTrain(source, false, "204", 0, 6, 30, 6, 37, 6, 44, 6, 51);
+            Assert.True(source.CarMgmtLib.CarMgmtInfo.AddCarManagementInfo(new List<TrainItem> { source.GetTrainInfo().GetTrain(true, 1), train204 }, -1, -1, source.CarMgmtLib.TrnSplitMergeInfo));
             using (MainWindow main = new MainWindow(source))
             {
                 main.Select(true, (0, 0), (1, 1));
@@ -103,6 +111,7 @@ namespace Sujitaro.Tests
 
                 Assert.Equal(1, main.DgInfo.GetTrainInfo().GetTrainCount(true));
                 Assert.Contains("D 201 type0 東町0600/0600 中央0606/0610 西浜0615/0615 港0620/0620", FileTests.Describe(main.DgInfo));
+                Assert.Null(main.DgInfo.CarMgmtLib.CarMgmtInfo.FindCarManagementItem("202"));
             }
         }
 

@@ -837,6 +837,7 @@ namespace DiagramInfo
             }
 
             carMgmtLib.CleanupUnnecessaryInfo_MyGridView(trainInfo, bIsDown, selectedTrainIDArray, GetAllStationNames());
+            carMgmtLib.CarMgmtInfo.ClearUnneccessaryInfo(trainInfo.GetTrains(true), trainInfo.GetTrains(false), carMgmtLib.TrnSplitMergeInfo);
 
             Modified = true;
 
@@ -877,6 +878,7 @@ namespace DiagramInfo
             trainInfo.SetupStartStopStationsInfo(lineInfoList);
             carMgmtLib.CleanupUnnecessaryInfo(trainInfo, true, null, GetAllStationNames());
             carMgmtLib.CleanupUnnecessaryInfo(trainInfo, false, null, GetAllStationNames());
+            carMgmtLib.CarMgmtInfo.ClearUnneccessaryInfo(trainInfo.GetTrains(true), trainInfo.GetTrains(false), carMgmtLib.TrnSplitMergeInfo);
 
             Modified = true;
 
@@ -1097,6 +1099,7 @@ namespace DiagramInfo
                 }
             }
 
+            carMgmtLib.CarMgmtInfo.ClearUnneccessaryInfo(trainInfo.GetTrains(true), trainInfo.GetTrains(false), carMgmtLib.TrnSplitMergeInfo);
             Modified = true;
             return deletedTrainIDs;
         }
