@@ -46,6 +46,11 @@ namespace Sujitaro.Tests
 
                 main.Select(true, (1, 4));
                 main.DgInfo.Modified = false;
+                using (DialogWatcher.Answering(DialogResult.No))
+                {
+                    main.ClickMenu("MainMenuItem_EditTimeDelete");
+                }
+                Assert.False(main.DgInfo.Modified);
                 using (DialogWatcher.Answering(DialogResult.Yes))
                 {
                     main.ClickMenu("MainMenuItem_EditTimeDelete");
@@ -62,6 +67,14 @@ namespace Sujitaro.Tests
             TestDiagram.AddTrain(source, true, "901", 0, 23, 50, 23, 56, 0, 2, 0, 8);
             using (MainWindow main = new MainWindow(source))
             {
+                // 取消なら何も変えない
+                main.Select(true, (0, 0), (0, 1));
+                using (DialogWatcher.Answering(dialog => DialogWatcher.Click(dialog, "CancelButton")))
+                {
+                    main.ClickMenu("MainMenuItem_EditTimeModifyAll");
+                }
+                Assert.False(main.DgInfo.Modified);
+
                 // 繰り下げ 15分：23:50→0:05
                 main.Select(true, (0, 0), (0, 1));
                 using (DialogWatcher.Answering(dialog =>

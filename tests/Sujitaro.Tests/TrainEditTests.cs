@@ -210,6 +210,14 @@ namespace Sujitaro.Tests
         {
             using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
             {
+                // 取消なら何も変えない
+                main.Select(true, (0, 0));
+                using (DialogWatcher.Answering(dialog => DialogWatcher.Click(dialog, "CancelButton")))
+                {
+                    main.ClickMenu("MainMenuItem_EditTrainModifyAllPatternDiagram");
+                }
+                Assert.False(main.DgInfo.Modified);
+
                 main.Select(true, (0, 0));
                 using (DialogWatcher.Answering(dialog =>
                 {

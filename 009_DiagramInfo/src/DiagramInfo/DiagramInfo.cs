@@ -1262,7 +1262,8 @@ namespace DiagramInfo
             if (selectedTimeCellKeyStringArray == null)
                 return false;
 
-            externalFuncLib.TimeDelete_MyGridView(bIsDown, GetTrainInfo(), selectedTimeCellKeyStringArray);
+            if (!externalFuncLib.TimeDelete_MyGridView(bIsDown, GetTrainInfo(), selectedTimeCellKeyStringArray))
+                return false;
 
             for (int ii = 0; ii < selectedTimeCellKeyStringArray.Length; ii++)
             {
@@ -1289,11 +1290,12 @@ namespace DiagramInfo
             if (selectedTimeCellKeyStringArray == null)
                 return false;
 
-            externalFuncLib.AllTimeModification_MyGridView(
+            if (!externalFuncLib.AllTimeModification_MyGridView(
                             bIsDown,
                             GetTrainInfo(),
                             selectedTimeCellKeyStringArray,
-                            GetAllStationNames(), GetStationsDic());
+                            GetAllStationNames(), GetStationsDic()))
+                return false;
 
             for (int ii = 0; ii < selectedTimeCellKeyStringArray.Length; ii++)
             {

@@ -1008,8 +1008,9 @@ namespace DiagramInfo
                         trnInfo.GetTrain(bIsDown, nTrainID).DeleteThisTimeTableItem(strStaionName);
                     }
                 }
+                return true;
             }
-            return true;
+            return false;
         }
         /// <summary>
         /// DiagramEditViewのDataGridView上における当該列車の当該時刻上下変更操作を起こす
@@ -1068,8 +1069,9 @@ namespace DiagramInfo
                         }
                     }
                 }
+                return true;
             }
-            return true;
+            return false;
         }
 
         

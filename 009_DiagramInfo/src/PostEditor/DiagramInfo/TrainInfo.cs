@@ -1329,10 +1329,11 @@ namespace DiagramInfo
                     CreatePatternDiagram_MyGridView(bIsDown, selectedTrainIndexArray, ref selectedTrnIDArray,
                         form.Minute, form.Second, n, lineInfoList);
                 }
-            }
 
-            nAddedTrainCount = (selectedTrainIndexArray.Length * form.Repetition);
-            return true;
+                nAddedTrainCount = (selectedTrainIndexArray.Length * form.Repetition);
+                return true;
+            }
+            return false;
         }
 
         /// <summary>
