@@ -67,6 +67,13 @@ namespace Sujitaro.Tests
                 Assert.Equal(10, main.DgInfo.dgSetting.Scale);
                 Assert.Equal(6, main.DgInfo.dgSetting.StartHour);
 
+                // もう一度開いてそのままOKでも変わらない
+                using (DialogWatcher.Answering(dialog => DialogWatcher.Click(dialog, "OkButton")))
+                {
+                    main.ClickMenu("MainMenuItem_SettingDiagram");
+                }
+                Assert.Equal(6, main.DgInfo.dgSetting.StartHour);
+
                 // 自動列車：路線と列車の設定はOKで閉じる
                 List<string> titles = new List<string>();
                 using (DialogWatcher.Answering(dialog => { titles.Add(dialog.Name); DialogWatcher.Click(dialog, "OKButton"); }))

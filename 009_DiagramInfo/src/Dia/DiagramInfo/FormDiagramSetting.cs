@@ -124,13 +124,13 @@ namespace DiagramInfo {
 				ScaleComboBox.SelectedIndex = 3;
 			}
 			//全体倍率
-			ZoomNumericUpDown.Text = orgsetting.Zoom.ToString();
+			ZoomNumericUpDown.Value = orgsetting.Zoom;
 			//駅間隔倍率
-			StationsZoomNumericUpDown.Text = orgsetting.StationsZoom.ToString();
+			StationsZoomNumericUpDown.Value = orgsetting.StationsZoom;
 			//開始時刻
-			StartHourNumericUpDown.Text = orgsetting.StartHour.ToString();
+			StartHourNumericUpDown.Value = orgsetting.StartHour;
 			//終了時刻
-			EndHourNumericUpDown.Text = orgsetting.EndHour.ToString();
+			EndHourNumericUpDown.Value = orgsetting.EndHour;
 			//枠の色
 			FrameColorPictureBox.BackColor = orgsetting.FrameColor;
 			//列車番号を小さくするか
