@@ -269,7 +269,7 @@ namespace Sujitaro.Tests
                 main.Get<TabControl>("tabControl1").SelectedIndex = 1;
 
                 string sResult = ImportCSV(main,
-                    "列車番号,102,304,101\r\n列車種別,Exp.,,\r\n港,8:00,0900,1000\r\n西浜,0806,レ,\r\n西浜,0807-30,,\r\n中央,,0912,\r\n東町,0818,0920,1020\r\n", true);
+                    "列車番号,102,304,101\r\n列車種別,Exp.,,\r\n港,8:00,0900,001530\r\n西浜,0806,レ,\r\n西浜,0807-30,,\r\n中央,,0912,\r\n東町,0818,0920,020-30\r\n", true);
 
                 Assert.Contains("Existing train ID", sResult);
                 Assert.Equal(new[] { "102", "104", "304", "101" }, main.DgInfo.GetTrainInfo().GetTrains(false).Select(t => t.ID).ToArray());
@@ -277,6 +277,9 @@ namespace Sujitaro.Tests
                 Assert.Equal(new[] { "103" }, main.DgInfo.GetTrainInfo().GetTrains(true).Select(t => t.ID).ToArray());
                 Assert.Equal(4, main.GridView(true).ColCount);
                 Assert.Equal("103", main.GridView(true).GetCellValue(3, 0));
+                // 0時台の秒つきの時刻
+                Assert.Equal(TestDiagram.At(0, 15, 30), main.Train(false, 3).GetTime(true, "港"));
+                Assert.Equal(TestDiagram.At(0, 20, 30), main.Train(false, 3).GetTime(true, "東町"));
                 string sDescription = FileTests.Describe(main.DgInfo);
                 Assert.Contains("U 102 type1 東町0818/0818 西浜0806/0807 港0800/0800", sDescription);
                 Assert.Contains("U 304 type0 東町0920/0920 中央0912/0912 西浜0000/0000 港0900/0900", sDescription);

@@ -100,15 +100,19 @@ namespace DiagramInfo
             }
             else
             {
-                // 時刻表グリッドの秒表示（HHMM-SS）は秒の区切りを除き、HHMM・HHMMSSとして読む
+                // 時刻表グリッドの秒表示（HHMM-SS）は秒の区切りを除き、4桁まではHHMM、5桁からはHHMMSSとして読む（0時台の001530も）
+                string strDigits = strValue.Replace("-", "");
                 int nValue;
-                bParsed = Int32.TryParse(strValue.Replace("-", ""), out nValue) && nValue >= 0;
+                bParsed = Int32.TryParse(strDigits, out nValue) && nValue >= 0;
                 if (bParsed)
                 {
-                    int[] hms = new FunctionLibInterface().SplitTimeValue(nValue);
-                    nH = hms[0];
-                    nM = hms[1];
-                    nS = hms[2];
+                    if (strDigits.Length <= 4)
+                    {
+                        nValue *= 100;
+                    }
+                    nH = nValue / 10000;
+                    nM = nValue / 100 % 100;
+                    nS = nValue % 100;
                 }
             }
 
