@@ -92,6 +92,41 @@ namespace Sujitaro.Tests
         }
 
         [Fact]
+        public void AutomaticTrainRunningTimeAfterAPassageIsTheWholeSection()
+        {
+            using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
+            {
+                // 中央・西浜までの時間を入れ、東町から西浜まで中央を通過にして、西浜までの時間を9分にする
+                using (DialogWatcher.Answering(dialog =>
+                {
+                    DataGridView view = DialogWatcher.Find<DataGridView>(dialog, "dataGridView1");
+                    Action<int, string> type = (nRow, sText) =>
+                    {
+                        view.CurrentCell = view[1, nRow];
+                        view.BeginEdit(true);
+                        view.EditingControl.Text = sText;
+                        view.EndEdit();
+                    };
+                    type(1, "3-00");
+                    type(2, "4-00");
+                    view.ClearSelection();
+                    view[1, 0].Selected = true;
+                    view[1, 2].Selected = true;
+                    DialogWatcher.Click(dialog, "PassageButton");
+                    type(2, "9-00");
+                    DialogWatcher.Click(dialog, "OKButton");
+                }))
+                {
+                    main.ClickMenu("MainMenuItem_AutoTrainTrain");
+                }
+
+                Dictionary<string, AutomaticTimeItem> times = main.DgInfo.ATrnInfo.GetAutoTrainItem(true, main.DgInfo.dgSetting.GetTrainTypes()[0]).GetAutoTimes();
+                Assert.Equal(new TimeSpan(0, 9, 0), times.Values.Single(t => t.StartStnName == "東町" && t.EndStnName == "西浜").ReqTime);
+                Assert.DoesNotContain(times.Values, t => t.StartStnName == "中央");
+            }
+        }
+
+        [Fact]
         public void DeletedTrainTypeLeavesNoTrainOfIt()
         {
             // 4番目の種別（特急）の列車105

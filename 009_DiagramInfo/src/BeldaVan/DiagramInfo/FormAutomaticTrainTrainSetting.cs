@@ -254,7 +254,7 @@ namespace DiagramInfo
             string stnkind1="";
                 if(dataGridView1.Rows[nRow-1].Cells[1].Value !=null) 
                     stnkind1= dataGridView1.Rows[nRow-1].Cells[1].Value.ToString();
-            if (stnkind1 == PASSAGESTATIONSIGN && nRow > 2)
+            if (stnkind1 == PASSAGESTATIONSIGN && nRow >= 2)
             {
                 for (int i = nRow - 2; i >= 0; i--)
                 {
