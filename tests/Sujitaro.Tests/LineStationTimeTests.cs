@@ -109,16 +109,21 @@ namespace Sujitaro.Tests
             {
                 bitmap.Save(sImage);
             }
+            string sNotImage = System.IO.Path.Combine(TestDiagram.CreateTempFolder(), "drawing.pdf");
+            System.IO.File.WriteAllText(sNotImage, "%PDF-1.4");
             DiagramInfoInterface dgInfo = TestDiagram.CreateStationsOnly();
 
             dgInfo.OnConfirmStationDrawing("中央", sImage);
             dgInfo.OnConfirmStationDrawing("港", "/no/such/drawing.jpg");
+            dgInfo.OnConfirmStationDrawing("西浜", sNotImage);
 
             Form[] drawings = Application.OpenForms.OfType<FormStationDrawing>().ToArray();
-            Assert.Equal(2, drawings.Length);
+            Assert.Equal(3, drawings.Length);
             Assert.NotNull(DialogWatcher.Find<PictureBox>(drawings[0], "pictureBox1").Image);
             Assert.Null(DialogWatcher.Find<PictureBox>(drawings[1], "pictureBox1").Image);
             Assert.Contains("/no/such/drawing.jpg", DialogWatcher.Find<Label>(drawings[1], "MessageLabel").Text);
+            Assert.Null(DialogWatcher.Find<PictureBox>(drawings[2], "pictureBox1").Image);
+            Assert.Contains(sNotImage, DialogWatcher.Find<Label>(drawings[2], "MessageLabel").Text);
             foreach (Form drawing in drawings)
             {
                 drawing.Close();

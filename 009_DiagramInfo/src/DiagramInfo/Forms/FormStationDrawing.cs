@@ -36,7 +36,15 @@ namespace DiagramInfo
                 return;
             }
             this.MessageLabel.Text = strDrawingPath;
-            this.pictureBox1.Image = Image.FromFile(strDrawingPath);
+            try
+            {
+                this.pictureBox1.Image = Image.FromFile(strDrawingPath);
+            }
+            catch (OutOfMemoryException)
+            {
+                // 画像でないファイル（GDI+は画像として読めないファイルにこの例外を投げる）
+                this.MessageLabel.Text = mi.Get_InvalidFileContentsError(m_Culture) + " : " + strDrawingPath;
+            }
         }
 
         private void CloseButton_Click(object sender, EventArgs e)
