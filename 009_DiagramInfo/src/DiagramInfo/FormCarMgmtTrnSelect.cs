@@ -31,8 +31,7 @@ namespace DiagramInfo
         {
             if (disposing && components != null)
             {
-                IDisposable iD = components;
-                iD?.Dispose();
+                components.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -177,9 +177,9 @@ namespace DiagramInfo {
 			orgsetting.Scale = scale;
 
 			//全体倍率
-			orgsetting.Zoom = int.Parse(ZoomNumericUpDown.Value.ToString());
+			orgsetting.Zoom = (int)ZoomNumericUpDown.Value;
 			//駅間隔倍率
-			orgsetting.StationsZoom = int.Parse(StationsZoomNumericUpDown.Value.ToString());
+			orgsetting.StationsZoom = (int)StationsZoomNumericUpDown.Value;
 			//開始時刻
 			orgsetting.StartHour = (int)StartHourNumericUpDown.Value;
 			//終了時刻

@@ -215,7 +215,7 @@ namespace DiagramInfo
 				return -1;
 
 			int trackCount = this.trackcountlist[nOffsetStnCount + nRowNum];
-			if(nRowNum == ((List<string>)GetStationNamesForThisLineID(lineIndex)).Count - 1)
+			if(nRowNum == GetStationNamesForThisLineID(lineIndex).Count - 1)
 				trackCount = -1;
 			return trackCount;
 		}
@@ -239,7 +239,7 @@ namespace DiagramInfo
 				returnString = possibe;
 			else
 			{
-				if(nRowNum ==  ((List<string>)GetStationNamesForThisLineID(lineIndex)).Count - 1)
+				if(nRowNum ==  GetStationNamesForThisLineID(lineIndex).Count - 1)
 					returnString = "";
 				else
 					returnString = impossible;
@@ -268,7 +268,7 @@ namespace DiagramInfo
 				returnString = possibe;
 			else
 			{
-				if(nRowNum ==  ((List<string>)GetStationNamesForThisLineID(lineIndex)).Count - 1)
+				if(nRowNum ==  GetStationNamesForThisLineID(lineIndex).Count - 1)
 					returnString = "";
 				else
 				{
@@ -344,7 +344,7 @@ namespace DiagramInfo
 
 			for(int i = 0; i < tagStnNameList.Count; i++)
 			{
-				string stnName = (string)tagStnNameList[i];
+				string stnName = tagStnNameList[i];
 				string singleOrMultiString, sidingString, exchangeString;
 				if(i == 0)
 				{
@@ -474,7 +474,7 @@ namespace DiagramInfo
 		{
 			if(nLineID < 0 || nLineID >= lineInfoList.Count)
 				return null;
-			LineInfo pLine = (LineInfo)lineInfoList[nLineID];
+			LineInfo pLine = lineInfoList[nLineID];
 			List<string> tagStnNameList = new List<string>();
 			for(int i = 0; i < pLine.GetStationInfo().GetStationCount(); i++)
 				tagStnNameList.Add(pLine.GetStationInfo().GetStation(i).Name);

@@ -478,7 +478,7 @@ namespace DiagramInfo
 					string trnid = trnids[i];
 					if(trainsdic.ContainsKey(trnid))
 					{
-						TrainItem trninfo = (TrainItem)trainsdic[trnid];
+						TrainItem trninfo = trainsdic[trnid];
 						string startStn = m_NewCarMgmtInfo.GetStartStnName(
 							trninfo,
 							this.trnSplitMergeInfo.GetCarsIDFromTrainID(trnid),
@@ -569,7 +569,7 @@ namespace DiagramInfo
 			{
 				if(trainsdic.ContainsKey(trnid))
 				{
-					TrainItem trninfo = (TrainItem)trainsdic[trnid];
+					TrainItem trninfo = trainsdic[trnid];
 					string startStn = m_NewCarMgmtInfo.GetStartStnName(
 						trninfo,
 						this.trnSplitMergeInfo.GetCarsIDFromTrainID(trnid),
@@ -837,7 +837,7 @@ namespace DiagramInfo
 				sf.Alignment = StringAlignment.Far;
 				sf.LineAlignment = StringAlignment.Near;
 
-				TrainItem trninfo = (TrainItem)trainsdic[trnid];
+				TrainItem trninfo = trainsdic[trnid];
 				DateTime startTime = trninfo.GetTime(bIsDown, strStartStnName);
 				DateTime endTime = trninfo.GetTime(!bIsDown, strEndStnName);
 
