@@ -224,7 +224,7 @@ namespace DiagramInfo
 			this.Name = "FormCarMngmtEditByTrainConnections";
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "列車間接続編集";
-			this.Load += new System.EventHandler(this.FormCarMngmtEdit_Load);
+			this.Load += new System.EventHandler(this.FormCarMngmtEditByTrainConnections_Load);
 			this.panel1.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)(this.CarMngmtPictureBox)).EndInit();
 			this.panel2.ResumeLayout(false);

@@ -350,15 +350,15 @@ namespace DiagramInfo
 		/// </summary>
 		private void InitializeTrainsForLeft(CarMngmtTypeEnum.CarMngmtType carMngmtType, string strStationName)
 		{
-			bool bIsUp = false;
+			bool bIsDown = false;
 
 			if(carMngmtType == CarMngmtTypeEnum.CarMngmtType.DownToUp_CarMngmtType
 				|| carMngmtType == CarMngmtTypeEnum.CarMngmtType.DownToDown_CarMngmtType)
 			{
-				bIsUp = true;
+				bIsDown = true;
 			}
 			this.trainsForLeft.Clear();
-			List<TrainItem> trainsForLeft_Tmp = trnInfo.GetTrains(bIsUp);
+			List<TrainItem> trainsForLeft_Tmp = trnInfo.GetTrains(bIsDown);
 
 			bool bIsFirst = false;
 			// trainsForLeft_Tmpから地合いを抽出する
@@ -412,15 +412,15 @@ namespace DiagramInfo
 		/// </summary>
 		private void InitializeTrainsForRight(CarMngmtTypeEnum.CarMngmtType carMngmtType, string strStationName)
 		{
-			bool bIsUp = false;
+			bool bIsDown = false;
 
 			if(carMngmtType == CarMngmtTypeEnum.CarMngmtType.UpToDown_CarMngmtType
 				|| carMngmtType == CarMngmtTypeEnum.CarMngmtType.DownToDown_CarMngmtType)
 			{
-				bIsUp = true;
+				bIsDown = true;
 			}
 			this.trainsForRight.Clear();
-			List<TrainItem> trainsForRight_Tmp = trnInfo.GetTrains(bIsUp);
+			List<TrainItem> trainsForRight_Tmp = trnInfo.GetTrains(bIsDown);
 
 			bool bIsFirst = false;
 			// trainsForRight_Tmp から地合いを抽出する
@@ -828,19 +828,19 @@ namespace DiagramInfo
 				if(carMngmtLine != null)
 				{
 					// 線分を構成する点とマウス位置から距離を計算する
-					double startLeftPnt = GetLineLeftPoint_X();
-					double startRghtPnt = GetLineRightPoint_X();
-					double endLeftPnt = GetLineLeftPoint_Y(carMngmtLine.StartTrainIndex);
-					double endRghtPnt = GetLineRightPoint_Y(carMngmtLine.EndTrainIndex);
+					double dLeftX = GetLineLeftPoint_X();
+					double dRightX = GetLineRightPoint_X();
+					double dLeftY = GetLineLeftPoint_Y(carMngmtLine.StartTrainIndex);
+					double dRightY = GetLineRightPoint_Y(carMngmtLine.EndTrainIndex);
 
 					// 両数編成線と選択マウス位置点がなす外積の大きさと
 					// 両数編成線の長さとの比
 					ExternalFuncLib extFuncLib = new ExternalFuncLib();
-					double crossVec2 = Math.Abs(extFuncLib.CalculateCross2DVector((startRghtPnt - startLeftPnt),
-																				 (endRghtPnt - endLeftPnt),
-																				 (X - startLeftPnt),
-																				 (Y - endLeftPnt)));
-					double vecSize = Math.Sqrt(Math.Pow(startRghtPnt - startLeftPnt, 2.0) + Math.Pow(endRghtPnt - endLeftPnt, 2.0));
+					double crossVec2 = Math.Abs(extFuncLib.CalculateCross2DVector((dRightX - dLeftX),
+																				 (dRightY - dLeftY),
+																				 (X - dLeftX),
+																				 (Y - dLeftY)));
+					double vecSize = Math.Sqrt(Math.Pow(dRightX - dLeftX, 2.0) + Math.Pow(dRightY - dLeftY, 2.0));
 
 					if((crossVec2 / vecSize) < 2.5)
 					{
@@ -1246,7 +1246,7 @@ namespace DiagramInfo
 		/// <summary>
 		/// フォームロード時処理
 		/// </summary>
-		private void FormCarMngmtEdit_Load(object sender, EventArgs e)
+		private void FormCarMngmtEditByTrainConnections_Load(object sender, EventArgs e)
 		{
 			// メッセージを現在の言語に合わせて初期化
 			IntializeMessageInCurrentLanguage();

@@ -348,7 +348,7 @@ namespace DiagramInfo
 			this.Name = "FormCarMngmtEdit";
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "車両運用編集";
-			this.Load += new System.EventHandler(this.FormTrainHandling_Load);
+			this.Load += new System.EventHandler(this.FormCarMngmtEdit_Load);
 			((System.ComponentModel.ISupportInitialize)(this.BoxDiagramPictureBox)).EndInit();
 			this.panel1.ResumeLayout(false);
 			this.panel2.ResumeLayout(false);
@@ -1218,7 +1218,7 @@ namespace DiagramInfo
 			}
 		}
 
-		private void FormTrainHandling_Load(object sender, System.EventArgs e)
+		private void FormCarMngmtEdit_Load(object sender, System.EventArgs e)
 		{
 			IntializeMessageInCurrentLanguage();
 			UpdateCarMgmtListBox();
