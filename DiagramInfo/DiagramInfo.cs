@@ -182,7 +182,7 @@ namespace DiagramInfo
         /// XMLデータに格納するときにコールする
         /// </summary>
         /// <returns></returns>
-        private XmlDocument GetXmlDocument()
+        internal XmlDocument GetXmlDocument()
         {
             XmlDocument doc = new XmlDocument();
             doc.AppendChild(doc.CreateXmlDeclaration("1.0", "shift-jis", null));
@@ -240,7 +240,7 @@ namespace DiagramInfo
         /// </summary>
         /// <param name="doc"></param>
         /// <returns></returns>
-        private bool SetXmlDocument(XmlDocument doc)
+        internal bool SetXmlDocument(XmlDocument doc)
         {
             XmlNode nodeSujitaro = doc.DocumentElement.FirstChild; // Versionタグ
             try

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -172,6 +173,24 @@ namespace Sujitaro.Tests
                     main.ClickMenu("MainMenuItem_EditTrainModifyAllTrainNumber");
                 }
                 Assert.Equal(new[] { "701", "703" }, main.DgInfo.GetTrainInfo().GetTrains(true).Select(t => t.ID).ToArray());
+            }
+        }
+
+        [Fact]
+        public void OuDiaFileThatIsRefusedChangesNothing()
+        {
+            string sFile = Path.Combine(TestDiagram.CreateTempFolder(), "broken.oud");
+            File.WriteAllText(sFile, "FileType=OuDia.1.02\r\nRosen.\r\nFoo=1\r\n");
+            using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
+            {
+                string sBefore = Describe(main.DgInfo);
+                List<string> messages = new List<string>();
+
+                main.Open(sFile, "MainMenuItem_FileOpen", dialog => { messages.Add(dialog.Text); dialog.Close(); });
+
+                Assert.NotEmpty(messages);
+                Assert.Equal(sBefore, Describe(main.DgInfo));
+                Assert.Equal("Sujitaro - diagram.xml", main.Form.Text);
             }
         }
 

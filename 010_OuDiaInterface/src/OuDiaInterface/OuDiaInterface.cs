@@ -5,6 +5,7 @@ using System.IO;
 using DiagramInfo;
 using System.Windows.Forms;
 using System.Text;
+using System.Xml;
 
 // [Operation] : This program converts ".oud" file to DiagramInfoInterface data.
 namespace OuDiaInterface
@@ -2439,6 +2440,10 @@ namespace OuDiaInterface
                 return false;
 
             StreamReader sr = null;
+            // 読み込めなかったときに戻す、今のダイヤグラム
+            XmlDocument current = dgInfoIntfc.GetXmlDocument();
+            bool bModified = dgInfoIntfc.Modified;
+            bool bOpened = false;
 
             try
             {
@@ -2460,6 +2465,7 @@ namespace OuDiaInterface
                 // Reset the flag of the modification of the file.
                 dgInfoIntfc.Modified = false;
 
+                bOpened = true;
                 return true;
             }
             catch (Exception ex)
@@ -2473,6 +2479,12 @@ namespace OuDiaInterface
                 if (sr != null)
                     sr.Close();
 
+                if (!bOpened)
+                {
+                    dgInfoIntfc.SetXmlDocument(current);
+                    dgInfoIntfc.TmpStnInfoMgmt.UpdateAllValues(dgInfoIntfc.GetLineInfoList());
+                    dgInfoIntfc.Modified = bModified;
+                }
             }
         }
 
