@@ -105,7 +105,8 @@ namespace Sujitaro.Tests
         public void OuDiaFileIsOpenedAndSavedInItsOwnFormat()
         {
             string sFile = WriteOuDia(
-                new[] { "Ressya.", "Houkou=Kudari", "Syubetsu=1", "Ressyabangou=201", "Ressyamei=はまかぜ", "Gousuu=3", "EkiJikoku=1;/800,1;808/810,1;820/", "." },
+                new[] { "Ressya.", "Houkou=Kudari", "Syubetsu=1", "Ressyabangou=201", "Ressyamei=はまかぜ", "Gousuu=3", "EkiJikoku=1;/800,1;808/810,1;820/", ".",
+                    "Ressya.", "Houkou=Kudari", "Syubetsu=0", "Ressyabangou=203", "EkiJikoku=1;/2340,1;2350/2355,1;2359/", "." },
                 new[] { "Ressya.", "Houkou=Nobori", "Syubetsu=0", "Ressyabangou=202", "EkiJikoku=1;/900,2,1;915/", "." });
             using (MainWindow main = new MainWindow(null))
             {
@@ -119,6 +120,7 @@ namespace Sujitaro.Tests
                 Assert.Contains("D 201 type1 北0800/0800 中0808/0810 南0820/0820", sDescription);
                 Assert.Contains("U 202 type0 北0915/0915", sDescription);
                 Assert.True(main.Train(false, 0).IsPassage("中"));
+                Assert.Equal(new TimeSpan(0, 5, 0), main.Train(true, 1).GetStopTimeSpan("中"));
 
                 // File > Save：開いた.oudにOuDia形式のまま保存する
                 main.Train(true, 0).SetTimeDown(0, 1, 0);
@@ -202,6 +204,25 @@ namespace Sujitaro.Tests
 
             new OuDiaInterface.OuDiaInterface(dgInfo).OnSave(sFile, "small.xml");
             DiagramInfoInterface opened = new DiagramInfoInterface();
+
+            Assert.True(new OuDiaInterface.OuDiaInterface(opened).OnOpen(sFile));
+            Assert.Equal(Describe(dgInfo), Describe(opened));
+
+            // 中央に入る路線と港に入る路線、その列車と、中央に停車する本線の列車
+            foreach (string[] line in new[] { new[] { "中央", "H1", "H2" }, new[] { "港", "M1", "M2" } })
+            {
+                LineInfo merging = new LineInfo { Name = line[1] + "-" + line[0], EndStnName = line[0], EndDis = 9f };
+                merging.GetStationInfo().AddStation(new StationItem(line[1], 3f, false, true, DiagramEnums.LineType.NarrowSolid, DiagramEnums.StationType.NormalStationType, 0f, ""));
+                merging.GetStationInfo().AddStation(new StationItem(line[2], 6f, false, true, DiagramEnums.LineType.NarrowSolid, DiagramEnums.StationType.NormalStationType, 0f, ""));
+                dgInfo.GetLineInfoList().Add(merging);
+            }
+            dgInfo.TmpStnInfoMgmt.UpdateAllValues(dgInfo.GetLineInfoList());
+            TestDiagram.AddTrainThrough(dgInfo, true, "301", 0, new[] { "H1", "H2", "中央" }, 8, 0, 8, 5, 8, 10);
+            TestDiagram.AddTrainThrough(dgInfo, true, "401", 0, new[] { "M1", "M2", "港" }, 9, 0, 9, 5, 9, 10);
+            dgInfo.GetTrainInfo().GetTrains(true)[0].SetStopTime("中央", new TimeSpan(0, 1, 0));
+            dgInfo.GetTrainInfo().SetupStartStopStationsInfo(dgInfo.GetLineInfoList());
+            new OuDiaInterface.OuDiaInterface(dgInfo).OnSave(sFile, "small.xml");
+            opened = new DiagramInfoInterface();
 
             Assert.True(new OuDiaInterface.OuDiaInterface(opened).OnOpen(sFile));
             Assert.Equal(Describe(dgInfo), Describe(opened));

@@ -111,7 +111,7 @@ namespace OuDiaInterface
             int nArriveHour = nArrivalTime / 100;
             int nArriveMins = nArrivalTime - nArriveHour * 100;
             DateTime ArriveTime = new DateTime(2009, 1, 1, nArriveHour, nArriveMins, 0);
-            if (ArriveTime.Hour == 23)
+            if (ArriveTime > m_Time)
             {
                 ArriveTime = ArriveTime.AddDays(-1);
             }

@@ -786,7 +786,7 @@ namespace OuDiaInterface
         {
             try
             {
-                if (station == null || nIndex < 0 || nIndex >= m_StationElementList.Count)
+                if (station == null || nIndex < 0 || nIndex > m_StationElementList.Count)
                     return;
 
                 StopType stpTyp = GetStopTypeFromStationItem(station);
@@ -1243,8 +1243,8 @@ namespace OuDiaInterface
                         strThisTrnTime += "," + strInfo;
 
                     // Stop the loop, when the station becomes the end station.
-                    if (trnItem.IsDown == true && stnElement.Name == startStopInfo.EndStnName
-                        || trnItem.IsDown == false && stnElement.Name == startStopInfo.StartStnName)
+                    if (bStartStationIsDetected && (trnItem.IsDown == true && stnElement.Name == startStopInfo.EndStnName
+                        || trnItem.IsDown == false && stnElement.Name == startStopInfo.StartStnName))
                         break;
                 }
 
@@ -1337,15 +1337,17 @@ namespace OuDiaInterface
                 }
                 else
                 {
+                    // The copy of the merging station: the main line goes on after it when the sub line only merges.
+                    bool bOnlyMerges = dgInfoIntfc.GetLineInfo(stnElement.MergingLineID).StartStnName == "";
                     if (bIsDown == true)
                     {
                         bDoOutputArrivalTime = viaLineIndexList.Contains(stnElement.MergingLineID);
-                        bDoOutputDepartureTime = nextStnElement != null && nextStnElement.IncludedLineID != 0 ? true : false;
+                        bDoOutputDepartureTime = nextStnElement != null && (nextStnElement.IncludedLineID != 0 || bOnlyMerges) ? true : false;
                     }
                     else
                     {
                         bDoOutputDepartureTime = viaLineIndexList.Contains(stnElement.MergingLineID);
-                        bDoOutputArrivalTime = nextStnElement != null && nextStnElement.IncludedLineID != 0 ? true : false;
+                        bDoOutputArrivalTime = nextStnElement != null && (nextStnElement.IncludedLineID != 0 || bOnlyMerges) ? true : false;
                     }
                 }
             }
@@ -2348,20 +2350,23 @@ namespace OuDiaInterface
                 bool bIsFoundTimeItem = false;
                 for (int i = 0; i < m_LoadedStationNameList.Count; i++)
                 {
-                    if (m_LoadedStationNameList[i] != strStationName)
+                    // Rows in the order the train runs through them.
+                    int nRow = trnItem.IsDown ? i : m_LoadedStationNameList.Count - 1 - i;
+                    if (m_LoadedStationNameList[nRow] != strStationName)
                         continue;
 
-                    LoadedTimeTableElement loadedTimeItem = loadedTrainElement.GetThisTimeTableElement(trnItem.IsDown, i);
+                    LoadedTimeTableElement loadedTimeItem = loadedTrainElement.GetThisTimeTableElement(trnItem.IsDown, nRow);
                     if (loadedTimeItem == null)
                         continue;
 
                     if (loadedTimeItem.StpTyp == StopType_TimeTableElement.NormalStop && loadedTimeItem.IsNullDepartureTime() == false)
                     {
+                        // A junction station is written in two rows: the arrival is in the first row, the departure in the second.
+                        DateTime arrivalTime = bIsFoundTimeItem ? departureTime - stopTime : loadedTimeItem.DepartureTime - loadedTimeItem.StopTime;
                         departureTime = loadedTimeItem.DepartureTime;
-                        stopTime = loadedTimeItem.StopTime;
+                        stopTime = departureTime - arrivalTime;
                         stpTyp = DiagramEnums.StopType.NormalStopType;
                         bIsFoundTimeItem = true;
-                        break;
                     }
                     else if (loadedTimeItem.StpTyp == StopType_TimeTableElement.Passage)
                     {
