@@ -139,6 +139,16 @@ namespace Sujitaro.Tests
                 Assert.Equal(DiagramEnums.LineType.ThickSolid, opened.dgSetting.GetTrainTypeSettings()[0].LnType);
                 Assert.Equal(DiagramEnums.LineType.NarrowDot, opened.dgSetting.GetTrainTypeSettings()[1].LnType);
                 Assert.Equal(new[] { "はまかぜ", "3" }, new[] { opened.GetTrainInfo().GetTrain(true, 0).Name, opened.GetTrainInfo().GetTrain(true, 0).NameNum.ToString() });
+
+                // 書けなかったときは変更ありのまま
+                dgInfo.Modified = true;
+                Directory.Delete(Path.GetDirectoryName(sFile), true);
+                using (DialogWatcher watcher = new DialogWatcher())
+                {
+                    main.ClickMenu("MainMenuItem_FileSave");
+                    Assert.Single(watcher.Texts);
+                }
+                Assert.True(dgInfo.Modified);
             }
         }
 

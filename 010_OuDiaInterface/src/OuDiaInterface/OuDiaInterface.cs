@@ -2498,10 +2498,11 @@ namespace OuDiaInterface
         /// </summary>
         /// <param name="strNewFileName">The name of the file to save.</param>
         /// <param name="strXMLFileName">The name of the ".xml" file according to which ".oud" file is created.</param>
-        public void OnSave(string strNewFileName, string strXMLFileName)
+        /// <returns>Whether the file is written.</returns>
+        public bool OnSave(string strNewFileName, string strXMLFileName)
         {
             if (dgInfoIntfc == null)
-                return;
+                return false;
 
             StreamWriter sw = null;
 
@@ -2517,10 +2518,12 @@ namespace OuDiaInterface
                 sw = new StreamWriter(strNewFileName, false, Encoding.GetEncoding("Shift_JIS"));
 
                 sw.Write(strSavingData);
+                return true;
             }
             catch (Exception ex)
             {
                 MessageBox.Show("ファイル保存に失敗しました : " + ex.Message, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
             }
             finally
             {

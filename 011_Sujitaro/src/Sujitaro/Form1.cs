@@ -344,8 +344,10 @@ namespace Sujitaro
             }
             else if (System.IO.Path.GetExtension(this.fileName) == ".oud")
             {
-                this.ouDiaIntfc.OnSave(this.fileName, this.fileName);
-                this.dgInfoIntfc.Modified = false;
+                if (this.ouDiaIntfc.OnSave(this.fileName, this.fileName))
+                {
+                    this.dgInfoIntfc.Modified = false;
+                }
             }
             else
             {
