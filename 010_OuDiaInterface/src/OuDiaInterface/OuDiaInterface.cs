@@ -1647,16 +1647,16 @@ namespace OuDiaInterface
                 return Color.Black;
 
             string strAlpha = strLoadedString.Substring(0, 2);
-            string strRed = strLoadedString.Substring(2, 2);
+            string strBlue = strLoadedString.Substring(2, 2);
             string strGreen = strLoadedString.Substring(4, 2);
-            string strBlue = strLoadedString.Substring(6, 2);
+            string strRed = strLoadedString.Substring(6, 2);
 
             int a = Convert.ToInt32(strAlpha, 16);
-            int r = Convert.ToInt32(strRed, 16);
-            int g = Convert.ToInt32(strGreen, 16);
             int b = Convert.ToInt32(strBlue, 16);
+            int g = Convert.ToInt32(strGreen, 16);
+            int r = Convert.ToInt32(strRed, 16);
 
-            return Color.FromArgb(0xff, b, g, r);
+            return Color.FromArgb(0xff, r, g, b);
         }
 
         /// <summary>
