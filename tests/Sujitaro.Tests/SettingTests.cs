@@ -199,6 +199,7 @@ namespace Sujitaro.Tests
             using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
             {
                 List<string> ids = null;
+                Timer timer = null;
                 using (DialogWatcher.Answering(dialog =>
                 {
                     DialogWatcher.Find<NumericUpDown>(dialog, "HourNumericUpDown").Value = 6;
@@ -207,12 +208,16 @@ namespace Sujitaro.Tests
                     TrainLocationCalculation calculation = (TrainLocationCalculation)MainWindow.Field(dialog, "trainLocationCalc");
                     ids = calculation.GetTrainIDs();
                     DialogWatcher.Find<PictureBox>(dialog, "pictureBox1").Refresh();
+                    // 実時間の表示にしたまま閉じる
+                    DialogWatcher.Find<CheckBox>(dialog, "RealTimeCheckBox").Checked = true;
+                    timer = (Timer)MainWindow.Field(dialog, "timer1");
                     DialogWatcher.Click(dialog, "CloseButton");
                 }))
                 {
                     main.ClickMenu("MainMenuItem_ViewTrainOperation");
                 }
                 Assert.Equal(new[] { "102" }, ids.ToArray());
+                Assert.False(timer.Enabled);
             }
         }
 

@@ -828,8 +828,10 @@ namespace Sujitaro
         /// </summary>
         private void MainMenuItem_ViewTrainOperation_Click(object sender, EventArgs e)
         {
-            FormTrainOperationViewing trainOperationViewing = new FormTrainOperationViewing(dgInfoIntfc);
-            trainOperationViewing.ShowDialog();
+            using (FormTrainOperationViewing trainOperationViewing = new FormTrainOperationViewing(dgInfoIntfc))
+            {
+                trainOperationViewing.ShowDialog();
+            }
         }
 
         /// <summary>
