@@ -187,10 +187,23 @@ namespace Sujitaro.Tests
             calculation.StartAnalysis(0, TestDiagram.At(5, 0));
             Assert.Empty(calculation.GetTrainIDs());
 
-            // 23:00ちょうどに出て0時をまたぐ列車は、0:01にも走っている
+            // 23:00ちょうどに出て0時をまたぐ列車は、0:01には中央までの61/66のところ
             TestDiagram.AddTrain(dgInfo, true, "901", 0, 23, 0, 0, 6);
             calculation.StartAnalysis(0, TestDiagram.At(0, 1));
             Assert.Equal(new[] { "901" }, calculation.GetTrainIDs().ToArray());
+            Assert.Equal(61f / 66f, calculation.GetTrainLocation("901", TestDiagram.At(0, 1)), 3);
+
+            // 同じ分に着く駅間では、着いた駅にいる
+            TestDiagram.AddTrain(dgInfo, true, "903", 0, 5, 0, 5, 0);
+            calculation.StartAnalysis(0, TestDiagram.At(5, 0));
+            Assert.Equal(1f, calculation.GetTrainLocation("903", TestDiagram.At(5, 0)), 3);
+
+            // 支線の駅B1に7:00から7:05まで停車する701を、702が7:02に追い越す
+            TestDiagram.AddBranch(dgInfo, "Harbor", "港", "B1", "B2");
+            TestDiagram.AddTrainThrough(dgInfo, true, "701", 0, new[] { "港", "B1", "B2" }, 6, 55, 7, 5, 7, 15).SetStopTime("B1", new TimeSpan(0, 5, 0));
+            TestDiagram.AddTrainThrough(dgInfo, true, "702", 0, new[] { "港", "B1", "B2" }, 6, 58, 7, 2, 7, 8);
+            calculation.StartAnalysis(1, TestDiagram.At(7, 3));
+            Assert.True(calculation.GetIsSiding("701"));
         }
 
         [Fact]

@@ -12,6 +12,7 @@ namespace Sujitaro
         private DiagramInfoInterface dgInfoIntfc;
         private Dictionary<string, TrainLocationInfo> trainlcns;
         private FunctionLibInterface funcLibIntfc;
+        private int nLineID;
 
         public TrainLocationCalculation(DiagramInfoInterface dgInfoIntfc)
         {
@@ -122,8 +123,9 @@ namespace Sujitaro
         private bool GetIsSiding(TrainItem item, int nStnID, DateTime time1, DateTime time2)
         {
             bool isSiding = false;
-            List<string> stnNames = dgInfoIntfc.GetAllStationNames();
-            Dictionary<string, StationItem> stations = dgInfoIntfc.GetStationsDic();
+            // nStnIDは表示している線区の駅の番号
+            List<string> stnNames = dgInfoIntfc.GetStationNamesForThisLineID(nLineID);
+            Dictionary<string, StationItem> stations = dgInfoIntfc.GetStationsDicForThisLineID(nLineID);
             foreach (TrainItem itemOther in dgInfoIntfc.GetTrainInfo().GetTrains(item.IsDown))
             {
                 if (itemOther != item)
@@ -147,6 +149,7 @@ namespace Sujitaro
         public void StartAnalysis(int nLineID, DateTime time)
         {
             this.trainlcns.Clear();
+            this.nLineID = nLineID;
             StartAnalysis(nLineID, time, true);
             StartAnalysis(nLineID, time, false);
         }
@@ -191,15 +194,18 @@ namespace Sujitaro
                 int nStnID2 = tlcninfo.StnID2;
                 DateTime time1 = tlcninfo.Time1;
                 DateTime time2 = tlcninfo.Time2;
-                float fSec1 = (float)((time - time1).TotalSeconds);
-                float fSec2 = (float)((time2-time).TotalSeconds);
+                // 0時をまたぐ区間も経過時間で比べる
+                float fSec1 = (float)(funcLibIntfc.SubtractTimes(time, time1).TotalSeconds);
+                float fSec2 = (float)(funcLibIntfc.SubtractTimes(time2, time).TotalSeconds);
+                // 所要0秒の区間では着いたところにいる
+                float fRatio = (fSec1 + fSec2 > 0f) ? fSec1 / (fSec1 + fSec2) : 1f;
                 if (tlcninfo.IsDown)
                 {
-                    pos = (float)(nStnID1 + (nStnID2 - nStnID1) * fSec1 / (fSec1+fSec2));
+                    pos = (float)(nStnID1 + (nStnID2 - nStnID1) * fRatio);
                 }
                 else
                 {
-                    pos = (float)(nStnID2 - (nStnID2 - nStnID1) * fSec1 / (fSec1 + fSec2));
+                    pos = (float)(nStnID2 - (nStnID2 - nStnID1) * fRatio);
                 }
             }
             return pos;
