@@ -280,17 +280,17 @@ namespace Sujitaro
             if (oFD.ShowDialog() != DialogResult.OK) return;
             Cursor.Current = Cursors.WaitCursor;
 
-            bool isOpended = false;
+            bool bIsOpened = false;
             if (System.IO.Path.GetExtension(oFD.FileName) == ".xml")
             {
-                isOpended = dgInfoIntfc.OnOpenFile(oFD.FileName);
+                bIsOpened = dgInfoIntfc.OnOpenFile(oFD.FileName);
             }
             else if (System.IO.Path.GetExtension(oFD.FileName) == ".oud")
             {
-                isOpended = ouDiaIntfc.OnOpen(oFD.FileName);
+                bIsOpened = ouDiaIntfc.OnOpen(oFD.FileName);
             }
 
-            if (!isOpended)
+            if (!bIsOpened)
             {
                 MessageBox.Show(mLIntfc.Get_FailedToLoadFile(cInfo), "Sujitaro",
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -299,15 +299,15 @@ namespace Sujitaro
             }
 
             this.UpdatePictureBoxSize();
-            float f3 = this.panel1.VerticalScroll.Value;
+            float fTopY = this.panel1.VerticalScroll.Value;
             List<DiagramInfo.LineInfo> lineList = dgInfoIntfc.GetLineInfoList();
             if (lineList.Count == 0) return;
             List<string> stationName = dgInfoIntfc.GetStationNamesForThisLineID(lineList.Count - 1);
             if (stationName == null) return;
-            int m_StationCount = stationName.Count;
+            int nStationCount = stationName.Count;
             dgPctIntfc.InitializeDiagramFrame(DiagramPictureBox.Width, DiagramPictureBox.Height,
-                dgInfoIntfc, lineList, f3, true, true,
-                false, null, 0, lineList.Count - 1, 0, m_StationCount - 1,
+                dgInfoIntfc, lineList, fTopY, true, true,
+                false, null, 0, lineList.Count - 1, 0, nStationCount - 1,
                 dgInfoIntfc.dgSetting, dgInfoIntfc.ATrnInfo, dgInfoIntfc.dgSetting.StartHour, dgInfoIntfc.dgSetting.EndHour);
 
             tempDgInfoIntfc.InitializeTempDiagramInfo();
@@ -432,13 +432,13 @@ namespace Sujitaro
             if (dR != DialogResult.OK) return;
 
             this.UpdatePictureBoxSize();
-            float f3 = this.panel1.VerticalScroll.Value;
+            float fTopY = this.panel1.VerticalScroll.Value;
             List<DiagramInfo.LineInfo> lineList = dgInfoIntfc.GetLineInfoList();
             if (lineList.Count == 0) return;
-            int m_StationCount = dgInfoIntfc.GetStationCountForThisLineID(lineList.Count - 1);
+            int nStationCount = dgInfoIntfc.GetStationCountForThisLineID(lineList.Count - 1);
             dgPctIntfc.InitializeDiagramFrame(DiagramPictureBox.Width, DiagramPictureBox.Height,
-                dgInfoIntfc, lineList, f3, true, true,
-                false, null, 0, lineList.Count - 1, 0, m_StationCount - 1,
+                dgInfoIntfc, lineList, fTopY, true, true,
+                false, null, 0, lineList.Count - 1, 0, nStationCount - 1,
                 dgInfoIntfc.dgSetting, dgInfoIntfc.ATrnInfo, dgInfoIntfc.dgSetting.StartHour, dgInfoIntfc.dgSetting.EndHour);
 
             tempDgInfoIntfc.InitializeTempDiagramInfo();
@@ -928,13 +928,13 @@ namespace Sujitaro
             if (dR == DialogResult.OK)
             {
                 this.UpdatePictureBoxSize();
-                float f3 = this.panel1.VerticalScroll.Value;
+                float fTopY = this.panel1.VerticalScroll.Value;
                 List<DiagramInfo.LineInfo> lineList = dgInfoIntfc.GetLineInfoList();
                 if (lineList.Count == 0) return;
-                int m_StationCount = dgInfoIntfc.GetStationCountForThisLineID(lineList.Count - 1);
+                int nStationCount = dgInfoIntfc.GetStationCountForThisLineID(lineList.Count - 1);
                 dgPctIntfc.InitializeDiagramFrame(DiagramPictureBox.Width, DiagramPictureBox.Height,
-                    dgInfoIntfc, lineList, f3, true, true,
-                    false, null, 0, lineList.Count - 1, 0, m_StationCount - 1,
+                    dgInfoIntfc, lineList, fTopY, true, true,
+                    false, null, 0, lineList.Count - 1, 0, nStationCount - 1,
                     dgInfoIntfc.dgSetting, dgInfoIntfc.ATrnInfo, dgInfoIntfc.dgSetting.StartHour, dgInfoIntfc.dgSetting.EndHour);
 
                 this.DiagramPictureBox.Refresh();
@@ -1188,10 +1188,10 @@ namespace Sujitaro
             emRec.Add(this.contextMenuItem_TrainToOthers);
             emRec.Add(this.contextMenuItem_SplitMerge);
 
-            int cntSelectd = this.dgPctIntfc.DDrawingInfo.GetSelectedStationCount();
-            int cntSelectd2 = this.dgPctIntfc.DDrawingInfo.GetSelectedTrainCount();
+            int nSelectedStationCount = this.dgPctIntfc.DDrawingInfo.GetSelectedStationCount();
+            int nSelectedTrainCount = this.dgPctIntfc.DDrawingInfo.GetSelectedTrainCount();
 
-            this.funcLibIntfc.ContextMenuOpening(cntSelectd, cntSelectd2, emRec);
+            this.funcLibIntfc.ContextMenuOpening(nSelectedStationCount, nSelectedTrainCount, emRec);
         }
         #endregion
 
@@ -1225,12 +1225,12 @@ namespace Sujitaro
         {
             List<DiagramInfo.LineInfo> lineList = dgInfoIntfc.GetLineInfoList();
             if (lineList.Count == 0) return;
-            int m_StationCount = dgInfoIntfc.GetStationCountForThisLineID(lineList.Count - 1);
-            float f3 = this.panel1.VerticalScroll.Value;
+            int nStationCount = dgInfoIntfc.GetStationCountForThisLineID(lineList.Count - 1);
+            float fTopY = this.panel1.VerticalScroll.Value;
 
             dgPctIntfc.OnUpdateDiagramPictBox(
                 this.MainMenuItem_EditDiagramAutomaticTrainAddition.Checked, this.MainMenuItem_EditDiagramTimeView.Checked,
-                dgInfoIntfc, dgInfoIntfc.ATrnInfo, f3, e.Graphics, true, 0, 0, lineList.Count - 1, m_StationCount - 1);
+                dgInfoIntfc, dgInfoIntfc.ATrnInfo, fTopY, e.Graphics, true, 0, 0, lineList.Count - 1, nStationCount - 1);
         }
 
         /// <summary>
