@@ -13,6 +13,8 @@ namespace Sujitaro.Tests
         private readonly Timer timer;
         private readonly HashSet<Form> known;
         private readonly Func<Form, bool> answer;
+        /// <summary>応答中に起きた最初の例外（Disposeで投げなおす）</summary>
+        private Exception failure;
 
         /// <summary>開いたダイアログのタイトルと文字（閉じた順）</summary>
         public List<string> Texts { get; } = new List<string>();
@@ -74,15 +76,28 @@ namespace Sujitaro.Tests
         }
 
         /// <summary>
-        /// 開いたダイアログごとに、表示されたあとで操作する
+        /// 開いたダイアログごとに、表示されたあとで操作する（操作が例外で終わればダイアログを閉じ、Disposeでその例外を投げる）
         /// </summary>
         public static DialogWatcher Answering(Action<Form> action)
         {
-            return new DialogWatcher(dialog =>
+            DialogWatcher watcher = null;
+            watcher = new DialogWatcher(dialog =>
             {
-                dialog.BeginInvoke((Action)(() => action(dialog)));
+                dialog.BeginInvoke((Action)(() =>
+                {
+                    try
+                    {
+                        action(dialog);
+                    }
+                    catch (Exception e)
+                    {
+                        watcher.failure = watcher.failure ?? e;
+                        dialog.Close();
+                    }
+                }));
                 return true;
             });
+            return watcher;
         }
 
         /// <summary>
@@ -117,6 +132,10 @@ namespace Sujitaro.Tests
         {
             timer.Stop();
             timer.Dispose();
+            if (failure != null)
+            {
+                throw failure;
+            }
         }
     }
 }
