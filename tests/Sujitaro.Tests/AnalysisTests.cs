@@ -90,13 +90,18 @@ namespace Sujitaro.Tests
         }
 
         [Fact]
-        public void TripAnalysisWithoutTrainsFindsNothing()
+        public void TripAnalysisWithFewerThanTwoTripsHasNoTripChanceSpeed()
         {
             DiagramInfoInterface dgInfo = TestDiagram.CreateStationsOnly();
             TripAnalysis trip = new TripAnalysis(dgInfo, new TempDiagramInfo.TempDiagramInfoInterface(dgInfo));
 
             Assert.True(trip.StartAnalysis(true, "東町", "港", 0, 0, 24, 0));
             Assert.Equal(0, trip.GetTripCount());
+            Assert.Equal(-1f, trip.GetMeanTripChanceSpeed());
+
+            TestDiagram.AddTrain(dgInfo, true, "101", 0, 6, 0, 6, 6, 6, 12, 6, 18);
+            Assert.True(trip.StartAnalysis(true, "東町", "港", 0, 0, 24, 0));
+            Assert.Equal(1, trip.GetTripCount());
             Assert.Equal(-1f, trip.GetMeanTripChanceSpeed());
         }
 
@@ -140,6 +145,36 @@ namespace Sujitaro.Tests
                 Assert.Equal("2", rows[2][1]);
                 // 港まで12kmを101は18分、103は15分：表定速度の平均は(40+48)/2
                 Assert.Equal("44.0", rows[2][5]);
+            }
+        }
+
+        [Fact]
+        public void TripChanceSpeedNeedsTwoTripsAndTakesEveryStartHour()
+        {
+            DiagramInfoInterface source = TestDiagram.CreateStationsOnly();
+            TestDiagram.AddTrain(source, true, "101", 0, 6, 0, 6, 6, 6, 12, 6, 18);
+            using (MainWindow main = new MainWindow(source))
+            {
+                string[][] rows = null;
+                using (Answer(new Dictionary<Type, Action<Form>>
+                {
+                    { typeof(FormTripChanceSpeedAnalysis), dialog =>
+                        {
+                            DialogWatcher.Click(dialog, "AnalyseButton");
+                            rows = DialogWatcher.Find<DataGridView>(dialog, "ResultGridView").Rows.Cast<DataGridViewRow>()
+                                .Select(row => row.Cells.Cast<DataGridViewCell>().Select(c => c.Value.ToString()).ToArray()).ToArray();
+                            // 開始時刻は選べる最後の時でも分析できる
+                            NumericUpDown start = DialogWatcher.Find<NumericUpDown>(dialog, "StartHourNumericUpDown");
+                            start.Value = start.Maximum;
+                            DialogWatcher.Click(dialog, "AnalyseButton");
+                            dialog.Close();
+                        } },
+                }))
+                {
+                    main.ClickMenu("MainMenuItem_AnalyzeIndivisuallyTripChanceSpeed");
+                }
+                // 1本だけでは乗車機会の速度はない
+                Assert.Equal(new[] { "港", "1", "----", "----", "----", "40.0" }, rows[2]);
             }
         }
 

@@ -90,10 +90,12 @@ namespace TrainAnalysis
                 if (tripanalysis.StartAnalysis(TargetTimeComboBox.SelectedIndex == 0, sStartStationName, sEndStationName,
                     nStartHour, 0, nEndHour, 0) && tripanalysis.GetTripCount() > 0)
                 {
+                    // 乗車機会の速度は2本目からある
+                    bool bHasTripChance = tripanalysis.GetTripCount() >= 2;
                     ResultGridView.Rows.Add(name, tripanalysis.GetTripCount(),
-                        tripanalysis.GetMeanTripChanceSpeed().ToString("F1"),
-                        tripanalysis.GetMaximumTripChanceSpeed().ToString("F1"),
-                        tripanalysis.GetMinimumTripChanceSpeed().ToString("F1"),
+                        bHasTripChance ? tripanalysis.GetMeanTripChanceSpeed().ToString("F1") : "----",
+                        bHasTripChance ? tripanalysis.GetMaximumTripChanceSpeed().ToString("F1") : "----",
+                        bHasTripChance ? tripanalysis.GetMinimumTripChanceSpeed().ToString("F1") : "----",
                         tripanalysis.GetMeanTripSpeed().ToString("F1"));
                 }
             }
@@ -184,7 +186,7 @@ namespace TrainAnalysis
             // StartHourNumericUpDown
             // 
             this.StartHourNumericUpDown.Location = new System.Drawing.Point(80, 42);
-            this.StartHourNumericUpDown.Maximum = new decimal(new int[] { 24, 0, 0, 0 });
+            this.StartHourNumericUpDown.Maximum = new decimal(new int[] { 23, 0, 0, 0 });
             this.StartHourNumericUpDown.Name = "StartHourNumericUpDown";
             this.StartHourNumericUpDown.Size = new System.Drawing.Size(45, 19);
             this.StartHourNumericUpDown.TabIndex = 2;

@@ -923,7 +923,7 @@ namespace TrainAnalysis
 
 		public float GetMeanTripChanceSpeed()
 		{
-			if (analysisresults.Count == 0)
+			if (analysisresults.Count <= 1)
 				return -1;
 
 			float total = 0;
