@@ -257,6 +257,55 @@ namespace Sujitaro.Tests
             }
         }
 
+        /// <summary>
+        /// 分析 > 総合（地方、港を対象）で[分析]を2回押し、結果ごとに交差の問題の数・接続時間の数・停車想定の駅数を返す
+        /// </summary>
+        private static List<string> AnalyzeTotalTwice(DiagramInfoInterface source)
+        {
+            List<string> results = new List<string>();
+            using (MainWindow main = new MainWindow(source))
+            using (Answer(new Dictionary<Type, Action<Form>>
+            {
+                { typeof(FormLineTypeSelection), LineType(false) },
+                { typeof(FormRuralRushAnalysis), dialog =>
+                    {
+                        DialogWatcher.Find<DataGridView>(dialog, "dataGridView1").Rows[3].Cells[0].Value = true;
+                        DialogWatcher.Click(dialog, "AnalyzeButton");
+                        DialogWatcher.Click(dialog, "AnalyzeButton");
+                        dialog.Close();
+                    } },
+                { typeof(FormTotalAnalysisResult), dialog =>
+                    {
+                        TotalAnalysis total = (TotalAnalysis)MainWindow.Field(dialog, "totalanalysis");
+                        results.Add(total.GetTrainCrossingResultCount() + " " + total.GetAppropriateConnectionTimesCount() + " "
+                            + string.Join(",", Enum.GetValues(typeof(TrainContactType)).Cast<TrainContactType>().Select(t => total.GetStopTimeStationIDCount(t))));
+                        dialog.Close();
+                    } },
+            }))
+            {
+                main.ClickMenu("MainMenuItem_AnalyzeTotalTotal");
+            }
+            return results;
+        }
+
+        [Fact]
+        public void TotalAnalysisAnalyzedAgainGivesTheSameResult()
+        {
+            // 101は西浜で103を待ち、201と205は西浜止まりで203と207に乗り換えて港へ
+            DiagramInfoInterface source = TestDiagram.CreateStationsOnly();
+            TestDiagram.AddTrain(source, true, "101", 0, 6, 0, 6, 6, 6, 16, 6, 22).SetStopTime("西浜", new TimeSpan(0, 6, 0));
+            TestDiagram.AddTrain(source, true, "103", 1, 6, 5, 6, 9, 6, 12, 6, 18);
+            TestDiagram.AddTrain(source, true, "201", 0, 8, 0, 8, 6, 8, 12);
+            TestDiagram.AddTrain(source, true, "203", 0, -1, 0, -1, 0, 8, 20, 8, 26);
+            TestDiagram.AddTrain(source, true, "205", 0, 9, 0, 9, 6, 9, 12);
+            TestDiagram.AddTrain(source, true, "207", 0, -1, 0, -1, 0, 9, 20, 9, 26);
+
+            // 待避は西浜の1駅、乗り換えは東町と中央から港への2本ずつ
+            Assert.Equal(new[] { "0 4 1,0,0,0,0,0,0", "0 4 1,0,0,0,0,0,0" }, AnalyzeTotalTwice(source).ToArray());
+            // 駅間の追い抜き（運転できない）は1件
+            Assert.Equal(new[] { "1 0 0,0,0,0,0,0,0", "1 0 0,0,0,0,0,0,0" }, AnalyzeTotalTwice(CreateOvertaking()).ToArray());
+        }
+
         [Fact]
         public void TotalAnalysisShowsItsResultAndClosesTheStatusWindow()
         {

@@ -181,6 +181,7 @@ namespace TrainAnalysis
 		/// <param Name="formStatusOutput"> 完了此方面数表示用フォームオブジェクト</param>
         private void ExecuteTrainCrossingAnalysis(Boolean bisurban, FormStatusOutput formStatusOutput)
         {
+            traincrossinganalysis = new TrainCrossingAnalysis(dgInfoIntfc, tempDgInfoIntfc);
             traincrossinganalysis.StartAnalysis(bisurban, formStatusOutput);
             score_traincrossing = traincrossinganalysis.GetFinalScore();
         }
@@ -250,13 +251,13 @@ namespace TrainAnalysis
                         maximum_tripchancespeeds[key] = tripanalysis.GetMaximumTripChanceSpeed();
                         minimum_tripchancespeeds[key] = tripanalysis.GetMinimumTripChanceSpeed();
 
+                        connectiontimes[key].Clear();
                         for (Int32 k = 0; k < tripcounts[key]; k++)
                         {
                             Int32 tripcount = tripanalysis.GetTrainCount(k);
                             if (tripcount >= 2)
                             {
                                 List<TimeSpan> connect = connectiontimes[key];
-                                connect.Clear();
                                 for (Int32 l = 0; l < tripcount - 1; l++)
                                 {
                                     connect.Add(tripanalysis.GetConnectionTime(k, l));
@@ -274,6 +275,11 @@ namespace TrainAnalysis
         /// <seealso cref="TrainAnalysis.StopTimeAnalysis"/>
         private void ExecuteStopTimeAnalysis()
         {
+            for (Int32 i = 0; i < 7; i++)
+            {
+                score_stoptimes[i] = 0;
+                stoptimeanalysis_stns_counts[i] = 0;
+            }
             stoptimeanalysis = new StopTimeAnalysis(dgInfoIntfc, tempDgInfoIntfc);
             stoptimeanalysis.StartAnalysis(dgInfoIntfc.ATrnInfo);
         }
