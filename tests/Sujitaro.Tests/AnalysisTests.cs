@@ -213,6 +213,25 @@ namespace Sujitaro.Tests
         }
 
         [Fact]
+        public void RuralRushScoresTheTrainsByTheirTimeFromTheTarget()
+        {
+            // 港（終着駅）：朝は下りの101が6:18着、夕方は上りの102が6:30発
+            DiagramInfoInterface dgInfo = TestDiagram.CreateSmall();
+            Func<int, int, float> score = (nEveningHour, nEveningMinute) =>
+            {
+                RuralRushAnalysis rural = new RuralRushAnalysis(dgInfo);
+                rural.StartAnalysis(new List<string> { "港" }, new List<DateTime> { TestDiagram.At(6, 20) },
+                    new List<DateTime> { TestDiagram.At(nEveningHour, nEveningMinute) });
+                return rural.GetFinalScore();
+            };
+
+            // 朝は2分前、夕方は5分後：どちらも1点
+            Assert.Equal(1f, score(6, 25), 3);
+            // 夕方が25分後なら0.5点
+            Assert.Equal(0.75f, score(6, 5), 3);
+        }
+
+        [Fact]
         public void UrbanRushAndStopTimeAnalysesShowTheirResults()
         {
             using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))

@@ -409,8 +409,8 @@ namespace TrainAnalysis
 					time = GetEveningResultTime(bisdown, strName, i);
 				}
 
-				// 目標時刻との差が10分以内なら1点、20分以内なら0.7点、それ以外は0.5点
-				System.TimeSpan span = funcLibIntfc.SubtractTimes(targetTime, time);
+				// 目標時刻との差が10分以内なら1点、20分以内なら0.7点、それ以外は0.5点（朝は目標時刻前の到着、夕方は目標時刻後の出発）
+				System.TimeSpan span = bmorning ? funcLibIntfc.SubtractTimes(targetTime, time) : funcLibIntfc.SubtractTimes(time, targetTime);
 				if (span.TotalMinutes <= 10d)
 				{
 					fScore++;
@@ -565,7 +565,9 @@ namespace TrainAnalysis
 				float fEveningDown	= GetScore(false, true, names[i]);
 				float fEveningUp	= GetScore(false, false, names[i]);
 
-				float fStationScore = (fMorningDown + fMorningUp + fEveningDown + fEveningUp) / 4f;
+				// 始発駅・終着駅では朝夕とも片方向の列車しか調べないので、その二つで割る
+				int nStnID = results[names[i]].nStnID;
+				float fStationScore = (fMorningDown + fMorningUp + fEveningDown + fEveningUp) / ((nStnID == 0 || nStnID == stnnames.Count - 1) ? 2f : 4f);
 				fTotal += fStationScore;
 			}
 
