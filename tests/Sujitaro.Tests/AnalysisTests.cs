@@ -209,6 +209,27 @@ namespace Sujitaro.Tests
                 // 港に6:30までの30分間に着く普通列車は101（6:18着）だけ、103は急行
                 Assert.Equal(new[] { "港", "Down", "6:30 : 1Trns 101(6:18)" }, rows[0].Take(3).ToArray());
                 Assert.Equal("6:30 : 0Trns", rows[1][2]);
+
+                // 読めない目標時刻（H:MMでない830）はそう伝えて分析しない
+                rows = null;
+                List<Form> seen = new List<Form>();
+                using (Answer(new Dictionary<Type, Action<Form>>
+                {
+                    { typeof(FormLineTypeSelection), LineType(false) },
+                    { typeof(FormRuralRushAnalysis), dialog =>
+                        {
+                            DataGridView settings = DialogWatcher.Find<DataGridView>(dialog, "dataGridView1");
+                            settings.Rows[3].Cells[0].Value = true;
+                            settings.Rows[3].Cells[2].Value = "830";
+                            DialogWatcher.Click(dialog, "AnalyzeButton");
+                            dialog.Close();
+                        } },
+                }, seen))
+                {
+                    main.ClickMenu("MainMenuItem_AnalyzeIndivisuallyCrowdedTime");
+                }
+                Assert.Contains(seen, form => form.Text == "Error");
+                Assert.Equal(3, seen.Count);
             }
         }
 

@@ -83,7 +83,14 @@ namespace TrainAnalysis
 			{
 				DateTime morningtime = GetSpecifiedTime(row.Cells[2].Value);
 				DateTime eveningtime = GetSpecifiedTime(row.Cells[3].Value);
-				if ((bool)row.Cells[0].Value && morningtime.Ticks != 0 && eveningtime.Ticks != 0)
+				if ((bool)row.Cells[0].Value && (morningtime.Ticks == 0 || eveningtime.Ticks == 0))
+				{
+					// 選んだ駅の目標時刻が読めなければ、分析せずにそう伝える
+					MultiLanguageInterface m = new MultiLanguageInterface();
+					MessageBox.Show(m.Get_WrongTimeSettingFound(m_Culture), m.Get_Error(m_Culture), MessageBoxButtons.OK, MessageBoxIcon.Error);
+					return;
+				}
+				if ((bool)row.Cells[0].Value)
 				{
 					highschoolstnnames.Add(row.Cells[1].Value.ToString());
 					highschoolmorningtimes.Add(morningtime);
