@@ -222,10 +222,10 @@ namespace TrainAnalysis
 			// 分単位の値を時・分・秒に分解して時間間隔にする
 			// MEMO: 小数点以下はTotalMinutesで求められた結果をDoubleに変換したものなので誤差あり
 			//       現状の表示ではその誤差は無視できるとした
-			int nMin = (int)(fVal / 60f);
-			int nSec = (int)(fVal - 60 * nMin);
-			int nMSec = (int)((fVal * 60f) - ((nMin * 3600) + (nSec * 60)));
-			TimeSpan ts = new TimeSpan(0, nMin, nSec, nMSec);
+			int nHour = (int)(fVal / 60f);
+			int nMinute = (int)(fVal - 60 * nHour);
+			int nSecond = (int)((fVal * 60f) - ((nHour * 3600) + (nMinute * 60)));
+			TimeSpan ts = new TimeSpan(0, nHour, nMinute, nSecond);
 
             if (urbanrushanalysis.GetScoreOfTripChanceSpan(ts) == 0)
 			{

@@ -315,11 +315,11 @@ namespace TrainAnalysis
 
         {
 
-            DateTime dpttime = item.GetTime(false, stnName);
+            DateTime arrtime = item.GetTime(false, stnName);
 
-            DateTime arrtime = item.GetTime(true, stnName);
+            DateTime dpttime = item.GetTime(true, stnName);
 
-            TimeSpan beforetimespan = funcLibIntfc.SubtractTimes(arrtime, dpttime);
+            TimeSpan stoptimespan = funcLibIntfc.SubtractTimes(dpttime, arrtime);
 
 
 
@@ -331,7 +331,7 @@ namespace TrainAnalysis
 
                     dgInfoIntfc.GetLineInfoList(), stnnames, stns);
 
-            TimeSpan aftertimespan = new TimeSpan();
+            TimeSpan beforetimespan = new TimeSpan();
 
             if (time1 != new DateTime(0) && time2 != new DateTime(0))
 
@@ -339,11 +339,11 @@ namespace TrainAnalysis
 
                 if (funcLibIntfc.CompareTimes(time1, time2, false) == true)//time1 > time2
 
-                    aftertimespan = funcLibIntfc.SubtractTimes(time1, dpttime);
+                    beforetimespan = funcLibIntfc.SubtractTimes(time1, arrtime);
 
                 else
 
-                    aftertimespan = funcLibIntfc.SubtractTimes(time2, dpttime);
+                    beforetimespan = funcLibIntfc.SubtractTimes(time2, arrtime);
 
             }
 
@@ -357,7 +357,7 @@ namespace TrainAnalysis
 
                 dgInfoIntfc.GetLineInfoList(), stnnames, stns);
 
-            TimeSpan aftertimespan2 = new TimeSpan();
+            TimeSpan aftertimespan = new TimeSpan();
 
             if (time1 != new DateTime(0) && time2 != new DateTime(0))
 
@@ -365,10 +365,10 @@ namespace TrainAnalysis
 
                 if (funcLibIntfc.CompareTimes(time1, time2, false) == true)//time1 > time2
 
-                    aftertimespan2 = funcLibIntfc.SubtractTimes(arrtime, time2);
+                    aftertimespan = funcLibIntfc.SubtractTimes(dpttime, time2);
 
                 else
-                    aftertimespan2 = funcLibIntfc.SubtractTimes(arrtime, time1);
+                    aftertimespan = funcLibIntfc.SubtractTimes(dpttime, time1);
 
             }
 
@@ -378,7 +378,7 @@ namespace TrainAnalysis
 
                 analysisinfos[item.ID].AddResult(TrainContactType.DoubleSidingContact, stnName,
 
-                    beforetimespan, aftertimespan, aftertimespan2);
+                    stoptimespan, beforetimespan, aftertimespan);
 
             else
 
@@ -388,7 +388,7 @@ namespace TrainAnalysis
 
                 sti.AddResult(TrainContactType.DoubleSidingContact, stnName,
 
-                    beforetimespan, aftertimespan, aftertimespan2);
+                    stoptimespan, beforetimespan, aftertimespan);
 
                 analysisinfos.Add(item.ID, sti);
 
@@ -400,11 +400,11 @@ namespace TrainAnalysis
 
         {
 
-            DateTime dpttime = item.GetTime(false, stnName);
+            DateTime arrtime = item.GetTime(false, stnName);
 
-            DateTime arrtime = item.GetTime(true, stnName);
+            DateTime dpttime = item.GetTime(true, stnName);
 
-            TimeSpan beforetimespan =funcLibIntfc.SubtractTimes(arrtime, dpttime);
+            TimeSpan stoptimespan =funcLibIntfc.SubtractTimes(dpttime, arrtime);
 
 
 
@@ -416,27 +416,27 @@ namespace TrainAnalysis
 
                     dgInfoIntfc.GetLineInfoList(), stnnames, stns);
 
-            TimeSpan aftertimespan = new TimeSpan();
+            TimeSpan beforetimespan = new TimeSpan();
 
-            TimeSpan aftertimespan2 = new TimeSpan();
+            TimeSpan aftertimespan = new TimeSpan();
 
 
 
             if (funcLibIntfc.CompareTimes(time1, time2, false) == true)//time1 > time2
             {
 
-                aftertimespan = funcLibIntfc.SubtractTimes(time1, dpttime);
+                beforetimespan = funcLibIntfc.SubtractTimes(time1, arrtime);
 
-                aftertimespan2 = funcLibIntfc.SubtractTimes(arrtime, time2);
+                aftertimespan = funcLibIntfc.SubtractTimes(dpttime, time2);
 
             }
 
             else
             {
 
-                aftertimespan = funcLibIntfc.SubtractTimes(time2, dpttime);
+                beforetimespan = funcLibIntfc.SubtractTimes(time2, arrtime);
 
-                aftertimespan2 = funcLibIntfc.SubtractTimes(arrtime, time1);
+                aftertimespan = funcLibIntfc.SubtractTimes(dpttime, time1);
 
             }
 
@@ -446,7 +446,7 @@ namespace TrainAnalysis
 
                 analysisinfos[item.ID].AddResult(TrainContactType.DoubleExchangeContact, stnName,
 
-                    beforetimespan, aftertimespan, aftertimespan2);
+                    stoptimespan, beforetimespan, aftertimespan);
 
             else
 
@@ -456,7 +456,7 @@ namespace TrainAnalysis
 
                 sti.AddResult(TrainContactType.DoubleExchangeContact, stnName,
 
-                    beforetimespan, aftertimespan, aftertimespan2);
+                    stoptimespan, beforetimespan, aftertimespan);
 
                 analysisinfos.Add(item.ID, sti);
 
@@ -468,19 +468,19 @@ namespace TrainAnalysis
 
         {
 
-            DateTime dpttime = item.GetTime(false, stnName);
+            DateTime arrtime = item.GetTime(false, stnName);
 
-            DateTime arrtime = item.GetTime(true, stnName);
+            DateTime dpttime = item.GetTime(true, stnName);
 
-            TimeSpan beforetimespan = funcLibIntfc.SubtractTimes(arrtime, dpttime);
+            TimeSpan stoptimespan = funcLibIntfc.SubtractTimes(dpttime, arrtime);
 
 
 
-            TimeSpan aftertimespan = funcLibIntfc.SubtractTimes(dgInfoIntfc.GetTimeAtThisStation(false, stnName, sidingtrain,
+            TimeSpan beforetimespan = funcLibIntfc.SubtractTimes(dgInfoIntfc.GetTimeAtThisStation(false, stnName, sidingtrain,
 
-                dgInfoIntfc.GetLineInfoList(), stnnames, stns), dpttime);
+                dgInfoIntfc.GetLineInfoList(), stnnames, stns), arrtime);
 
-            TimeSpan aftertimespan2 = funcLibIntfc.SubtractTimes(arrtime,
+            TimeSpan aftertimespan = funcLibIntfc.SubtractTimes(dpttime,
                             dgInfoIntfc.GetTimeAtThisStation(true, stnName, sidingtrain,
 
                 dgInfoIntfc.GetLineInfoList(), stnnames, stns));
@@ -491,7 +491,7 @@ namespace TrainAnalysis
 
                 analysisinfos[item.ID].AddResult(TrainContactType.SidingContact, stnName,
 
-                    beforetimespan, aftertimespan, aftertimespan2);
+                    stoptimespan, beforetimespan, aftertimespan);
 
             else
 
@@ -501,7 +501,7 @@ namespace TrainAnalysis
 
                 sti.AddResult(TrainContactType.SidingContact, stnName,
 
-                    beforetimespan, aftertimespan, aftertimespan2);
+                    stoptimespan, beforetimespan, aftertimespan);
 
                 analysisinfos.Add(item.ID, sti);
 
@@ -513,19 +513,19 @@ namespace TrainAnalysis
 
         {
 
-            DateTime dpttime = item.GetTime(false, stnName);
+            DateTime arrtime = item.GetTime(false, stnName);
 
-            DateTime arrtime = item.GetTime(true, stnName);
+            DateTime dpttime = item.GetTime(true, stnName);
 
-            TimeSpan beforetimespan = funcLibIntfc.SubtractTimes(arrtime, dpttime);
+            TimeSpan stoptimespan = funcLibIntfc.SubtractTimes(dpttime, arrtime);
 
 
 
-            TimeSpan aftertimespan = funcLibIntfc.SubtractTimes(dgInfoIntfc.GetTimeAtThisStation(false, stnName, exchangetrain,
+            TimeSpan beforetimespan = funcLibIntfc.SubtractTimes(dgInfoIntfc.GetTimeAtThisStation(false, stnName, exchangetrain,
 
-                dgInfoIntfc.GetLineInfoList(), stnnames, stns), dpttime);
+                dgInfoIntfc.GetLineInfoList(), stnnames, stns), arrtime);
 
-            TimeSpan aftertimespan2 = funcLibIntfc.SubtractTimes(arrtime,
+            TimeSpan aftertimespan = funcLibIntfc.SubtractTimes(dpttime,
                             dgInfoIntfc.GetTimeAtThisStation(true, stnName, exchangetrain,
 
                 dgInfoIntfc.GetLineInfoList(), stnnames, stns));
@@ -536,7 +536,7 @@ namespace TrainAnalysis
 
                 analysisinfos[item.ID].AddResult(TrainContactType.ExchangeContact, stnName,
 
-                    beforetimespan, aftertimespan, aftertimespan2);
+                    stoptimespan, beforetimespan, aftertimespan);
 
             else
 
@@ -546,7 +546,7 @@ namespace TrainAnalysis
 
                 sti.AddResult(TrainContactType.ExchangeContact, stnName,
 
-                    beforetimespan, aftertimespan, aftertimespan2);
+                    stoptimespan, beforetimespan, aftertimespan);
 
                 analysisinfos.Add(item.ID, sti);
 
@@ -558,11 +558,11 @@ namespace TrainAnalysis
 
         {
 
-            DateTime dpttime = item.GetTime(false, stnName);
+            DateTime arrtime = item.GetTime(false, stnName);
 
-            DateTime arrtime = item.GetTime(true, stnName);
+            DateTime dpttime = item.GetTime(true, stnName);
 
-            TimeSpan beforetimespan = funcLibIntfc.SubtractTimes(arrtime, dpttime);
+            TimeSpan stoptimespan = funcLibIntfc.SubtractTimes(dpttime, arrtime);
 
 
 
@@ -579,7 +579,7 @@ namespace TrainAnalysis
                     dgInfoIntfc.GetLineInfoList(), stnnames, stns);
 
             DateTime dpttime2 = funcLibIntfc.GetEarliestTime(time1, time2, time3);
-            TimeSpan aftertimespan = funcLibIntfc.SubtractTimes(dpttime2, dpttime);
+            TimeSpan beforetimespan = funcLibIntfc.SubtractTimes(dpttime2, arrtime);
 
 
 
@@ -596,7 +596,7 @@ namespace TrainAnalysis
                 dgInfoIntfc.GetLineInfoList(), stnnames, stns);
 
             DateTime arrtime2 = funcLibIntfc.GetLatestTime(time1, time2, time3);
-            TimeSpan aftertimespan2 = funcLibIntfc.SubtractTimes(arrtime,arrtime2);
+            TimeSpan aftertimespan = funcLibIntfc.SubtractTimes(dpttime,arrtime2);
 
             
 
@@ -604,7 +604,7 @@ namespace TrainAnalysis
 
                 analysisinfos[item.ID].AddResult(TrainContactType.TripleSidingContact, stnName,
 
-                    beforetimespan, aftertimespan, aftertimespan2);
+                    stoptimespan, beforetimespan, aftertimespan);
 
             else
 
@@ -614,7 +614,7 @@ namespace TrainAnalysis
 
                 sti.AddResult(TrainContactType.TripleSidingContact, stnName,
 
-                    beforetimespan, aftertimespan, aftertimespan2);
+                    stoptimespan, beforetimespan, aftertimespan);
 
                 analysisinfos.Add(item.ID, sti);
 

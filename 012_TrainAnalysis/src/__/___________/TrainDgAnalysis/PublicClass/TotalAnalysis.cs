@@ -387,42 +387,8 @@ namespace TrainAnalysis
 		/// <param name="trncttype"> 停車想定時間解析を行う停車種別 </param>
         private void InitializeStopTimeAnalysisTotalScores(Boolean bisurban, TrainContactType trncttype)
         {
-            List<TrainItem> uptrains = dgInfoIntfc.GetTrainInfo().GetTrains(true);
-            List<TrainItem> downtrains = dgInfoIntfc.GetTrainInfo().GetTrains(false);
-
-            foreach (TrainItem uptrain in uptrains)
-            {
-                List<String> stnnames = stoptimeanalysis.GetStationNames(uptrain.ID, trncttype);
-                if (stnnames != null)
-                {
-                    stoptimeanalysis_stns_counts[(Int32)trncttype] = stoptimeanalysis_stns_counts[(Int32)trncttype] + stnnames.Count;
-
-                    foreach (var stnname in stnnames)
-                    {
-                        // 乗務員交代扱い以外は両縁時間について見る、
-                        // 乗往務員交代扱いと意味の無い停車に関しては
-                        // 停車時間について見る
-
-                        if(trncttype != TrainContactType.SplitMergeStop &&
-                            trncttype != TrainContactType.MeaninglessStop)
-                        {
-                            TimeSpan beforeTime = stoptimeanalysis.GetBeforeTimeSpan(uptrain.ID, stnname);
-                            TimeSpan afterTime = stoptimeanalysis.GetAfterTimeSpan(uptrain.ID, stnname);
-                            float beforeTime_score = stoptimeanalysis.GetScoreOfBeforeTimeSpan(beforeTime, bisurban, trncttype);
-                            float afterTime_score = stoptimeanalysis.GetScoreOfAfterTimeSpan(afterTime, bisurban, trncttype);
-
-                            score_stoptimes[(Int32)trncttype] = score_stoptimes[(Int32)trncttype] + (beforeTime_score + afterTime_score) / 2;
-                        }
-                        else
-                        {
-                            TimeSpan stopTime = stoptimeanalysis.GetStopTime(uptrain.ID, stnname);
-                            float stopTime_score = stoptimeanalysis.GetScoreOfStopTime(stopTime, bisurban, trncttype);
-
-                            score_stoptimes[(Int32)trncttype] = score_stoptimes[(Int32)trncttype] + stopTime_score;
-                        }
-                    }
-                }
-            }
+            List<TrainItem> downtrains = dgInfoIntfc.GetTrainInfo().GetTrains(true);
+            List<TrainItem> uptrains = dgInfoIntfc.GetTrainInfo().GetTrains(false);
 
             foreach (TrainItem downtrain in downtrains)
             {
@@ -437,7 +403,7 @@ namespace TrainAnalysis
                         // 乗往務員交代扱いと意味の無い停車に関しては
                         // 停車時間について見る
 
-                        if (trncttype != TrainContactType.SplitMergeStop &&
+                        if(trncttype != TrainContactType.SplitMergeStop &&
                             trncttype != TrainContactType.MeaninglessStop)
                         {
                             TimeSpan beforeTime = stoptimeanalysis.GetBeforeTimeSpan(downtrain.ID, stnname);
@@ -450,6 +416,40 @@ namespace TrainAnalysis
                         else
                         {
                             TimeSpan stopTime = stoptimeanalysis.GetStopTime(downtrain.ID, stnname);
+                            float stopTime_score = stoptimeanalysis.GetScoreOfStopTime(stopTime, bisurban, trncttype);
+
+                            score_stoptimes[(Int32)trncttype] = score_stoptimes[(Int32)trncttype] + stopTime_score;
+                        }
+                    }
+                }
+            }
+
+            foreach (TrainItem uptrain in uptrains)
+            {
+                List<String> stnnames = stoptimeanalysis.GetStationNames(uptrain.ID, trncttype);
+                if (stnnames != null)
+                {
+                    stoptimeanalysis_stns_counts[(Int32)trncttype] = stoptimeanalysis_stns_counts[(Int32)trncttype] + stnnames.Count;
+
+                    foreach (var stnname in stnnames)
+                    {
+                        // 乗務員交代扱い以外は両縁時間について見る、
+                        // 乗往務員交代扱いと意味の無い停車に関しては
+                        // 停車時間について見る
+
+                        if (trncttype != TrainContactType.SplitMergeStop &&
+                            trncttype != TrainContactType.MeaninglessStop)
+                        {
+                            TimeSpan beforeTime = stoptimeanalysis.GetBeforeTimeSpan(uptrain.ID, stnname);
+                            TimeSpan afterTime = stoptimeanalysis.GetAfterTimeSpan(uptrain.ID, stnname);
+                            float beforeTime_score = stoptimeanalysis.GetScoreOfBeforeTimeSpan(beforeTime, bisurban, trncttype);
+                            float afterTime_score = stoptimeanalysis.GetScoreOfAfterTimeSpan(afterTime, bisurban, trncttype);
+
+                            score_stoptimes[(Int32)trncttype] = score_stoptimes[(Int32)trncttype] + (beforeTime_score + afterTime_score) / 2;
+                        }
+                        else
+                        {
+                            TimeSpan stopTime = stoptimeanalysis.GetStopTime(uptrain.ID, stnname);
                             float stopTime_score = stoptimeanalysis.GetScoreOfStopTime(stopTime, bisurban, trncttype);
 
                             score_stoptimes[(Int32)trncttype] = score_stoptimes[(Int32)trncttype] + stopTime_score;
@@ -849,10 +849,10 @@ namespace TrainAnalysis
 		/// <returns> 地方部ダイヤで始終着分岐駅において考慮すべき通学列車がある場合は <c>true</c></returns>
         public bool ContainsHighSchoolTrains(String strName)
         {
-            Int32 morningupcount = GetMorningResultCount(true, strName);
-            Int32 morningdowncount = GetMorningResultCount(false, strName);
-            Int32 eveningupcount = GetEveningResultCount(true, strName);
-            Int32 eveningdowncount = GetEveningResultCount(false, strName);
+            Int32 morningdowncount = GetMorningResultCount(true, strName);
+            Int32 morningupcount = GetMorningResultCount(false, strName);
+            Int32 eveningdowncount = GetEveningResultCount(true, strName);
+            Int32 eveningupcount = GetEveningResultCount(false, strName);
 
             Boolean bstartbranch = false;
             Boolean bendbranch = false;
@@ -893,13 +893,13 @@ namespace TrainAnalysis
 
             if (bstartbranch)
             {
-                return (morningdowncount != 0 && eveningupcount != 0);
+                return (morningupcount != 0 && eveningdowncount != 0);
             }
             if (bendbranch)
             {
-                return (morningupcount != 0 && eveningdowncount != 0);
+                return (morningdowncount != 0 && eveningupcount != 0);
             }
-            return (morningupcount != 0 && morningdowncount != 0 && eveningupcount != 0 && eveningdowncount != 0);
+            return (morningdowncount != 0 && morningupcount != 0 && eveningdowncount != 0 && eveningupcount != 0);
         }
 
         /// <summary>
