@@ -133,8 +133,7 @@ namespace Sujitaro.Tests
                     { typeof(FormTripChanceSpeedAnalysis), dialog =>
                         {
                             DialogWatcher.Click(dialog, "AnalyseButton");
-                            rows = DialogWatcher.Find<DataGridView>(dialog, "ResultGridView").Rows.Cast<DataGridViewRow>()
-                                .Select(row => row.Cells.Cast<DataGridViewCell>().Select(c => c.Value.ToString()).ToArray()).ToArray();
+                            rows = DialogWatcher.Rows(DialogWatcher.Find<DataGridView>(dialog, "ResultGridView"));
                             dialog.Close();
                         } },
                 }))
@@ -161,8 +160,7 @@ namespace Sujitaro.Tests
                     { typeof(FormTripChanceSpeedAnalysis), dialog =>
                         {
                             DialogWatcher.Click(dialog, "AnalyseButton");
-                            rows = DialogWatcher.Find<DataGridView>(dialog, "ResultGridView").Rows.Cast<DataGridViewRow>()
-                                .Select(row => row.Cells.Cast<DataGridViewCell>().Select(c => c.Value.ToString()).ToArray()).ToArray();
+                            rows = DialogWatcher.Rows(DialogWatcher.Find<DataGridView>(dialog, "ResultGridView"));
                             // 開始時刻は選べる最後の時でも分析できる
                             NumericUpDown start = DialogWatcher.Find<NumericUpDown>(dialog, "StartHourNumericUpDown");
                             start.Value = start.Maximum;
@@ -197,8 +195,7 @@ namespace Sujitaro.Tests
                         } },
                     { typeof(Form), dialog =>
                         {
-                            rows = DialogWatcher.AllControls(dialog).OfType<DataGridView>().Single().Rows.Cast<DataGridViewRow>()
-                                .Select(row => row.Cells.Cast<DataGridViewCell>().Select(c => c.Value.ToString()).ToArray()).ToArray();
+                            rows = DialogWatcher.Rows(DialogWatcher.AllControls(dialog).OfType<DataGridView>().Single());
                             dialog.Close();
                         } },
                 }))
@@ -258,16 +255,23 @@ namespace Sujitaro.Tests
             using (MainWindow main = new MainWindow(TestDiagram.CreateSmall()))
             {
                 List<Form> seen = new List<Form>();
+                string[][] rows = null;
                 using (Answer(new Dictionary<Type, Action<Form>>
                 {
                     { typeof(FormLineTypeSelection), LineType(true) },
                     { typeof(FormUrbanRushAnalysis), dialog => { DialogWatcher.Click(dialog, "AnalyzeButton"); dialog.Close(); } },
+                    { typeof(FormUrbanRushAnalysisResult), dialog =>
+                        {
+                            rows = DialogWatcher.Rows(DialogWatcher.AllControls(dialog).OfType<DataGridView>().Single());
+                            dialog.Close();
+                        } },
                 }, seen))
                 {
                     main.ClickMenu("MainMenuItem_AnalyzeIndivisuallyCrowdedTime");
                     main.ClickMenu("MainMenuItem_AnalyzeIndivisuallyStopTime");
                 }
-                Assert.Contains(seen, form => form is FormUrbanRushAnalysisResult);
+                // 朝7:30から8:30に東町へ着くのは上りの104だけ：各駅から1本
+                Assert.Equal(new[] { "中央", "1", "西浜", "1", "港", "1" }, rows.Skip(1).SelectMany(r => r.Take(2)).ToArray());
                 Assert.Contains(seen, form => form is FormStopTimeAnalysisResult);
             }
         }

@@ -39,7 +39,7 @@ namespace Sujitaro.Tests
                 using (DialogWatcher.Answering(dialog =>
                 {
                     DataGridView view = DialogWatcher.AllControls(dialog).OfType<DataGridView>().Single();
-                    row = view.Rows.Cast<DataGridViewRow>().Single().Cells.Cast<DataGridViewCell>().Select(c => c.Value.ToString()).ToArray();
+                    row = DialogWatcher.Rows(view).Single();
                     DialogWatcher.Click(dialog, "CloseButton");
                 }))
                 {

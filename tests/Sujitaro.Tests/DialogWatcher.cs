@@ -116,6 +116,14 @@ namespace Sujitaro.Tests
             Find<Button>(dialog, sButtonName).PerformClick();
         }
 
+        /// <summary>
+        /// 表の行ごとのセルの文字
+        /// </summary>
+        public static string[][] Rows(DataGridView view)
+        {
+            return view.Rows.Cast<DataGridViewRow>().Select(row => row.Cells.Cast<DataGridViewCell>().Select(c => c.Value.ToString()).ToArray()).ToArray();
+        }
+
         public static IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control control in parent.Controls)

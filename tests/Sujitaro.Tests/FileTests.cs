@@ -45,12 +45,9 @@ namespace Sujitaro.Tests
         {
             DiagramInfoInterface dgInfo = TestDiagram.CreateSmall();
             dgInfo.GetTrainInfo().GetTrains(true)[0].SetStopTime("西浜", new TimeSpan(0, 1, 0));
-            string sFile = Path.Combine(TestDiagram.CreateTempFolder(), "small.xml");
 
-            dgInfo.OnSave(sFile);
-            DiagramInfoInterface opened = new DiagramInfoInterface();
+            DiagramInfoInterface opened = TestDiagram.SaveAndOpen(dgInfo);
 
-            Assert.True(opened.OnOpenFile(sFile));
             Assert.Equal(Describe(dgInfo), Describe(opened));
             Assert.Contains("D 101 type0 東町0600/0600 中央0606/0606 西浜0611/0612 港0618/0618", Describe(opened));
             Assert.False(opened.Modified);
