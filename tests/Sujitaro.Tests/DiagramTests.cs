@@ -216,7 +216,7 @@ namespace Sujitaro.Tests
         public void StationDrawingOfABranchStopShowsThatStation()
         {
             DiagramInfoInterface source = TestDiagram.CreateStationsOnly();
-            TestDiagram.AddBranch(source, "Harbor", "港", "B1", "B2");
+            TestDiagram.AddLine(source, "Harbor", "港", "", "B1", "B2");
             TestDiagram.AddTrainThrough(source, true, "501", 0, new[] { "港", "B1", "B2" }, 7, 0, 7, 10, 7, 20);
             using (MainWindow main = new MainWindow(source))
             {

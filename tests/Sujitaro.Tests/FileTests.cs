@@ -216,14 +216,8 @@ namespace Sujitaro.Tests
             Assert.Equal(Describe(dgInfo), Describe(opened));
 
             // 中央に入る路線と港に入る路線、その列車と、中央に停車する本線の列車
-            foreach (string[] line in new[] { new[] { "中央", "H1", "H2" }, new[] { "港", "M1", "M2" } })
-            {
-                LineInfo merging = new LineInfo { Name = line[1] + "-" + line[0], EndStnName = line[0], EndDis = 9f };
-                merging.GetStationInfo().AddStation(new StationItem(line[1], 3f, false, true, DiagramEnums.LineType.NarrowSolid, DiagramEnums.StationType.NormalStationType, 0f, ""));
-                merging.GetStationInfo().AddStation(new StationItem(line[2], 6f, false, true, DiagramEnums.LineType.NarrowSolid, DiagramEnums.StationType.NormalStationType, 0f, ""));
-                dgInfo.GetLineInfoList().Add(merging);
-            }
-            dgInfo.TmpStnInfoMgmt.UpdateAllValues(dgInfo.GetLineInfoList());
+            TestDiagram.AddLine(dgInfo, "H1-中央", "", "中央", "H1", "H2");
+            TestDiagram.AddLine(dgInfo, "M1-港", "", "港", "M1", "M2");
             TestDiagram.AddTrainThrough(dgInfo, true, "301", 0, new[] { "H1", "H2", "中央" }, 8, 0, 8, 5, 8, 10);
             TestDiagram.AddTrainThrough(dgInfo, true, "401", 0, new[] { "M1", "M2", "港" }, 9, 0, 9, 5, 9, 10);
             dgInfo.GetTrainInfo().GetTrains(true)[0].SetStopTime("中央", new TimeSpan(0, 1, 0));

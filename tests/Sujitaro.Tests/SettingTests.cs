@@ -199,7 +199,7 @@ namespace Sujitaro.Tests
             Assert.Equal(1f, calculation.GetTrainLocation("903", TestDiagram.At(5, 0)), 3);
 
             // 支線の駅B1に7:00から7:05まで停車する701を、702が7:02に追い越す
-            TestDiagram.AddBranch(dgInfo, "Harbor", "港", "B1", "B2");
+            TestDiagram.AddLine(dgInfo, "Harbor", "港", "", "B1", "B2");
             TestDiagram.AddTrainThrough(dgInfo, true, "701", 0, new[] { "港", "B1", "B2" }, 6, 55, 7, 5, 7, 15).SetStopTime("B1", new TimeSpan(0, 5, 0));
             TestDiagram.AddTrainThrough(dgInfo, true, "702", 0, new[] { "港", "B1", "B2" }, 6, 58, 7, 2, 7, 8);
             calculation.StartAnalysis(1, TestDiagram.At(7, 3));

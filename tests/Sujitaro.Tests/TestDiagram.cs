@@ -58,17 +58,21 @@ namespace Sujitaro.Tests
         }
 
         /// <summary>
-        /// 本線の駅から分岐する路線を加える（駅は分岐駅から3kmごと）
+        /// 本線の駅から分かれる路線（sEndStationが""）、本線の駅に入る路線（sStartStationが""）を加える（駅は3kmごと）
         /// </summary>
-        public static void AddBranch(DiagramInfoInterface dgInfo, string sName, string sStartStation, params string[] stations)
+        public static void AddLine(DiagramInfoInterface dgInfo, string sName, string sStartStation, string sEndStation, params string[] stations)
         {
-            LineInfo branch = new LineInfo { Name = sName, StartStnName = sStartStation };
+            LineInfo line = new LineInfo { Name = sName, StartStnName = sStartStation, EndStnName = sEndStation };
             for (int i = 0; i < stations.Length; i++)
             {
-                branch.GetStationInfo().AddStation(new StationItem(stations[i], 3f * (i + 1), false, true,
+                line.GetStationInfo().AddStation(new StationItem(stations[i], 3f * (i + 1), false, true,
                     DiagramEnums.LineType.NarrowSolid, DiagramEnums.StationType.NormalStationType, 0f, ""));
             }
-            dgInfo.GetLineInfoList().Add(branch);
+            if (sEndStation != "")
+            {
+                line.EndDis = 3f * (stations.Length + 1);
+            }
+            dgInfo.GetLineInfoList().Add(line);
             dgInfo.TmpStnInfoMgmt.UpdateAllValues(dgInfo.GetLineInfoList());
         }
 

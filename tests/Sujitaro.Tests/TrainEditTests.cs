@@ -119,7 +119,7 @@ namespace Sujitaro.Tests
         public void MergeKeepsATrainThatRunsOntoABranch()
         {
             DiagramInfoInterface source = TestDiagram.CreateStationsOnly();
-            TestDiagram.AddBranch(source, "Hill", "中央", "B1");
+            TestDiagram.AddLine(source, "Hill", "中央", "", "B1");
             TestDiagram.AddTrainThrough(source, true, "201", 0, new[] { "東町", "中央", "B1" }, 6, 0, 6, 6, 6, 12);
             TestDiagram.AddTrain(source, true, "202", 0, -1, 0, -1, 0, 6, 15, 6, 20);
             using (MainWindow main = new MainWindow(source))
